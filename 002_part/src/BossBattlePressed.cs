@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class BossBattlePressed : MonoBehaviour {
+	GameObject bossSelect;
+	public void Start(){
+		// The panel is found while it is still active, because GameObject.Find does not return
+		// inactive objects. Hiding it then keeps the reference for OnClick.
+		bossSelect = GameObject.Find("BossSelectorMenuPanel");
+		bossSelect.SetActive(false);
+	}
+	public void OnClick()
+	{
+		// Clears the active player flag before the boss selector opens.
+		PlayerPrefs.SetInt("ActivatedPlayer", 0);
+		
+		
+		bossSelect.SetActive(true);
+	}
+}

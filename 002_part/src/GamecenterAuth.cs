@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GamecenterAuth : MonoBehaviour {
+	[NonSerializedAttribute]
+	public static bool gCAuth;
+	
+}

@@ -1,0 +1,91 @@
+using UnityEngine;
+
+[System.Serializable]
+public class UnderwaterBinjaPartsExplode : MonoBehaviour {
+	private Transform childBinjaPart;
+	
+	[System.NonSerialized]
+	static private int partMult;
+	[System.NonSerialized]
+	private static int ultraRareChance;
+	[System.NonSerialized]
+	private static int rareChance;
+	[System.NonSerialized]
+	private static bool bossParts;
+	[System.NonSerialized]
+	private static bool dropUltraRareBossPart;
+	[System.NonSerialized]
+	private static readonly BinjaPartsType[] commonParts = {BinjaPartsType.Arm, BinjaPartsType.Leg};
+	[System.NonSerialized]
+	private static readonly BinjaPartsType[] uncommonParts = {BinjaPartsType.Torso, BinjaPartsType.Head};
+	[System.NonSerialized]
+	private static readonly BinjaPartsType[] rareParts = {BinjaPartsType.ReceiverModule, BinjaPartsType.RotatorCuff, BinjaPartsType.StaticInducer};
+	[System.NonSerialized]
+	private static readonly BinjaPartsType[] ultrRareParts = {BinjaPartsType.ScanVisor, BinjaPartsType.StretchMotor, BinjaPartsType.PowerCore};
+	private GameObject partObj;
+	private UnderwaterGameControl gameControl;
+	
+	void Awake() {
+		gameControl = GameObject.Find("GameSceneManager").GetComponent(typeof(UnderwaterGameControl)) as UnderwaterGameControl;
+		// One part prefab per stage, loaded by the current level number.
+		partObj = Resources.Load("UnderwaterBinjaPartStage"+gameControl.currentLevel) as GameObject;
+		bossParts = false;
+		partMult = (PlayerPrefs.GetInt("PartMultiplier") == 1)? 2:1;
+		ultraRareChance = 2;
+		// Chances are out of 1000: 2 for ultra-rare, 22 cumulative for rare; the lucky charm
+		// doubles both.
+		rareChance = 22;
+		if (PlayerPrefs.GetInt("LuckyCharm") == 1) {
+			ultraRareChance *= 2;
+			rareChance *= 2;
+		}
+	}
+
+	/// <summary>
+	/// Doubles the odds once only and guarantees the next part is ultra-rare; the static state
+	/// holds until the next Awake resets it.
+	/// </summary>
+	public void SetBossParts() {
+		if (!bossParts) {
+			ultraRareChance *= 2;
+			rareChance *= 2;
+			bossParts = true;
+			dropUltraRareBossPart = true;
+		}
+	}
+
+	public void SpawnParts() {
+		childBinjaPart = partObj.transform;
+		Transform newPart = null;
+		int rando = 0;
+		// Five parts, or ten with the multiplier.
+		for (int i = 0; i < 5 * partMult; i++) {
+			rando = Random.Range(0, 1000);
+
+			newPart = PoolManager.Pools["UnderwaterObjects"].Spawn(childBinjaPart);
+			var newPartControl = (newPart.GetComponent(typeof(UnderwaterBinjaPartControl)) as UnderwaterBinjaPartControl);
+			if (bossParts) newPartControl.TurnOnPartMagnet();
+
+			if (dropUltraRareBossPart || rando < ultraRareChance) {
+				dropUltraRareBossPart = false;
+				// Rare and ultra-rare tables are indexed by level, so currentLevel must stay
+				// between 1 and 3.
+				newPartControl.SetType(ultrRareParts[gameControl.currentLevel - 1]);
+			}
+			else if (rando < rareChance) {
+				newPartControl.SetType(rareParts[gameControl.currentLevel - 1]);
+			}
+			else if (rando < 362) {
+				newPartControl.SetType(uncommonParts[Random.Range(0, uncommonParts.Length)]);
+			}
+			else {
+				newPartControl.SetType(commonParts[Random.Range(0, commonParts.Length)]);
+			}
+
+			newPart.transform.position = transform.position+ new Vector3(Random.Range(-.5f, 2f), 0, Random.Range(-1f, 1f));
+			newPart.rigidbody.AddExplosionForce(90000, newPart.position, 10, 10);
+		}
+		
+		PoolManager.Pools["UnderwaterObjects"].Despawn(transform);
+	}
+}
