@@ -102,7 +102,7 @@ public class AssetDownloaderControl : MonoBehaviour {
 	}
 	
 	public IEnumerator checkConnection(){
-		wwwCheck = new WWW("http://cdn.example/t.txt");
+		wwwCheck = new WWW(BravomanAssetBundle.server + "t.txt");
 		Invoke("cancelConnection", 5);
 		yield return wwwCheck;
 		CancelInvoke("cancelConnection");
@@ -148,7 +148,7 @@ public class AssetDownloaderControl : MonoBehaviour {
 		foreach (BravomanAssetBundle bundle in assetBundles){
 			String URL;
 			URL = null;
-			URL =  "http://cdn.example/android/" + bundle.version + "/" + bundle.name.Replace(" ", "%20");
+			URL =  BravomanAssetBundle.server + "android/" + bundle.version + "/" + bundle.name.Replace(" ", "%20");
 			if (!Caching.IsVersionCached(URL, bundle.version)){
 				print("Not cached: " + URL + " version: " + bundle.version);
 				needToUpdate.Add(bundle);
@@ -188,7 +188,7 @@ public class AssetDownloaderControl : MonoBehaviour {
 		foreach (BravomanAssetBundle bundle in needToUpdate){
 			String path;
 			path = null;
-			path =  "http://cdn.example/android/" + bundle.version + "/" + bundle.name.Replace(" ", "%20");
+			path =  BravomanAssetBundle.server + "android/" + bundle.version + "/" + bundle.name.Replace(" ", "%20");
 			www = WWW.LoadFromCacheOrDownload(path, bundle.version);
 			yield return www;
 			if (String.IsNullOrEmpty(www.error)) {

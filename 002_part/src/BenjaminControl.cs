@@ -48,6 +48,7 @@ public class BenjaminControl : MonoBehaviour
 
 	public virtual void Start()
 	{
+		Main();
 		benjaminBody = Instantiate(benjaminBodyTemplate) as Transform;
 		benjaminBody.parent = transform;
 		benjaminBody.transform.localPosition = new Vector3(0, 0, 0);
@@ -343,8 +344,8 @@ public class BenjaminControl : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Main is not called by Unity itself; something must call it before the first event animation,
-	/// or the priority lookups fail.
+	/// Start calls Main first, before the first event animation; without it the priority lookups
+	/// fail.
 	/// </summary>
 	public void Main()
 	{

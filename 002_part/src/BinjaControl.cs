@@ -78,6 +78,7 @@ public class BinjaControl:MonoBehaviour
 	/// </summary>
 	public virtual void  Awake()
 	{
+		Main();
 		gameSceneControl = (GameSceneController) GameObject.Find("GameSceneManager").GetComponent(typeof(GameSceneController));
 		effectsControl = (EffectsManagerControl) GameObject.Find("EffectsManager").GetComponent(typeof(EffectsManagerControl));
 		

@@ -64,7 +64,7 @@ public class GameInitilization : MonoBehaviour
 		}
 		foreach(BravomanAssetBundle assetBundle in assetBundles){
 			var url = "";
-			url = "http://assets.example/android/" + assetBundle.version + "/" + assetBundle.name.Replace(" ", "%20");
+			url = BravomanAssetBundle.server + "android/" + assetBundle.version + "/" + assetBundle.name.Replace(" ", "%20");
 			// Returns true as soon as any needed bundle version is missing from the cache, so the
 			// downloader scene runs first.
 			if(!Caching.IsVersionCached(url,assetBundle.version)){

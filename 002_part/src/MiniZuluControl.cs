@@ -22,6 +22,7 @@ public class MiniZuluControl : MonoBehaviour
 	
 	public virtual void Awake()
 	{
+		Main();
 		playerTransform = GameObject.Find("Player").transform;
 		effectsControl = (UnderwaterEffectsController)FindObjectOfType(typeof(UnderwaterEffectsController));
 		((BoneAnimation)GetComponent(typeof(BoneAnimation))).RegisterUserTriggerDelegate(onAnimEvent);

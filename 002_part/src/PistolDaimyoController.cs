@@ -43,6 +43,7 @@ public class PistolDaimyoController : MonoBehaviour {
 
 
 	public void Start () {
+		Main();
 		var self = this;
 		// The animated body is a child at the local origin, so moving this transform moves the
 		// visuals with it.

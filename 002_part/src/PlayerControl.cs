@@ -236,6 +236,7 @@ public class PlayerControl : MonoBehaviour
     
     public virtual void Awake ()
     {
+        Main();
         // Gravity is held off until Start has built the character, so the body does not fall
         // during setup.
         this.rigidbody.useGravity = false;
@@ -429,8 +430,8 @@ public class PlayerControl : MonoBehaviour
             legsBoneAnimation.RegisterUserTriggerDelegate(new SmoothMoves.UserTriggerDelegate(this.onLegsAnimEvent));
         }
         Holoville.HOTween.HOTween.Init(false, false, true);
-        effectsControl = (EffectsManagerControl) ((Component)GameObject.Find("EffectsManager")).GetComponent(typeof(EffectsManagerControl));
-        gameSceneControl = (GameSceneController) ((Component)GameObject.Find("GameSceneManager")).GetComponent(typeof(GameSceneController));
+        effectsControl = (EffectsManagerControl) GameObject.Find("EffectsManager").GetComponent(typeof(EffectsManagerControl));
+        gameSceneControl = (GameSceneController) GameObject.Find("GameSceneManager").GetComponent(typeof(GameSceneController));
         startRunning();
         // A continue from underwater starts the player with an upward launch of 20.
         if (gameSceneControl.continuedFromUnderwater)

@@ -89,7 +89,7 @@ public class ResolutionSwitcherControl : MonoBehaviour
         awake = true;
 
         //forcibly load the home screen if no level was passed
-        if (String.IsNullOrEmpty(temp) || loadedLevel == "Initialization")
+        if (String.IsNullOrEmpty(temp) || loadedLevel == "Initilization")
             temp = "HomeScene";
         var staticAtlasTextures = new UnityScript.Lang.Array(new object[] { "GameUI" });
         var staticTk2dAtlasTextures = new UnityScript.Lang.Array(new object[] { "GameUI" });
@@ -424,7 +424,7 @@ public class ResolutionSwitcherControl : MonoBehaviour
 
         var version = (int)getVersion(bundleName + resolutionSuffix + ".unity3d");
 
-        var cdn = "http://cdn.bundles.example/android/" + version + "/" + bundleName.Replace(" ","%20") + resolutionSuffix  + ".unity3d";
+        var cdn = BravomanAssetBundle.server + "android/" + version + "/" + bundleName.Replace(" ","%20") + resolutionSuffix  + ".unity3d";
         bundle = WWW.LoadFromCacheOrDownload(cdn, version);
 
         return bundle;

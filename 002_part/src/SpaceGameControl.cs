@@ -294,7 +294,7 @@ public class SpaceGameControl : MonoBehaviour {
 	}
 
 
-	public void  UnderwaterComplete (){
+	public virtual void  UnderwaterComplete (){
 		Achievements.saveAchievements();
 		PlayerPrefs.SetString("levelToLoad", "GameScene 4");
 		Application.LoadLevel("levelLoader");

@@ -35,6 +35,7 @@ public class SpacePlayerControl : MonoBehaviour, IUnderwaterPlayerControl
 	}
 	
 	public IEnumerator Start () {
+		Main();
 
 		//Get access to the Game Control object.
 		gameControl = (SpaceGameControl)GameObject.Find("GameSceneManager").GetComponent(typeof(SpaceGameControl));

@@ -21,7 +21,6 @@ public class TorpedoControl : MonoBehaviour
 	private Tweener movementTweener				= null;
 	private TorpedoState torpedoState;
 	
-	public enum TorpedoType {Player, Enemy};
 	public TorpedoType torpedoType;
 	
 	public Vector3 savedVelocity;

@@ -22,8 +22,8 @@ public class UnderwaterBinjaControl : MonoBehaviour {
 	public Vector3 savedVelocity;
 
 	/// <summary>
-	/// Fills the event-animation priorities; Main is not a Unity callback, so playAnimation's
-	/// dictionary lookups depend on this having been called.
+	/// Fills the event-animation priorities; Main is not a Unity callback, so Awake calls it first:
+	/// playAnimation's dictionary lookups depend on it.
 	/// </summary>
 	void Main() {
 		animationPriority["Bump"] = 0;
@@ -35,6 +35,7 @@ public class UnderwaterBinjaControl : MonoBehaviour {
 	}
 	
 	void Awake() {
+		Main();
 		effectsControl = GameObject.Find("EffectsPool").GetComponent(typeof(UnderwaterEffectsController)) as UnderwaterEffectsController;
 		playerTransform = GameObject.Find("Player").transform;
 		(transform.GetComponent(typeof(SmoothMoves.BoneAnimation)) as SmoothMoves.BoneAnimation).RegisterUserTriggerDelegate(onAnimEvent);

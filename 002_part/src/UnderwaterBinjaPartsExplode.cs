@@ -5,7 +5,7 @@ public class UnderwaterBinjaPartsExplode : MonoBehaviour {
 	private Transform childBinjaPart;
 	
 	[System.NonSerialized]
-	static private int partMult;
+	static protected int partMult;
 	[System.NonSerialized]
 	private static int ultraRareChance;
 	[System.NonSerialized]
@@ -25,10 +25,17 @@ public class UnderwaterBinjaPartsExplode : MonoBehaviour {
 	private GameObject partObj;
 	private UnderwaterGameControl gameControl;
 	
-	void Awake() {
+	protected virtual void Awake() {
 		gameControl = GameObject.Find("GameSceneManager").GetComponent(typeof(UnderwaterGameControl)) as UnderwaterGameControl;
 		// One part prefab per stage, loaded by the current level number.
 		partObj = Resources.Load("UnderwaterBinjaPartStage"+gameControl.currentLevel) as GameObject;
+		SetOdds();
+	}
+
+	/// <summary>
+	/// Also used by BinjaPartsExplode, the land counterpart.
+	/// </summary>
+	protected static void SetOdds() {
 		bossParts = false;
 		partMult = (PlayerPrefs.GetInt("PartMultiplier") == 1)? 2:1;
 		ultraRareChance = 2;
@@ -54,38 +61,43 @@ public class UnderwaterBinjaPartsExplode : MonoBehaviour {
 		}
 	}
 
-	public void SpawnParts() {
+	public virtual void SpawnParts() {
 		childBinjaPart = partObj.transform;
 		Transform newPart = null;
-		int rando = 0;
 		// Five parts, or ten with the multiplier.
 		for (int i = 0; i < 5 * partMult; i++) {
-			rando = Random.Range(0, 1000);
-
 			newPart = PoolManager.Pools["UnderwaterObjects"].Spawn(childBinjaPart);
 			var newPartControl = (newPart.GetComponent(typeof(UnderwaterBinjaPartControl)) as UnderwaterBinjaPartControl);
 			if (bossParts) newPartControl.TurnOnPartMagnet();
 
-			if (dropUltraRareBossPart || rando < ultraRareChance) {
-				dropUltraRareBossPart = false;
-				// Rare and ultra-rare tables are indexed by level, so currentLevel must stay
-				// between 1 and 3.
-				newPartControl.SetType(ultrRareParts[gameControl.currentLevel - 1]);
-			}
-			else if (rando < rareChance) {
-				newPartControl.SetType(rareParts[gameControl.currentLevel - 1]);
-			}
-			else if (rando < 362) {
-				newPartControl.SetType(uncommonParts[Random.Range(0, uncommonParts.Length)]);
-			}
-			else {
-				newPartControl.SetType(commonParts[Random.Range(0, commonParts.Length)]);
-			}
+			newPartControl.SetType(RollPartType(gameControl.currentLevel));
 
 			newPart.transform.position = transform.position+ new Vector3(Random.Range(-.5f, 2f), 0, Random.Range(-1f, 1f));
 			newPart.rigidbody.AddExplosionForce(90000, newPart.position, 10, 10);
 		}
 		
 		PoolManager.Pools["UnderwaterObjects"].Despawn(transform);
+	}
+
+	/// <summary>
+	/// One roll of the part odds; also used by BinjaPartsExplode.
+	/// </summary>
+	protected static BinjaPartsType RollPartType(int level) {
+		int rando = Random.Range(0, 1000);
+		if (dropUltraRareBossPart || rando < ultraRareChance) {
+			dropUltraRareBossPart = false;
+			// Rare and ultra-rare tables are indexed by level, so level must stay
+			// between 1 and 3.
+			return ultrRareParts[level - 1];
+		}
+		else if (rando < rareChance) {
+			return rareParts[level - 1];
+		}
+		else if (rando < 362) {
+			return uncommonParts[Random.Range(0, uncommonParts.Length)];
+		}
+		else {
+			return commonParts[Random.Range(0, commonParts.Length)];
+		}
 	}
 }

@@ -287,7 +287,7 @@ private void StopAttack() {
     StopCoroutine("TentacleAttack");
 }
 
-private IEnumerator TentacleAttackAt(float attackPosX, float attackPosY, PlugVector3X fromTween, PlugVector3X toTween ) {
+private IEnumerator TentacleAttackAt(float attackPosX, float attackPosY, Holoville.HOTween.Plugins.Core.ABSTweenPlugin fromTween, Holoville.HOTween.Plugins.Core.ABSTweenPlugin toTween ) {
     zuluTentacle.localPosition = new UnityEngine.Vector3(attackPosX,attackPosY,-5);
     HOTween.To(zuluTentacle, 0.1f, "localPosition", fromTween);
     zuluTentacle.GetComponent<SmoothMoves.BoneAnimation>().Play("Tentacle ATK");

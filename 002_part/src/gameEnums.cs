@@ -62,3 +62,6 @@ public enum PlayableCharacter{ Bravoman, BravoWoman, Braveman, WayaHime, Alpha, 
 [System.Serializable]
 public enum UnderwaterInputButtonType
 { Up, Down, Boost}
+
+/*Imported by the underwater scripts; the underwater enums above stay global, so it is empty */
+namespace UnderwaterEnums { }

@@ -1,6 +1,6 @@
 using UnityEngine;
 [System.Serializable]
-public class skipBMSTREndingCutScene : MonoBehaviour {
+public class skipBMSTREndingCutscene : MonoBehaviour {
 	
 	introBravomasterCutsceneController BMSTRController;
 

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ParryButtonControl : MonoBehaviour
+{
+	private InputControl inputControl;
+	
+	public virtual void Awake()
+	{
+		inputControl = (InputControl)GameObject.Find("Input").GetComponent(typeof(InputControl));
+	}
+	
+	/// <summary>
+	/// A parry starts on the press only; releasing the button does nothing.
+	/// </summary>
+	public virtual void OnPress (bool isDown)
+	{
+		if(isDown)
+		{
+			inputControl.parryPressed();
+		}
+	}
+}

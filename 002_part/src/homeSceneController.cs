@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Menu switcher of the home scene, on "HomeScene Controller": shows one menu panel at a time.
+/// </summary>
+[System.Serializable]
+public class homeSceneController : MonoBehaviour
+{
+	//All menu panels of the home scene, set in the inspector
+	public GameObject[] menus;
+	
+	/// <summary>
+	/// Opens the menu named targetMenu and closes all the others; an unknown name closes them all.
+	/// </summary>
+	public virtual void goTo(string targetMenu)
+	{
+		for(int i = 0; i < menus.Length; i++)
+		{
+			menus[i].SetActive(menus[i].name == targetMenu);
+		}
+	}
+}
