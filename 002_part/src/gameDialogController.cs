@@ -88,10 +88,9 @@ public partial class gameDialogController : MonoBehaviour
 		
 		mouse = Input.GetMouseButtonDown( 0 );
 		if(mouse) {
-			// A click after the line is fully shown does nothing here.
 			if(label.text == mText) {
 				//Done with the string, time to move on
-				return;
+				loadNextLine();
 			} else {
 				//Not done yet, rush and finish displaying
 				label.text = mText;

@@ -8,7 +8,7 @@ using System.Collections;
 public partial class localizationController : MonoBehaviour {
 
 	//Effect Variables
-	//Holds the speed of the effect, the greater the value. the slower the text is drawn.
+	//Holds the speed of the effect in characters per second: the greater the value, the faster the text is drawn.
 	public float typeSpeed;
 
 	//Name of the next series of dialog

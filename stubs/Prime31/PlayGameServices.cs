@@ -42,8 +42,7 @@ public static class PlayGameServices
 
 	public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
 	{
-		if (!unlockedAchievements.Contains(achievementId))
-			unlockedAchievements.Add(achievementId);
+		unlockedAchievements.Add(achievementId);
 		Debug.Log("PlayGameServices.unlockAchievement " + achievementId);
 	}
 }

@@ -108,7 +108,12 @@ namespace UnityEngine
 		{
 			frameCount++;
 			Time.Advance(frameTime);
-			Each(mb => { if (!mb.started) { mb.started = true; Call(mb, "Start", null, false); } });
+			// Objects a Start instantiates get their own Start in the same frame, before any Update.
+			for (bool more = true; more; )
+			{
+				more = false;
+				Each(mb => { if (!mb.started) { mb.started = more = true; Call(mb, "Start", null, false); } });
+			}
 			Each(mb => Call(mb, "FixedUpdate", null, false));
 			Each(mb => Call(mb, "Update", null, false));
 			RunInvokes();
