@@ -66,8 +66,7 @@ public class BinjaFlyerControl : MonoBehaviour
 
 
 
-		// Destroys the flyer after 15 seconds even if it is never hit. Invoke passes no argument
-		// to playDeath(bool).
+		// Destroys the flyer after 15 seconds even if it is never hit.
 		Invoke ("playDeath", 15);
 
 		currentEventAnimation = null;
@@ -192,6 +191,11 @@ public class BinjaFlyerControl : MonoBehaviour
 		}
 	}
 
+	
+	public virtual void playDeath()
+	{
+		playDeath(false);
+	}
 	
 	public virtual void playDeath(bool fromDamage)
 	{

@@ -1,5 +1,6 @@
 // Stand-in for the NGUI UI library (not the real library): buttons and anchors. OnClick/OnPress reach the game's
-// components through SendMessage from the host; a disabled button's collider is switched off, as in NGUI.
+// components through SendMessage from the host; a disabled button's collider is switched off, and a button with a
+// collider is enabled while its collider is (the game re-enables buttons by their collider).
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
@@ -9,7 +10,11 @@ public class UIButton : MonoBehaviour
 
 	public bool isEnabled
 	{
-		get { return mIsEnabled; }
+		get
+		{
+			Collider c = GetComponent(typeof(Collider)) as Collider;
+			return c != null ? c.enabled : mIsEnabled;
+		}
 		set
 		{
 			mIsEnabled = value;

@@ -1,0 +1,274 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J17, J18: the end of a land stage: the stage clear tally; KO, continue and game over.
+public class StageEndTests : GameTest
+{
+	// A new session: achievements are loaded again from PlayerPrefs.
+	public StageEndTests()
+	{
+		Achievements.initialized = false;
+	}
+
+	// The layout StageClearScreenControl finds by name (the stage clear panel and the game-over panel alike): its
+	// labels, the parts grid ("BinjaPartParent(<Type>)" with "BinjaPart(<Type>)" and "Label"), the life bar, the
+	// stars and the continue button.
+	static void Tally(GameObject panel)
+	{
+		panel.AddComponent<UIPanel>();
+		panel.AddComponent<AudioSource>();
+		foreach (var label in new[] { "ScoreText", "ClearTimeText", "LabelTop", "LabelBottom", "PartsCollectedLabel", "ScoreLabel", "TimeLabel", "ClearTimeLabel" })
+			Make<UILabel>(label, panel);
+		Make<UISprite>("BGSprite", panel);
+		Make("PartsCollectedList", panel).transform.localPosition = new Vector3(-360, -100, 0);
+		foreach (BinjaPartsType type in Enum.GetValues(typeof(BinjaPartsType)))
+		{
+			var parent = Make("BinjaPartParent(" + type + ")", panel);
+			Make<UISprite>("BinjaPart(" + type + ")", parent);
+			Make<UILabel>("Label", parent);
+		}
+		Make<UIFilledSprite>("LifeRemainingSpriteFill", panel);
+		Make<UISprite>("LifeRemainingSpriteBackground", panel);
+		for (int i = 1; i < 4; i++) Make<UISprite>("StarSprite" + i, panel);
+		Button(panel, "ContinueButton");
+		StageScene.Art(panel.AddComponent<StageClearScreenControl>());
+	}
+
+	static GameObject Button(GameObject parent, string name)
+	{
+		var button = Make(name, parent);
+		button.AddComponent<BoxCollider>();
+		button.AddComponent<UIButton>();
+		return button;
+	}
+
+	// "Music" with the tracks the end screens play.
+	static void Music()
+	{
+		var music = Make("Music");
+		music.AddComponent<AudioSource>();
+		music.AddComponent<MusicControl>().tracks = new[] { new AudioClip { name = "StageClear" }, new AudioClip { name = "GameOver" } };
+	}
+
+	// The counts of this run, as binja kills leave them.
+	static void Collected(int arms, int heads)
+	{
+		foreach (BinjaPartsType type in Enum.GetValues(typeof(BinjaPartsType))) SharedState.partCount[type] = 0;
+		SharedState.partCount[BinjaPartsType.Arm] = arms;
+		SharedState.partCount[BinjaPartsType.Head] = heads;
+	}
+
+	static string Row(Transform panel, BinjaPartsType type)
+	{
+		return panel.Find("BinjaPartParent(" + type + ")/Label").GetComponent<UILabel>().text;
+	}
+
+	// Level 4 (Zulu): no boss object, so no boss parts add to the run's counts.
+	static StageScene.Stage ClearStage(bool timeTrial)
+	{
+		PlayerPrefs.SetInt("BossTimeTrialModeEnabled", timeTrial ? 1 : 0);
+		var stage = StageScene.Load(4, 0, s =>
+		{
+			Tally(s.stageClearPanel);
+			Make<UISprite>("BossSprite", s.stageClearPanel);
+			Music();
+		});
+		Host.Frame();
+		return stage;
+	}
+
+	[Fact]
+	public void BossDeathOpensTheStageClearTallyWhichCommitsTheRunsParts()
+	{
+		PlayerPrefs.SetInt("PartCountArm", 5);
+		var stage = ClearStage(false);
+		Collected(3, 1);
+		stage.game.damageBoss(504);
+		var panel = stage.stageClearPanel.transform;
+		var next = panel.Find("ContinueButton").gameObject;
+		Assert.True(Host.RunUntil(() => panel.gameObject.activeSelf, 100));
+		Assert.False(next.activeSelf);
+		Assert.True(Host.RunUntil(() => next.activeSelf, 200));
+
+		Assert.Equal("x003", Row(panel, BinjaPartsType.Arm));
+		Assert.Equal("x001", Row(panel, BinjaPartsType.Head));
+		Assert.Equal("", Row(panel, BinjaPartsType.Leg));
+		Assert.Equal(new Vector3(-180, -100, -10), panel.Find("BinjaPartParent(Head)").localPosition);
+		Assert.Equal(8, PlayerPrefs.GetInt("PartCountArm"));
+		Assert.Equal(1, PlayerPrefs.GetInt("PartCountHead"));
+		Assert.All(SharedState.partCount.Values, count => Assert.Equal(0, count));
+		Assert.Equal(1, PlayerPrefs.GetInt("BossKilled4"));
+		Assert.Equal(1, PlayerPrefs.GetInt("StageClear4Bravoman"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Beat_the_game_with_Bravo_Master_Completed"));
+		Assert.Equal("ScreenIllo_Stage4Clear", GameObject.Find("BossSprite").GetComponent<UISprite>().spriteName);
+		Assert.Equal("Game_StageClear_Stage_Clear", panel.Find("LabelTop").GetComponent<UILabel>().text);
+		Assert.Equal("StageClear", MusicControl.instance.currentTrack);
+		Assert.False(stage.jumpButton.GetComponent<UIButton>().isEnabled);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void TapSkipsTheStageClearCount()
+	{
+		var stage = ClearStage(false);
+		Collected(3, 1);
+		stage.game.damageBoss(504);
+		var panel = stage.stageClearPanel.transform;
+		Assert.True(Host.RunUntil(() => panel.gameObject.activeSelf, 100));
+		Host.RunSeconds(0.3f);
+		Input.SetMouse(true, Vector3.zero);
+		Host.Frames(3);
+		Assert.True(panel.Find("ContinueButton").gameObject.activeSelf);
+		Assert.Equal("x001", Row(panel, BinjaPartsType.Head));
+		Assert.Equal(new Vector4(0, 0, 3000, 1536), panel.GetComponent<UIPanel>().clipRange);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void TimeTrialClearCountsTheScoreAndMarksNoStageCleared()
+	{
+		var stage = ClearStage(true);
+		Host.RunSeconds(5);
+		stage.game.damageBoss(504);
+		var panel = stage.stageClearPanel.transform;
+		Assert.True(Host.RunUntil(() => panel.gameObject.activeSelf, 100));
+		Assert.True(Host.RunUntil(() => panel.Find("ContinueButton").gameObject.activeSelf, 600));
+
+		int score = PlayerPrefs.GetInt("Boss4_Difficulty_1_Score");
+		Assert.True(score > 0);
+		Assert.Equal(score.ToString(), panel.Find("ScoreText").GetComponent<UILabel>().text);
+		Assert.Equal(0, PlayerPrefs.GetInt("BossKilled4"));
+		Assert.Equal(0, PlayerPrefs.GetInt("StageClear4Bravoman"));
+		Assert.Empty(Host.errors);
+	}
+
+	// A stage whose KO panel prefab holds the continue button (InGameContinueButton with its label) and the game-over
+	// button (ShowGameOverScreen with the game-over panel it builds); lives as bought in the shop.
+	static StageScene.Stage KOStage(int level, int lives, bool timeTrial = false)
+	{
+		PlayerPrefs.SetInt("BossTimeTrialModeEnabled", timeTrial ? 1 : 0);
+		LifeManager.boughtLives(lives);
+		var stage = StageScene.Load(level, 0, s =>
+		{
+			var ko = s.koPanel.gameObject;
+			var next = Button(ko, "ContinueButton");
+			next.AddComponent<InGameContinueButton>();
+			Make<UILabel>("Label", next);
+			var gameOver = Host.Prefab("GameOverPanel");
+			Tally(gameOver);
+			Make<UISprite>("GameoverSprite", gameOver).spriteName = "GAMEOVER";
+			Button(ko, "GameOverButton").AddComponent<ShowGameOverScreen>().gameOverPanelPrefab = gameOver.transform;
+			Music();
+		});
+		Host.Frame();
+		return stage;
+	}
+
+	static GameObject KO() { return GameObject.Find("KOPanel(Clone)"); }
+
+	static GameObject ContinueButton() { return KO().transform.Find("ContinueButton").gameObject; }
+
+	static UILabel Label(GameObject button) { return button.transform.Find("Label").GetComponent<UILabel>(); }
+
+	[Fact]
+	public void KOOpensTheKOScreenWhereContinueStaysGreyWithoutLives()
+	{
+		var stage = KOStage(2, 0);
+		stage.game.damagePlayer(20);
+		Host.Frame();
+
+		var ko = KO();
+		Assert.Equal(stage.ui.transform, ko.transform.parent);
+		Assert.True(ko.GetComponent<KOScreenControl>().screenOpen);
+		Assert.Equal(GameObject.Find("UICamera").GetComponent<Camera>(), ko.transform.Find("AnchorRight").GetComponent<UIAnchor>().uiCamera);
+		Assert.True(stage.player.isDead);
+		Assert.False(stage.jumpButton.GetComponent<UIButton>().isEnabled);
+		Assert.False(stage.pauseButton.GetComponent<UIButton>().isEnabled);
+
+		Assert.Equal(Color.gray, Label(ContinueButton()).color);
+		Host.Click(ContinueButton());
+		Host.RunSeconds(3);
+		Assert.True(ko.activeSelf);
+		Assert.True(stage.player.isDead);
+		Assert.Equal(0f, stage.game.playerHealth);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void ContinueSpendsALifeAndBringsThePlayerBackAtTheNearestRespawnPointAhead()
+	{
+		var stage = KOStage(2, 2);
+		foreach (var x in new[] { -10f, 60f, 30f })
+			Make<RespawnPointControl>("RespawnPoint", stage.platforms).transform.position = new Vector3(x, 14, 5);
+		stage.game.damagePlayer(20);
+		Host.Frame();
+		Assert.Equal(new Color(254, 246, 152, 255) / 255, Label(ContinueButton()).color);
+
+		Host.Click(ContinueButton());
+		Assert.Equal(1, LifeManager.getLivesRemaining());
+		Assert.True(Host.RunUntil(() => stage.game.playerHealth == stage.game.playerTotalHealth, 100));
+		var position = stage.player.transform.position;
+		Assert.Equal(30f, position.x, 3);
+		Assert.Equal(14f, position.y, 3);
+		Assert.Equal(0f, position.z, 3);
+		Assert.False(KO());
+		Assert.False(stage.player.isDead);
+		Assert.True(stage.jumpButton.GetComponent<UIButton>().isEnabled);
+		Host.Click(stage.pauseButton);
+		Assert.Equal(GameSceneController.PAUSE_TIMESCALE, Time.timeScale);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void TimeTrialContinueNeedsNoLifeAndRestartsTheFight()
+	{
+		PlayerPrefs.SetString("levelToLoad", "GameScene 2");
+		var stage = KOStage(2, 0, true);
+		stage.game.damagePlayer(20);
+		Host.Frame();
+
+		Host.Click(ContinueButton());
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "GameScene 2", 100));
+		Host.Frame();
+		var again = StageScene.Current();
+		Assert.NotEqual(stage.game, again.game);
+		Assert.Equal(again.game.playerTotalHealth, again.game.playerHealth);
+		Assert.False(KO());
+		Assert.Equal(0, LifeManager.getLivesRemaining());
+		Assert.Empty(Host.errors);
+	}
+
+	[Theory]
+	[InlineData(2, "GAMEOVER")]
+	[InlineData(4, "GAMEOVER_Zulu")]
+	public void GameOverSavesAchievementsStripsTheButtonsAndCommitsTheRunsParts(int level, string title)
+	{
+		PlayerPrefs.SetInt("PartCountArm", 5);
+		var stage = KOStage(level, 0);
+		Collected(3, 1);
+		Achievements.increment("punch_100_binjas_in_head", 5);
+		stage.game.damagePlayer(20);
+		Host.Frame();
+		var ko = KO().transform;
+
+		Host.Click(ko.Find("GameOverButton").gameObject);
+		Assert.Equal(5, PlayerPrefs.GetInt("punch_100_binjas_in_head_Achievement_Progress"));
+		Host.Frame();
+		Assert.False(ko.Find("ContinueButton").GetComponent<BoxCollider>());
+		Assert.False(stage.jumpButton.GetComponent<BoxCollider>());
+
+		Assert.True(Host.RunUntil(() => ko.Find("GameOverPanel(Clone)") && ko.Find("GameOverPanel(Clone)/ContinueButton").gameObject.activeSelf, 200));
+		var panel = ko.Find("GameOverPanel(Clone)");
+		Assert.Equal("x003", Row(panel, BinjaPartsType.Arm));
+		Assert.Equal("x001", Row(panel, BinjaPartsType.Head));
+		Assert.Equal(8, PlayerPrefs.GetInt("PartCountArm"));
+		Assert.All(SharedState.partCount.Values, count => Assert.Equal(0, count));
+		Assert.False(ko.GetComponent<KOScreenControl>().screenOpen);
+		Assert.Equal(title, panel.Find("GameoverSprite").GetComponent<UISprite>().spriteName);
+		Assert.Equal("GameOver", MusicControl.instance.currentTrack);
+		Assert.Equal(0, PlayerPrefs.GetInt("BossKilled" + level));
+		Assert.Empty(Host.errors);
+	}
+}

@@ -1,0 +1,534 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+// Does the engine's part of loading a "GameScene N" level, for the stage, binja, boss, stage end and tutorial tests:
+// builds the objects the game's code finds by name, tag or type (no scene files exist), registers the
+// "<Char>PlayerHolder" prefabs in Host.resources and the pool prefabs, and sets Host.LevelBuilder so
+// Application.LoadLevel("GameScene N") and "levelLoader" load again. Art (sounds, clips, language data) is blank.
+public static class StageScene
+{
+	// The objects of a loaded stage. player, input, effects, dialog and mainCamera are filled once the level's Awake has
+	// run (not yet in the scene callback of Load).
+	public class Stage
+	{
+		public int level;
+		public GameSceneController game;
+		public PlayerControl player;
+		public InputControl input;
+		public EffectsManagerControl effects;
+		public gameDialogController dialog;
+		public Camera mainCamera;
+		public GameObject ui, centerAnchor, lowerLeftAnchor, jumpButton, parryButton, specialButton, pauseButton, pauseMenu;
+		public GameObject platforms;       // "PlatformsAndBackground": where the level's platforms, binjas and lotterymen go
+		public GameObject stageClearPanel; // the game's stageClearPanel (empty; the stage end tests fill it)
+		public Transform koPanel;          // the game's KOPanel prefab (KOScreenControl, "AnchorRight", "BGSprite")
+
+		/// <summary>The player holder's own collider: what a trigger or collision of the level meets when the player touches it.</summary>
+		public Collider playerCollider { get { return player.collider; } }
+	}
+
+	/// <summary>The player holder prefab names GameSceneController loads, by ActivatedPlayer.</summary>
+	public static readonly string[] Holders = { "BravomanPlayerHolder", "BravowomanPlayerHolder", "BravemanPlayerHolder", "WayaHimePlayerHolder",
+		"AlphaManPlayerHolder", "AntiBravomanPlayerHolder", "BravoMasterPlayerHolder" };
+
+	/// <summary>Where the player holder starts; the level's ground is above GameSceneController.KILL_Y_POSITION.</summary>
+	public static readonly Vector3 Start = new Vector3(0, 12, 0);
+
+	/// <summary>Builds the objects of any other level the game loads (e.g. "Underwater", "HomeScene"); set by a test.</summary>
+	public static Action<string> OtherLevel;
+
+	static Action<Stage> extra;
+	static readonly string defaultLanguage = Localization.dataFile;
+	static bool languageWritten;
+
+	static StageScene()
+	{
+		Host.Resetting += () => { extra = null; OtherLevel = null; Localization.dataFile = defaultLanguage; };
+	}
+
+	/// <summary>
+	/// Loads "GameScene level" as the engine does (Awake once all objects exist) with ActivatedPlayer = player, and
+	/// returns its objects after Awake (Start runs in the first Host.Frame). scene, when given, adds a test's own
+	/// objects inside the build, before Awake (it is called again whenever the game reloads a GameScene); its Stage
+	/// has only the objects made so far (up to stageClearPanel/koPanel).
+	/// </summary>
+	public static Stage Load(int level, int player, Action<Stage> scene = null)
+	{
+		PlayerPrefs.SetInt("ActivatedPlayer", player);
+		extra = scene;
+		Host.LevelBuilder = Build;
+		Host.Build(() => Build("GameScene " + level));
+		return Current();
+	}
+
+	/// <summary>The loaded stage's objects (e.g. after the game reloaded its level).</summary>
+	public static Stage Current()
+	{
+		var game = (GameSceneController)UnityEngine.Object.FindObjectOfType(typeof(GameSceneController));
+		if (!game) return null;
+		var stage = new Stage { level = game.currentLevel, game = game };
+		Find(stage);
+		stage.player = (PlayerControl)UnityEngine.Object.FindObjectOfType(typeof(PlayerControl));
+		stage.input = (InputControl)GameObject.Find("Input").GetComponent(typeof(InputControl));
+		stage.effects = (EffectsManagerControl)GameObject.Find("EffectsManager").GetComponent(typeof(EffectsManagerControl));
+		stage.dialog = (gameDialogController)GameObject.Find("DialogManager").GetComponent(typeof(gameDialogController));
+		stage.mainCamera = (Camera)GameObject.Find("Main Camera").GetComponent(typeof(Camera));
+		return stage;
+	}
+
+	static void Find(Stage stage)
+	{
+		stage.ui = GameObject.Find("GameScene UI");
+		Transform ui = stage.ui.transform;
+		stage.centerAnchor = ui.Find("CenterAnchor").gameObject;
+		stage.lowerLeftAnchor = ui.Find("LowerLeftAnchor").gameObject;
+		stage.jumpButton = ui.Find("LowerLeftAnchor/JumpButton").gameObject;
+		stage.parryButton = ui.Find("LowerLeftAnchor/ParryButton").gameObject;
+		stage.specialButton = ui.Find("LowerLeftAnchor/SpecialButton").gameObject;
+		stage.pauseButton = ui.Find("UpperLeftAnchor/PauseButton").gameObject;
+		stage.pauseMenu = ui.Find("PauseMenu").gameObject;
+		stage.stageClearPanel = ui.Find("StageClearPanel").gameObject;
+		stage.platforms = GameObject.Find("PlatformsAndBackground");
+		stage.koPanel = stage.game.KOPanel;
+	}
+
+	// Host.LevelBuilder: the levels a stage test goes through.
+	static void Build(string level)
+	{
+		if (level.StartsWith("GameScene "))
+			BuildStage(int.Parse(level.Substring("GameScene ".Length)));
+		else if (level == "levelLoader")
+			BuildLevelLoader();
+		else if (OtherLevel != null)
+			OtherLevel(level);
+	}
+
+	static void BuildStage(int level)
+	{
+		RegisterPrefabs();
+		Language();
+
+		var manager = new GameObject("GameSceneManager");
+		var game = manager.AddComponent<GameSceneController>();
+		game.currentLevel = level;
+
+		var dialogManager = new GameObject("DialogManager");
+		dialogManager.AddComponent<gameScript>();
+		dialogManager.AddComponent<gameDialogController>();
+
+		var effects = new GameObject("EffectsManager");
+		effects.AddComponent<AudioSource>();
+		Art(effects.AddComponent<EffectsManagerControl>());
+
+		new GameObject("Input").AddComponent<InputControl>();
+
+		var mainCamera = new GameObject("Main Camera");
+		mainCamera.tag = "MainCamera";
+		mainCamera.transform.position = Start + new Vector3(0, 0, -10);
+		mainCamera.AddComponent<Camera>();
+		mainCamera.AddComponent<PlayerCameraControl>();
+
+		var uiCamera = new GameObject("UICamera").AddComponent<Camera>();
+		uiCamera.orthographic = true;
+		uiCamera.orthographicSize = 1;
+
+		// The HUD (NGUI): buttons, bars, pause menu, dialog, panels.
+		var ui = new GameObject("GameScene UI");
+		Host.Child(ui, "CenterAnchor");
+		var lowerLeft = Host.Child(ui, "LowerLeftAnchor");
+		Button(lowerLeft, "JumpButton").AddComponent<jumpButtonControl>();
+		Button(lowerLeft, "ParryButton").AddComponent<ParryButtonControl>();
+		var special = Button(lowerLeft, "SpecialButton");
+		special.AddComponent<specialButtonControl>();
+		var meter = Host.Child(special, "SpecialMeter");
+		meter.AddComponent<TweenColor>().enabled = false;
+		meter.AddComponent<TweenScale>().enabled = false;
+		Host.Child(meter, "SpecialOverlaySprite").AddComponent<UIFilledSprite>();
+
+		var upperLeft = Host.Child(ui, "UpperLeftAnchor");
+		var portrait = Host.Child(upperLeft, "PlayerPortrait");
+		game.playerPortrait = portrait.AddComponent<UISprite>();
+		portrait.AddComponent<TweenColor>().enabled = false;
+		var healthBar = Host.Child(upperLeft, "PlayerHealthBar");
+		game.playerHealthBar = healthBar.AddComponent<UIFilledSprite>();
+		healthBar.AddComponent<TweenColor>().enabled = false;
+		healthBar.AddComponent<TweenScale>().enabled = false;
+		foreach (var item in new[] { "PartMagnet", "PartMultiplier", "LuckyCharm" })
+			Host.Child(upperLeft, item).AddComponent<UISprite>();
+		var pause = Button(upperLeft, "PauseButton");
+		pause.AddComponent<PauseButtonControl>();
+		Host.Child(pause, "Sprite").AddComponent<UISprite>();
+
+		var bossPanel = Host.Child(ui, "BossHealthPanel");
+		game.bossHealthBar = Host.Child(bossPanel, "BossHealthBar").AddComponent<UISprite>();
+
+		Host.Child(ui, "PauseMenu");
+		Host.Child(ui, "Target Reticule").AddComponent<UISprite>();
+		Host.Child(ui, "BlackTranSprite").AddComponent<UISprite>();
+		game.stageClearPanel = Host.Child(ui, "StageClearPanel");
+		DialogGui(ui);
+
+		game.levelLoadedPanel = TransitionPanel("LevelLoadedPanel");
+		game.bossStartPanel = TransitionPanel("BossStartPanel");
+		var ko = Host.Prefab("KOPanel");
+		ko.AddComponent<UIPanel>();
+		ko.AddComponent<KOScreenControl>();
+		Host.Child(ko, "AnchorRight").AddComponent<UIAnchor>();
+		Host.Child(ko, "BGSprite").AddComponent<UISprite>();
+		game.KOPanel = ko.transform;
+
+		// The level: its scrolling background and the holder of its platforms and enemies.
+		new GameObject("PlatformsAndBackground");
+		Background(level);
+
+		if (extra != null)
+		{
+			var stage = new Stage { level = level, game = game };
+			Find(stage);
+			extra(stage);
+		}
+	}
+
+	// An NGUI button: UIButton with its collider, and the tweens a HUD button has.
+	static GameObject Button(GameObject parent, string name)
+	{
+		var button = Host.Child(parent, name);
+		button.AddComponent<BoxCollider>();
+		button.AddComponent<UIButton>();
+		button.AddComponent<TweenColor>().enabled = false;
+		button.AddComponent<TweenScale>().enabled = false;
+		return button;
+	}
+
+	// TransitionScreenControl's panel: its sprite first, then the border and the three labels SetText fills.
+	static Transform TransitionPanel(string name)
+	{
+		var panel = Host.Prefab(name);
+		panel.AddComponent<UIPanel>();
+		panel.AddComponent<TransitionScreenControl>();
+		Host.Child(panel, "Content").AddComponent<UISprite>();
+		Host.Child(panel, "Border").AddComponent<UISprite>();
+		foreach (var label in new[] { "LabelTop", "LabelMiddle", "LabelBottom" })
+			Host.Child(panel, label).AddComponent<UILabel>();
+		return panel.transform;
+	}
+
+	// "Dialog GUI" (gameDialogController, dialogCharacterSwap) and its "ContinueBtn".
+	static void DialogGui(GameObject ui)
+	{
+		var gui = Host.Child(ui, "Dialog GUI");
+		gui.AddComponent<AudioSource>();
+		var swap = gui.AddComponent<dialogCharacterSwap>();
+		Art(swap);
+		foreach (var field in typeof(dialogCharacterSwap).GetFields())
+			if (field.FieldType == typeof(tk2dSpriteCollectionData)) field.SetValue(swap, new tk2dSpriteCollectionData { name = field.Name });
+		Host.Child(Host.Child(gui, "Left"), "LCharacter").AddComponent<tk2dSprite>();
+		Host.Child(Host.Child(gui, "Right"), "RCharacter").AddComponent<tk2dSprite>();
+		Host.Child(gui, "CharacterName").AddComponent<UILabel>();
+		Host.Child(gui, "label").AddComponent<UILabel>().font = Host.Prefab("DialogFont").AddComponent<UIFont>();
+		Host.Child(gui, "ContinueBtn").AddComponent<BoxCollider>();
+	}
+
+	// backgroundControl with its tiles, and the holders it scrolls.
+	static void Background(int level)
+	{
+		var background = new GameObject("Background");
+		var control = background.AddComponent<backgroundControl>();
+		control.stage = level;
+		var building = Host.Prefab("BuildingTile");
+		building.AddComponent<foregroundBuildingControl>();
+		for (int i = 0; i < 3; i++) Host.Child(building, "Ad" + i).AddComponent<tk2dSprite>();
+		control.buildingTile = building.transform;
+		control.midTile = Tile("MidTile");
+		control.skyTile = Tile("SkyTile");
+		Host.Child(background, "ForegroundBuildings");
+		Host.Child(background, "MidBuildings");
+		Host.Child(background, "Sky");
+	}
+
+	static Transform Tile(string name)
+	{
+		var tile = Host.Prefab(name);
+		tile.AddComponent<tk2dSprite>();
+		return tile.transform;
+	}
+
+	// The "levelLoader" scene: it swaps in the target level's assets (every bundle is in the cache) and loads it.
+	static void BuildLevelLoader()
+	{
+		var list = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "AssetBundleListAndroid.txt"));
+		foreach (var line in list.Split('\n'))
+			if (line.Contains("/")) Host.Cache(BravomanAssetBundle.server + "android/" + line.Trim().Replace(" ", "%20"), 1);
+		var art = Host.AssetFactory;
+		// An NGUI atlas prefab is art: a blank one carries its UIAtlas.
+		Host.AssetFactory = (path, type) =>
+		{
+			if (type != typeof(GameObject)) return art(path, type);
+			var atlas = Host.Prefab(path);
+			atlas.AddComponent<UIAtlas>();
+			return atlas;
+		};
+		var switcher = new GameObject("ResolutionSwitcherPrefab").AddComponent<ResolutionSwitcherControl>();
+		switcher.assetBundleListAndroid = new TextAsset(list);
+		new GameObject("LevelLoader").AddComponent<LevelLoaderControl>();
+	}
+
+	// The language data the stage's banners (TransitionScreenControl) read whole: three parts "top|middle|bottom"
+	// (the text is art; here the key three times).
+	static void Language()
+	{
+		if (Localization.dataFile != defaultLanguage) return;
+		var keys = new List<string> { "level_Transition_check_point", "title_text_bossfight_panel_stage1" };
+		foreach (var n in new[] { "1", "2", "3", "X" })
+			foreach (var part in new[] { "1", "2" })
+				keys.Add("level_transition_overwater_" + n + "_" + part);
+		var file = Path.Combine(Path.GetTempPath(), "StageSceneLocalization" + Environment.ProcessId + ".txt");
+		if (!languageWritten)
+		{
+			languageWritten = true;
+			var lines = new List<string>();
+			foreach (var key in keys) lines.Add(key + " = " + key + "|" + key + "|" + key);
+			File.WriteAllLines(file, lines);
+		}
+		Localization.dataFile = file;
+	}
+
+	// ---- prefabs ----
+
+	static void RegisterPrefabs()
+	{
+		if (Host.resources.ContainsKey(Holders[0])) return;
+		for (int i = 0; i < Holders.Length; i++) Host.resources[Holders[i]] = PlayerHolder(Holders[i]);
+
+		var effects = PoolManager.Pools["Effects"];
+		var parts = Host.Prefab("BinjaParts");
+		parts.AddComponent<BinjaPartsExplode>();
+		effects.AddPrefab(parts.transform);
+		effects.AddPrefab(PowerUpPrefab().transform);
+
+		var bodies = PoolManager.Pools["BinjaBodies"];
+		foreach (var color in new[] { "Blue", "Red", "Green", "Camo", "Orange" })
+			bodies.AddPrefab(BinjaBody(color).transform);
+		var bomber = Bones(Host.Prefab("AttackBomberBody"), "Full Body", "Head");
+		bomber.AddComponent<AttackBomberBodyControl>();
+		bodies.AddPrefab(bomber.transform);
+		bodies.AddPrefab(Flyer("BinjaFlyer").transform);
+		bodies.AddPrefab(Flyer("MiniZuluFlyer").transform);
+		bodies.AddPrefab(Bones(Host.Prefab("LotterymanBody"), "Head").transform);
+	}
+
+	// The player holder (PlayerControl): tagged Player, with the Hip/Leg/Foot and Shoulder/Arm/Forearm/Fist limbs,
+	// its cameras, the "ParryPusher" sphere, the landing pad and the front collider; body and legs are prefabs
+	// that PlayerControl.Start clones for the chosen character.
+	static GameObject PlayerHolder(string name)
+	{
+		var holder = Host.Prefab(name);
+		holder.tag = "Player";
+		holder.transform.position = Start;
+		holder.AddComponent<Rigidbody>();
+		holder.AddComponent<BoxCollider>();
+		holder.AddComponent<AudioSource>();
+		var player = holder.AddComponent<PlayerControl>();
+		Art(player);
+
+		var hip = Host.Child(holder, "Hip");
+		var leg = Host.Child(hip, "Leg");
+		leg.AddComponent<tk2dClippedSprite>();
+		leg.AddComponent<Renderer>();
+		Limb(leg, "Foot");
+		var shoulder = Host.Child(holder, "Shoulder");
+		var arm = Host.Child(shoulder, "Arm");
+		var forearm = Host.Child(arm, "Forearm");
+		forearm.AddComponent<tk2dClippedSprite>();
+		forearm.AddComponent<Renderer>();
+		Limb(arm, "Fist");
+		Host.Child(holder, "PlayerOnlyCamera").AddComponent<Camera>();
+		Host.Child(holder, "Level Camera").AddComponent<Camera>();
+		var pusher = Host.Child(holder, "ParryPusher");
+		var sphere = pusher.AddComponent<SphereCollider>();
+		sphere.isTrigger = true;
+		sphere.radius = 0.01f;
+		pusher.AddComponent<ParryPusherTrigger>();
+		var pad = Host.Child(holder, "LandingPad");
+		pad.AddComponent<BoxCollider>().isTrigger = true;
+		pad.AddComponent<LandingPadEventControl>();
+		var front = Host.Child(holder, "FrontCollider");
+		front.AddComponent<BoxCollider>().isTrigger = true;
+		front.AddComponent<FrontColliderControl>();
+
+		string character = name.Substring(0, name.Length - "PlayerHolder".Length);
+		var body = Animated(character + "Body", "Torso").transform;
+		var legs = Animated(character + "Legs").transform;
+		player.bravomanBody = player.bravemanBody = player.antibravomanBody = player.bravowomanBody = player.alphamanBody =
+			player.wayaHimeBody = player.bravomasterBody = body;
+		player.bravomanLegs = player.bravemanLegs = player.antibravomanLegs = player.wayaHimeLegs = player.bravomasterLegs = legs;
+		player.bravowomanFist = Limb(Animated("BravowomanFist"), null).transform;
+		player.bravowomanFoot = Limb(Animated("BravowomanFoot"), null).transform;
+		player.alphamanLimb = Animated("AlphamanLimb").transform;
+		player.bravomasterProjectile = Animated("BravomasterProjectile").transform;
+		player.bravomasterSpecialProjectile = Animated("BravomasterSpecialProjectile").transform;
+		return holder;
+	}
+
+	// A fist or foot: BravomanLimbControl and the trigger that touches enemies. name null: on parent itself.
+	static GameObject Limb(GameObject parent, string name)
+	{
+		var limb = name == null ? parent : Host.Child(parent, name);
+		limb.AddComponent<Renderer>();
+		limb.AddComponent<SphereCollider>().isTrigger = true;
+		limb.AddComponent<BravomanLimbControl>();
+		return limb;
+	}
+
+	// A SmoothMoves animated prefab with its bones as children.
+	static GameObject Animated(string name, params string[] bones)
+	{
+		return Bones(Host.Prefab(name), bones);
+	}
+
+	static GameObject Bones(GameObject go, params string[] bones)
+	{
+		go.AddComponent<Renderer>();
+		go.AddComponent<SmoothMoves.BoneAnimation>();
+		foreach (var bone in bones) Host.Child(go, bone);
+		return go;
+	}
+
+	// A binja body of the "BinjaBodies" pool ("BinjaBody<Color>NoClips") with the bones BinjaControl moves.
+	static GameObject BinjaBody(string color)
+	{
+		var body = Bones(Host.Prefab("BinjaBody" + color + "NoClips"), "Full Body", "Arm Front", "Arm Back", "Leg Front", "Leg Back",
+			"Throw Weapon 1", "Throw Weapon 2", "Head");
+		var control = body.AddComponent<binjaBodyControl>();
+		control.binjaColor = color;
+		control.boneAnimation = Animated("BinjaClips" + color).transform;
+		return body;
+	}
+
+	// A flyer of the "BinjaBodies" pool (BinjaFlyerControl) with its "Root/Head/Head_Sprite" bone.
+	static GameObject Flyer(string name)
+	{
+		var flyer = Animated(name);
+		Host.Child(Host.Child(Host.Child(flyer, "Root"), "Head"), "Head_Sprite");
+		flyer.AddComponent<Rigidbody>();
+		flyer.AddComponent<SphereCollider>().isTrigger = true;
+		flyer.AddComponent<BinjaFlyerControl>();
+		return flyer;
+	}
+
+	// The lotteryman's pickup of the "Effects" pool.
+	static GameObject PowerUpPrefab()
+	{
+		var powerUp = Host.Prefab("PowerUp");
+		powerUp.AddComponent<Rigidbody>();
+		powerUp.AddComponent<SphereCollider>();
+		powerUp.AddComponent<tk2dSprite>();
+		powerUp.AddComponent<PowerUpControl>();
+		return powerUp;
+	}
+
+	// ---- level objects a test places ----
+
+	/// <summary>
+	/// A binja ("BinjaHolder", BinjaControl) standing at position under "PlatformsAndBackground", as a level's
+	/// platform holds one; forceType 0 lets the game roll its type. Its children: "BehaviorTrigger Collider",
+	/// "Approach Collider", "TopCollider"/"BottomCollider" (BinjaCollisionController), "BodyCollider", "LandingPad".
+	/// Start its behaviours as the player's approach does: binja.transform.Find("BehaviorTrigger Collider")
+	/// .SendMessage("OnTriggerEnter", stage.playerCollider).
+	/// </summary>
+	public static BinjaControl Binja(Vector3 position, BinjaTypes forceType = 0)
+	{
+		BinjaControl binja = null;
+		Host.Build(() => binja = MakeBinja(position, forceType));
+		return binja;
+	}
+
+	static BinjaControl MakeBinja(Vector3 position, BinjaTypes forceType)
+	{
+		var holder = Host.Child(GameObject.Find("PlatformsAndBackground"), "BinjaHolder");
+		holder.tag = "BinjaHolder";
+		holder.layer = 9;
+		holder.transform.position = position;
+		holder.AddComponent<Rigidbody>();
+		holder.AddComponent<BoxCollider>();
+		holder.AddComponent<AudioSource>();
+		var trigger = Host.Child(holder, "BehaviorTrigger Collider");
+		trigger.AddComponent<BoxCollider>().isTrigger = true;
+		trigger.AddComponent<BinjaBehaviorTriggerControl>();
+		Host.Child(holder, "Approach Collider").AddComponent<BoxCollider>().isTrigger = true;
+		foreach (var part in new[] { BodyPart.Top, BodyPart.Bottom })
+		{
+			var hit = Host.Child(holder, part + "Collider");
+			hit.AddComponent<BoxCollider>().isTrigger = true;
+			hit.AddComponent<BinjaCollisionController>().bodyPart = part;
+		}
+		var body = Host.Child(holder, "BodyCollider");
+		body.AddComponent<BoxCollider>().isTrigger = true;
+		body.AddComponent<BinjaBodyColliderControl>();
+		var pad = Host.Child(holder, "LandingPad");
+		pad.AddComponent<BoxCollider>().isTrigger = true;
+		pad.AddComponent<BinjaLandingPadColliderControl>();
+
+		var bar = Host.Prefab("BinjaLifeBar");
+		Host.Child(bar, "LifeFG").AddComponent<UISprite>();
+		var binja = holder.AddComponent<BinjaControl>();
+		binja.healthBarPrefab = bar.transform;
+		binja.explosionPrefab = PoolManager.Pools["Effects"].prefabs["BinjaParts"];
+		binja.forceType = (int)forceType;
+		return binja;
+	}
+
+	/// <summary>
+	/// A lotteryman ("Lotteryman", LotterymanControl) at position under "PlatformsAndBackground", with its
+	/// "BehaviorTrigger" (LotterymanBehaviorTriggerControl) and "ApproachCollider" (LotterymanApproachColliderController).
+	/// </summary>
+	public static LotterymanControl Lotteryman(Vector3 position)
+	{
+		LotterymanControl lotteryman = null;
+		Host.Build(() => lotteryman = MakeLotteryman(position));
+		return lotteryman;
+	}
+
+	static LotterymanControl MakeLotteryman(Vector3 position)
+	{
+		var man = Host.Child(GameObject.Find("PlatformsAndBackground"), "Lotteryman");
+		man.transform.position = position;
+		var trigger = Host.Child(man, "BehaviorTrigger");
+		trigger.AddComponent<BoxCollider>().isTrigger = true;
+		trigger.AddComponent<LotterymanBehaviorTriggerControl>();
+		var approach = Host.Child(man, "ApproachCollider");
+		approach.AddComponent<BoxCollider>().isTrigger = true;
+		approach.AddComponent<LotterymanApproachColliderController>();
+		return man.AddComponent<LotterymanControl>();
+	}
+
+	/// <summary>A platform collider ("Platform...") at position under "PlatformsAndBackground", as landing pads meet it.</summary>
+	public static Collider Platform(Vector3 position)
+	{
+		var platform = Host.Child(GameObject.Find("PlatformsAndBackground"), "Platform");
+		platform.transform.position = position;
+		return platform.AddComponent<BoxCollider>();
+	}
+
+	/// <summary>
+	/// The sounds a component's inspector holds: every public AudioClip field and every List of AudioClips (which
+	/// Unity never leaves null) gets one blank clip.
+	/// </summary>
+	public static void Art(Component component)
+	{
+		foreach (var field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+		{
+			if (field.FieldType == typeof(AudioClip) && field.GetValue(component) == null)
+				field.SetValue(component, new AudioClip { name = field.Name });
+			else if (field.FieldType == typeof(List<AudioClip>))
+			{
+				var clips = (List<AudioClip>)field.GetValue(component) ?? new List<AudioClip>();
+				if (clips.Count == 0) clips.Add(new AudioClip { name = field.Name });
+				field.SetValue(component, clips);
+			}
+		}
+	}
+}
