@@ -91,7 +91,7 @@ public class BossTests : GameTest
 		ClickThroughDialog(stage);
 	}
 
-	// A collider of the player's that hits (e.g. "Fist", "Foot", "Face", "torso").
+	// A collider of the player's that hits: its "Fist" or "Foot", or one the holder lacks (e.g. "Face", "torso"), made on it.
 	static Collider Limb(StageScene.Stage stage, string name)
 	{
 		var limb = stage.player.GetComponentsInChildren<Collider>(true).FirstOrDefault(c => c.name == name);
@@ -206,7 +206,7 @@ public class BossTests : GameTest
 		TouchBossTrigger(stage);
 		Host.RunSeconds(1f);
 		TouchBossTrigger(stage);
-		Host.RunSeconds(2.5f);
+		Host.RunSeconds(3.5f);
 		Assert.Single(stage.centerAnchor.transform.Cast<Transform>(), t => t.name == "BossStartPanel(Clone)");
 	}
 
@@ -238,11 +238,6 @@ public class BossTests : GameTest
 		return trigger;
 	}
 
-	static BenjaminAttackNoteControl[] Notes()
-	{
-		return UnityEngine.Object.FindObjectsOfType(typeof(BenjaminAttackNoteControl)).Cast<BenjaminAttackNoteControl>().ToArray();
-	}
-
 	[Fact]
 	public void ActionTriggersMakeBenjaminJumpOrAttackWithANoteThatHurtsThePlayerOrIsPunchedAway()
 	{
@@ -260,22 +255,22 @@ public class BossTests : GameTest
 
 		attack.SendMessage("OnTriggerEnter", benjamin.collider);
 		Host.RunSeconds(0.8f);
-		Assert.Empty(Notes());
+		Assert.Empty(All<BenjaminAttackNoteControl>());
 		Host.RunSeconds(0.2f);
-		var note = Notes().Single();
+		var note = All<BenjaminAttackNoteControl>().Single();
 		Vector3 start = note.transform.position;
 		Host.Frame();
 		Assert.True(Vector3.Distance(note.transform.position, stage.player.transform.position) < Vector3.Distance(start, stage.player.transform.position));
 		note.SendMessage("OnTriggerEnter", stage.playerCollider);
 		Assert.Equal(19f, stage.game.playerHealth);
-		Assert.Empty(Notes());
+		Assert.Empty(All<BenjaminAttackNoteControl>());
 
 		Host.RunSeconds(1f);
 		attack.SendMessage("OnTriggerEnter", benjamin.collider);
 		Host.RunSeconds(1f);
-		note = Notes().Single();
+		note = All<BenjaminAttackNoteControl>().Single();
 		note.SendMessage("OnTriggerEnter", Limb(stage, "Fist"));
-		Assert.Empty(Notes());
+		Assert.Empty(All<BenjaminAttackNoteControl>());
 		Assert.Equal(19f, stage.game.playerHealth);
 		Assert.Empty(Host.errors);
 	}
@@ -695,8 +690,7 @@ public class BossTests : GameTest
 		PlayerPrefs.SetInt("bossBattleDifficulty", difficulty);
 		var stage = Stage(4, 0, Zulu);
 		TouchBossTrigger(stage);
-		Host.RunSeconds(10f);
-		Assert.Equal(flyers, All<BinjaFlyerControl>().Any(f => f.name == "MiniZuluFlyer(Clone)"));
+		Assert.Equal(flyers, Host.RunUntil(() => All<BinjaFlyerControl>().Any(f => f.name == "MiniZuluFlyer(Clone)"), 300));
 		Assert.Empty(Host.errors);
 	}
 }

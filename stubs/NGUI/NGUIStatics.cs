@@ -29,7 +29,7 @@ public static class NGUIMath
 public static class Localization
 {
 	// Language data: lines "key = value" ("\n" in a value is a line break, "//" starts a comment line).
-	// The game ships no language file; without one every key is returned as it is.
+	// The game ships its language data as Localization.txt beside the game; a key it lacks is returned as it is.
 	public static string dataFile = Path.Combine(AppContext.BaseDirectory, "Localization.txt");
 	static Dictionary<string, string> mDictionary;
 	static string mLoadedFrom;
