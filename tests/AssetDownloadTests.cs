@@ -8,7 +8,6 @@ using Xunit;
 // J2 with J1 and J4: the asset download scene ("ComicReaderDownloader") against the asset server stand-in on 127.0.0.1.
 public class AssetDownloadTests : GameTest, IDisposable
 {
-	static readonly string BundleList = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "AssetBundleListAndroid.txt"));
 	// What a 1280x720 screen needs: the _HD bundles, and the loadScreen and BGM ones.
 	static readonly string[] Needed = BundleList.Split('\n').Where(l => l.Contains("_HD") || l.Contains("loadScreen") || l.Contains("BGM")).ToArray();
 	readonly string defaultServer = BravomanAssetBundle.server;
@@ -21,9 +20,7 @@ public class AssetDownloadTests : GameTest, IDisposable
 		server.Start();
 		BravomanAssetBundle.server = server.url;
 		MusicControl.musicDisabled = false;
-		var art = Host.AssetFactory;
-		// An NGUI atlas prefab is art: a blank one carries its UIAtlas.
-		Host.AssetFactory = (path, type) => type != typeof(GameObject) ? art(path, type) : Host.Prefab(path).AddComponent<UIAtlas>().gameObject;
+		BlankAtlases();
 		Host.LevelBuilder = level =>
 		{
 			built.Add(level);
@@ -64,7 +61,7 @@ public class AssetDownloadTests : GameTest, IDisposable
 	{
 		Host.Build(() =>
 		{
-			Make<ResolutionSwitcherControl>("ResolutionSwitcherPrefab").assetBundleListAndroid = new TextAsset(BundleList);
+			Switcher();
 			Make("InitilizationUI");
 			Make<GameInitilization>("GameInitilization").assetBundleListAndroid = new TextAsset(BundleList);
 		});

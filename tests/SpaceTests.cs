@@ -6,16 +6,8 @@ using Xunit;
 using static Submarine;
 
 // J25: the space level ("SpaceScene", SpaceGameControl) with the Zulu space boss.
-public class SpaceTests : GameTest, IDisposable
+public class SpaceTests : GameTest
 {
-	readonly string language = Localization.dataFile;
-
-	void IDisposable.Dispose()
-	{
-		Localization.dataFile = language;
-		Dispose();
-	}
-
 	// The space scene's own objects: mines, asteroids ("SpaceRock", found in the pool by name) and Zulu with its minions,
 	// eye sparks and lasers (a laser carries the Water Bomber's collision marker, which is what hurts the player).
 	static SpaceGameControl SpaceScene()
@@ -84,7 +76,7 @@ public class SpaceTests : GameTest, IDisposable
 		var control = SpaceScene();
 		Host.Frame();
 		Assert.True(control.GetPaused());
-		Assert.Equal("SPACE", Label("LabelTop"));
+		Assert.Equal("title_text_space", Label("LabelTop"));
 		Assert.False(GameObject.Find("BossHealthPanel"));
 
 		Host.RunSeconds(4.1f);
@@ -95,7 +87,7 @@ public class SpaceTests : GameTest, IDisposable
 		int mines = Live<SpaceMineControl>().Length;
 		Assert.Empty(Live<ZuluSpaceControl>());
 		Host.RunSeconds(1f);
-		Assert.Equal("ZULU", Label("LabelMiddle"));
+		Assert.Equal("title_text_space_bossheader", Label("LabelMiddle"));
 		Assert.True(GameObject.Find("BossHealthPanel"));
 
 		var zulu = RunToZulu();

@@ -7,7 +7,7 @@ using UnityEngine;
 // Does the engine's part of loading a "GameScene N" level, for the stage, binja, boss, stage end and tutorial tests:
 // builds the objects the game's code finds by name, tag or type (no scene files exist), registers the
 // "<Char>PlayerHolder" prefabs in Host.resources and the pool prefabs, and sets Host.LevelBuilder so
-// Application.LoadLevel("GameScene N") and "levelLoader" load again. Art (sounds, clips, language data) is blank.
+// Application.LoadLevel("GameScene N") and "levelLoader" load again. Art (sounds, clips) is blank.
 public static class StageScene
 {
 	// The objects of a loaded stage. player, input, effects, dialog and mainCamera are filled once the level's Awake has
@@ -41,12 +41,10 @@ public static class StageScene
 	public static Action<string> OtherLevel;
 
 	static Action<Stage> extra;
-	static readonly string defaultLanguage = Localization.dataFile;
-	static bool languageWritten;
 
 	static StageScene()
 	{
-		Host.Resetting += () => { extra = null; OtherLevel = null; Localization.dataFile = defaultLanguage; };
+		Host.Resetting += () => { extra = null; OtherLevel = null; };
 	}
 
 	/// <summary>
@@ -109,7 +107,6 @@ public static class StageScene
 	static void BuildStage(int level)
 	{
 		RegisterPrefabs();
-		Language();
 
 		var manager = new GameObject("GameSceneManager");
 		var game = manager.AddComponent<GameSceneController>();
@@ -259,41 +256,10 @@ public static class StageScene
 	// The "levelLoader" scene: it swaps in the target level's assets (every bundle is in the cache) and loads it.
 	static void BuildLevelLoader()
 	{
-		var list = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "AssetBundleListAndroid.txt"));
-		foreach (var line in list.Split('\n'))
-			if (line.Contains("/")) Host.Cache(BravomanAssetBundle.server + "android/" + line.Trim().Replace(" ", "%20"), 1);
-		var art = Host.AssetFactory;
-		// An NGUI atlas prefab is art: a blank one carries its UIAtlas.
-		Host.AssetFactory = (path, type) =>
-		{
-			if (type != typeof(GameObject)) return art(path, type);
-			var atlas = Host.Prefab(path);
-			atlas.AddComponent<UIAtlas>();
-			return atlas;
-		};
-		var switcher = new GameObject("ResolutionSwitcherPrefab").AddComponent<ResolutionSwitcherControl>();
-		switcher.assetBundleListAndroid = new TextAsset(list);
+		GameTest.CacheBundles();
+		GameTest.BlankAtlases();
+		GameTest.Switcher();
 		new GameObject("LevelLoader").AddComponent<LevelLoaderControl>();
-	}
-
-	// The language data the stage's banners (TransitionScreenControl) read whole: three parts "top|middle|bottom"
-	// (the text is art; here the key three times).
-	static void Language()
-	{
-		if (Localization.dataFile != defaultLanguage) return;
-		var keys = new List<string> { "level_Transition_check_point", "title_text_bossfight_panel_stage1" };
-		foreach (var n in new[] { "1", "2", "3", "X" })
-			foreach (var part in new[] { "1", "2" })
-				keys.Add("level_transition_overwater_" + n + "_" + part);
-		var file = Path.Combine(Path.GetTempPath(), "StageSceneLocalization" + Environment.ProcessId + ".txt");
-		if (!languageWritten)
-		{
-			languageWritten = true;
-			var lines = new List<string>();
-			foreach (var key in keys) lines.Add(key + " = " + key + "|" + key + "|" + key);
-			File.WriteAllLines(file, lines);
-		}
-		Localization.dataFile = file;
 	}
 
 	// ---- prefabs ----

@@ -1,26 +1,16 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 // J1, J3, J4: the initialization scene, and scene switches through the "levelLoader" scene.
 public class StartupTests : GameTest
 {
-	static readonly string BundleList = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "AssetBundleListAndroid.txt"));
 	readonly List<string> built = new List<string>();
 
 	public StartupTests()
 	{
-		var art = Host.AssetFactory;
-		// An NGUI atlas prefab is art: a blank one carries its UIAtlas.
-		Host.AssetFactory = (path, type) =>
-		{
-			if (type != typeof(GameObject)) return art(path, type);
-			var atlas = Host.Prefab(path);
-			atlas.AddComponent<UIAtlas>();
-			return atlas;
-		};
+		BlankAtlases();
 		Host.LevelBuilder = level =>
 		{
 			built.Add(level);
@@ -30,20 +20,6 @@ public class StartupTests : GameTest
 				Make<LevelLoaderControl>("LevelLoader");
 			}
 		};
-	}
-
-	static ResolutionSwitcherControl Switcher()
-	{
-		var switcher = Make<ResolutionSwitcherControl>("ResolutionSwitcherPrefab");
-		switcher.assetBundleListAndroid = new TextAsset(BundleList);
-		return switcher;
-	}
-
-	// Every bundle of the screen's resolution in the cache, as a finished download leaves it.
-	static void CacheBundles(string suffix)
-	{
-		foreach (var line in BundleList.Split('\n'))
-			if (line.Contains(suffix)) Host.Cache(BravomanAssetBundle.server + "android/" + line.Replace(" ", "%20"), 1);
 	}
 
 	static GameInitilization StartScene()
@@ -73,7 +49,7 @@ public class StartupTests : GameTest
 	[Fact]
 	public void StartWithEveryBundleCachedSwapsAssetsAndAddsTheHomeScene()
 	{
-		CacheBundles("_HD");
+		CacheBundles();
 		var start = StartScene();
 		Assert.True(Host.RunUntil(() => built.Contains("HomeScene"), 100));
 		Host.Frames(2);
@@ -91,7 +67,7 @@ public class StartupTests : GameTest
 	[Fact]
 	public void LevelButtonGoesThroughTheLevelLoaderToItsLevel()
 	{
-		CacheBundles("_HD");
+		CacheBundles();
 		PlayerPrefs.SetInt("ActivatedPlayer", 1);
 		var button = Make<goToLevelButton>("PlayButton");
 		button.levelToLoad = "GameScene 2";

@@ -50,25 +50,12 @@ public class TutorialTests : GameTest
 		}
 	}
 
-	// The language data the stage loaded, with the tutorial's boss panel title: three parts "top|middle|bottom"
-	// (the text is art; here the key).
-	static void Language()
-	{
-		const string key = "title_text_bossfight_panel_stage1";
-		var file = Path.Combine(Path.GetTempPath(), "TutorialLocalization.txt");
-		var lines = File.Exists(Localization.dataFile) ? File.ReadAllLines(Localization.dataFile).ToList() : new List<string>();
-		lines.Add(key + " = " + key + "|" + key + "|" + key);
-		File.WriteAllLines(file, lines);
-		Localization.dataFile = file;
-	}
-
 	// "GameScene 1" with Bravoman, after its first frames (TutorialControl.Start waits one).
 	static StageScene.Stage Tutorial(int enabled = 1, int bossDead = 0)
 	{
 		PlayerPrefs.SetInt("TutorialEnabled", enabled);
 		PlayerPrefs.SetInt("TutorialBossDead", bossDead);
 		var stage = StageScene.Load(1, 0, TutorialObjects);
-		Language();
 		Host.Frames(2);
 		return stage;
 	}

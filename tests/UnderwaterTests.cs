@@ -8,12 +8,9 @@ using static Submarine;
 
 // The engine's part of the two submarine scenes, "Underwater" and "SpaceScene" (the Space scene was cloned from the
 // Underwater one and both run on SpaceGameControl's code): cameras, the HUD, the banner and KO panel prefabs, the
-// submarine in its lane wrapper under "GameSceneManager", the input, the effects pool, and a language file with the
-// banner texts (SetText takes three parts).
+// submarine in its lane wrapper under "GameSceneManager", the input, and the effects pool.
 static class Submarine
 {
-	static readonly string LanguageFile = Path.Combine(Path.GetTempPath(), "SubmarineLocalization" + Environment.ProcessId + ".txt");
-
 	public static GameObject Obj(string name, GameObject parent = null) { return parent ? Host.Child(parent, name) : new GameObject(name); }
 
 	public static T Obj<T>(string name, GameObject parent = null) where T : Component { return Obj(name, parent).AddComponent<T>(); }
@@ -24,10 +21,6 @@ static class Submarine
 
 	public static T Build<T, TPlayer>(Action<T> level) where T : SpaceGameControl where TPlayer : SpacePlayerControl
 	{
-		// One language file holds every scene's texts: those of the scene the game came from are kept.
-		string kept = Localization.dataFile != LanguageFile && File.Exists(Localization.dataFile) ? File.ReadAllText(Localization.dataFile) + "\n" : "";
-		File.WriteAllText(LanguageFile, kept + "title_text_space = SPACE|STAGE|START\ntitle_text_space_bossheader = BOSS|ZULU|FIGHT\n");
-		Localization.dataFile = LanguageFile;
 		Application.platform = RuntimePlatform.Android;
 		T control = null;
 		Host.Build(() =>
@@ -146,16 +139,8 @@ static class Submarine
 }
 
 // J24: the underwater levels ("Underwater", UnderwaterGameControl on SpaceGameControl) with the Water Bomber.
-public class UnderwaterTests : GameTest, IDisposable
+public class UnderwaterTests : GameTest
 {
-	readonly string language = Localization.dataFile;
-
-	void IDisposable.Dispose()
-	{
-		Localization.dataFile = language;
-		Dispose();
-	}
-
 	static readonly string[] ArmourBones = { "Head H Armor", "Head L Armor", "Chest Armor 1", "Chest Armor 2", "L Shoulder Armor", "R Shoulder Armor", "L Arm Armor", "R Arm Armor" };
 
 	// The Underwater scene's own objects: swimmers of one kind (SpaceGameControl spawns its first prefab every 3 s),
