@@ -30,8 +30,8 @@ public class BossTests : GameTest
 		return stage;
 	}
 
-	// What the HUD holds for a boss fight: the boss life bar ("BossLife", shown by the boss), the "Music" player, the
-	// dialog's font, and the stage clear panel's parts (StageClearScreenControl).
+	// What the HUD holds for a boss fight: the boss life bar ("BossLife", shown by the boss), the "Music" player, and
+	// the stage clear panel's parts (StageClearScreenControl).
 	static void Hud(StageScene.Stage s)
 	{
 		var life = Make("BossLife", s.ui.transform.Find("BossHealthPanel").gameObject);
@@ -40,7 +40,6 @@ public class BossTests : GameTest
 		music.AddComponent<AudioSource>();
 		music.AddComponent<MusicControl>().tracks = new[] { "alpha-finalboss", "StageClear", "GameOver" }
 			.Select(name => new AudioClip { name = name }).ToArray();
-		s.ui.transform.Find("Dialog GUI/label").GetComponent<UILabel>().font = Make<UIFont>("DialogFont");
 		Make<UISprite>("BossSprite", s.ui);
 		var panel = s.stageClearPanel;
 		panel.AddComponent<UIPanel>();
@@ -128,7 +127,7 @@ public class BossTests : GameTest
 
 	// ---- level 1: Benjamin ----
 
-	static void Benjamin(StageScene.Stage s)
+	internal static void Benjamin(StageScene.Stage s)
 	{
 		var holder = Make("BenjaminHolder");
 		holder.layer = 25;

@@ -23,23 +23,8 @@ public class TutorialTests : GameTest
 		hint.AddComponent<UILabel>();
 		manager.textHint = hint.transform;
 
-		var holder = new GameObject("BenjaminHolder");
-		holder.transform.position = StageScene.Start + new Vector3(30, 0, 0);
-		holder.AddComponent<Rigidbody>();
-		holder.AddComponent<BoxCollider>();
-		holder.AddComponent<AudioSource>();
-		var benjamin = holder.AddComponent<BenjaminControl>();
-		StageScene.Art(benjamin);
-		var body = Host.Prefab("BenjaminBody");
-		body.AddComponent<Renderer>();
-		body.AddComponent<SmoothMoves.BoneAnimation>();
-		Host.Child(body, "Body");
-		Host.Child(body, "Keytar");
-		benjamin.benjaminBodyTemplate = body.transform;
+		BossTests.Benjamin(stage);
 		Host.Child(stage.ui, "BossLife");
-
-		// The dialog label's font (art).
-		stage.ui.transform.Find("Dialog GUI/label").GetComponent<UILabel>().font = Host.Prefab("DialogFont").AddComponent<UIFont>();
 
 		var set = new GameObject("TutorialLevelSet");
 		foreach (var step in new[] { 1, 3, 7, 10 })

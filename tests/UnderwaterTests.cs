@@ -373,7 +373,6 @@ public class UnderwaterTests : GameTest
 		GameObject dialogTrigger = null, enterTrigger = null;
 		var stage = StageScene.Load(2, 0, s =>
 		{
-			s.ui.transform.Find("Dialog GUI/label").GetComponent<UILabel>().font = Obj<UIFont>("DialogFont");
 			dialogTrigger = Obj<UnderwaterDialogTriggerControl>("UnderwaterDialogTrigger", s.platforms).gameObject;
 			enterTrigger = Obj<UnderwaterEnterTrigger>("UnderwaterEnterTrigger", s.platforms).gameObject;
 		});
