@@ -103,11 +103,9 @@ public class StageTests : GameTest
 		Host.Frame();
 		Assert.Equal(GameSceneController.PAUSE_TIMESCALE, Time.timeScale);
 		Assert.True(stage.pauseMenu.activeSelf);
-		Host.Frame();  // still held: handled once per press
+		Host.Frame();  // a press is handled once
 		Assert.True(stage.pauseMenu.activeSelf);
 
-		Input.SetKeyUp(KeyCode.Escape);
-		Host.Frame();
 		Input.SetKeyDown(KeyCode.Escape);
 		Host.Frame();
 		Assert.Equal(1f, Time.timeScale);

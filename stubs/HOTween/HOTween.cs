@@ -10,7 +10,7 @@ namespace Holoville.HOTween
 
 	public enum LoopType { Restart, Yoyo, YoYo = Yoyo }
 
-	public enum UpdateType { Update, FixedUpdate }
+	public enum UpdateType { FixedUpdate }
 
 	public static class HOTween
 	{

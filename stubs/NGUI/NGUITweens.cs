@@ -1,11 +1,10 @@
 // Stand-in for the NGUI UI library (not the real library): UITweener, TweenColor, TweenScale. An enabled tweener
 // advances by Time.deltaTime each frame; a Once tween disables itself at the end.
-using System;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
+	public enum Style { Once, PingPong }
 
 	public Style style = Style.Once;
 	public float duration = 1f;
@@ -29,8 +28,7 @@ public abstract class UITweener : MonoBehaviour
 	protected void Update()
 	{
 		mFactor += (duration > 0f ? Time.deltaTime / duration : 1f) * mDirection;
-		if (style == Style.Loop) mFactor -= (float)Math.Floor(mFactor);
-		else if (style == Style.PingPong)
+		if (style == Style.PingPong)
 		{
 			while (mFactor > 1f || mFactor < 0f) { mFactor = mFactor > 1f ? 2f - mFactor : -mFactor; mDirection = -mDirection; }
 		}

@@ -50,7 +50,7 @@ public class UIFilledSprite : UISprite
 
 public class UIFont : MonoBehaviour
 {
-	public enum SymbolStyle { None, Uncolored, Colored }
+	public enum SymbolStyle { None }
 
 	public float glyphWidth = 10f;	// every glyph is this wide (font units)
 
@@ -91,7 +91,7 @@ public class UIAtlas : MonoBehaviour
 
 public class UIDrawCall
 {
-	public enum Clipping { None, SoftClip }
+	public enum Clipping { None }
 }
 
 public class UIPanel : MonoBehaviour

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public int cullingMask = -1;
 
 		/// The first enabled camera tagged "MainCamera" in the scene, or null.
 		public static Camera main
@@ -209,7 +208,6 @@ namespace UnityEngine
 				if (!states.TryGetValue(name, out s))
 				{
 					s = new AnimationState();
-					s.name = name;
 					states[name] = s;
 				}
 				return s;
@@ -229,7 +227,6 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name;
 		public float speed = 1f;
 	}
 
@@ -335,13 +332,11 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.rigidbody : null; } }
 	}
 
 	public struct ContactPoint
 	{
 		public Vector3 point;
-		public Vector3 normal;
 		public Collider thisCollider;
 		public Collider otherCollider;
 	}
@@ -350,8 +345,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public Vector3 normal;
-		public float distance;
 
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
@@ -378,21 +371,18 @@ namespace UnityEngine
 				if (!c.enabled || c.isTrigger || !c.gameObject.activeInHierarchy) continue;
 				if (((1 << c.gameObject.layer) & layerMask) == 0) continue;
 				Vector3 target = c.transform.position;
-				float along;
-				Vector3 nearest = NearestOnParallelogram(point1, side, sweep, target, out along);
+				Vector3 nearest = NearestOnParallelogram(point1, side, sweep, target);
 				if (Vector3.Distance(nearest, target) > radius) continue;
 				RaycastHit hit = new RaycastHit();
 				hit.collider = c;
 				hit.point = c.ClosestPointOnBounds(nearest);
-				hit.normal = (nearest - target).normalized;
-				hit.distance = along * maxDistance;
 				hits.Add(hit);
 			}
 			return hits.ToArray();
 		}
 
-		// Nearest point to x of { o + s*a + t*b : s, t in [0,1] }; along = its t.
-		static Vector3 NearestOnParallelogram(Vector3 o, Vector3 a, Vector3 b, Vector3 x, out float along)
+		// Nearest point to x of { o + s*a + t*b : s, t in [0,1] }.
+		static Vector3 NearestOnParallelogram(Vector3 o, Vector3 a, Vector3 b, Vector3 x)
 		{
 			float aa = Vector3.Dot(a, a), bb = Vector3.Dot(b, b), ab = Vector3.Dot(a, b);
 			float det = aa * bb - ab * ab;
@@ -403,18 +393,14 @@ namespace UnityEngine
 				float s = (da * bb - db * ab) / det, t = (db * aa - da * ab) / det;
 				if (s >= 0f && s <= 1f && t >= 0f && t <= 1f)
 				{
-					along = t;
 					return o + a * s + b * t;
 				}
 			}
 			// Outside (or flat): the nearest point is on one of the four edges.
 			Vector3 best = o;
 			float bestDistance = float.PositiveInfinity;
-			along = 0f;
 			Vector3[] starts = { o, o + a, o, o + b };
 			Vector3[] edges = { b, b, a, a };
-			float[] startT = { 0f, 0f, 0f, 1f };
-			float[] edgeT = { 1f, 1f, 0f, 0f };
 			for (int i = 0; i < 4; i++)
 			{
 				float len = Vector3.Dot(edges[i], edges[i]);
@@ -425,7 +411,6 @@ namespace UnityEngine
 				{
 					bestDistance = dist;
 					best = p;
-					along = startT[i] + edgeT[i] * k;
 				}
 			}
 			return best;

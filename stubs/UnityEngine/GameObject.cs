@@ -79,13 +79,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component[] GetComponents(Type type)
-		{
-			var found = new List<Component>();
-			foreach (var c in components) if (type.IsInstanceOfType(c)) found.Add(c);
-			return Host.ToArray(found, type);
-		}
-
 		public Component GetComponentInChildren(Type type)
 		{
 			if (!activeInHierarchy) return null;
@@ -125,8 +118,6 @@ namespace UnityEngine
 			foreach (Transform child in go.transform) Collect(child.gameObject, type, includeInactive, found);
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver, false); }
-
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver, true); }
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value, options, true); }
@@ -144,8 +135,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, false); }
-
 		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, true); }
 
 		void SendMessageUpwards(string methodName, object value, bool hasValue)
@@ -161,27 +150,11 @@ namespace UnityEngine
 			}
 		}
 
-		public void BroadcastMessage(string methodName) { Broadcast(methodName, null, false); }
-
-		public void BroadcastMessage(string methodName, object value) { Broadcast(methodName, value, true); }
-
-		void Broadcast(string methodName, object value, bool hasValue)
-		{
-			if (!activeInHierarchy) return;
-			foreach (var c in components.ToArray())
-			{
-				var mb = c as MonoBehaviour;
-				if (mb) Host.Call(mb, methodName, value, hasValue);
-			}
-			foreach (Transform child in transform) child.gameObject.Broadcast(methodName, value, hasValue);
-		}
-
 		public Rigidbody rigidbody { get { return (Rigidbody)GetComponent(typeof(Rigidbody)); } }
 		public Collider collider { get { return (Collider)GetComponent(typeof(Collider)); } }
 		public Renderer renderer { get { return (Renderer)GetComponent(typeof(Renderer)); } }
 		public AudioSource audio { get { return (AudioSource)GetComponent(typeof(AudioSource)); } }
 		public Animation animation { get { return (Animation)GetComponent(typeof(Animation)); } }
-		public Camera camera { get { return (Camera)GetComponent(typeof(Camera)); } }
 
 		public static GameObject Find(string name)
 		{
@@ -203,8 +176,6 @@ namespace UnityEngine
 				if (go.CompareTag(tag) && go.activeInHierarchy) return go;
 			return null;
 		}
-
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{

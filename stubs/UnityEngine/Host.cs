@@ -408,11 +408,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.target == (object)mb && (method == null || i.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return invokes.Any(i => i.target == (object)mb && i.method == method);
-		}
-
 		static void RunInvokes()
 		{
 			foreach (var i in invokes.ToArray())

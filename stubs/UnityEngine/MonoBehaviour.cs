@@ -17,8 +17,6 @@ namespace UnityEngine
 
 		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 
-		public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
 
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
@@ -32,8 +30,6 @@ namespace UnityEngine
 		}
 
 		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
-
-		public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -58,6 +54,4 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 }

@@ -39,8 +39,6 @@ namespace UnityEngine
 			Host.QueueDestroy(obj, Time.time + t);
 		}
 
-		public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			var go = target as GameObject ?? (target as Component)?.gameObject;

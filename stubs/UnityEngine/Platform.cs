@@ -34,12 +34,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { values[key] = value; }
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-
-		public static void DeleteKey(string key) { values.Remove(key); }
-
-		public static void DeleteAll() { values.Clear(); }
-
-		public static void Save() { }
 	}
 
 	/// Screen size and flags; a host sets width/height. Host.Reset restores the defaults.
@@ -113,7 +107,6 @@ namespace UnityEngine
 	/// frame it happens in only: the frame loop calls EndFrame at the end of every frame.
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 		static bool mouseHeld, mousePressed;
 		static Vector3 mouse;
@@ -123,8 +116,6 @@ namespace UnityEngine
 
 		/// Key by its name ("w", "space", "escape"...); an unknown name throws, as in Unity.
 		public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
-
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 
@@ -146,15 +137,11 @@ namespace UnityEngine
 
 		// ---- Host only (not Unity API): the host feeds input through these. ----
 
-		/// Host only: presses a key (down this frame, held until SetKeyUp).
+		/// Host only: presses a key (down this frame only).
 		public static void SetKeyDown(KeyCode key)
 		{
-			held.Add(key);
 			pressed.Add(key);
 		}
-
-		/// Host only: releases a key.
-		public static void SetKeyUp(KeyCode key) { held.Remove(key); }
 
 		/// Host only: mouse button 0 state and pointer position; going from up to down is a press for this frame.
 		public static void SetMouse(bool down, Vector3 position)
@@ -165,7 +152,7 @@ namespace UnityEngine
 		}
 
 		/// Host only: the touches of this frame. Ended/Canceled touches are dropped at the end of the frame and
-		/// Began/Moved ones become Stationary; the rest stay until the host sets touches again.
+		/// Began ones become Stationary; the rest stay until the host sets touches again.
 		public static void SetTouches(params Touch[] touches) { current = (Touch[])touches.Clone(); }
 
 		// ---- Frame loop / Host.Reset ----
@@ -187,7 +174,6 @@ namespace UnityEngine
 
 		internal static void Clear()
 		{
-			held.Clear();
 			pressed.Clear();
 			mouseHeld = false;
 			mousePressed = false;
@@ -203,11 +189,10 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary, Ended, Canceled }
 
 	public enum KeyCode
 	{
-		None = 0,
 		Escape = 27,
 		Space = 32,
 		D = 100,
@@ -217,18 +202,14 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
 		WindowsEditor = 7,
 		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13
+		Android = 11
 	}
 
-	public enum SystemLanguage { English, Japanese, Unknown }
+	public enum SystemLanguage { English, Japanese }
 
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { Skybox = 1, SolidColor = 2 }
 
 	/// Keeps a serialized field out of the inspector; no effect here.
 	[AttributeUsage(AttributeTargets.Field)]

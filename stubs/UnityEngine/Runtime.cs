@@ -10,15 +10,12 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static int frameCount { get { return Host.frameCount; } }
+		public static float fixedDeltaTime { get; } = 0.02f;
 
 		internal static void Advance(float frame)
 		{
-			unscaledDeltaTime = frame;
 			deltaTime = frame * timeScale;
 			time += deltaTime;
 			realtimeSinceStartup += frame;
@@ -26,7 +23,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+			time = deltaTime = realtimeSinceStartup = 0f;
 			timeScale = 1f;
 		}
 	}
@@ -63,7 +60,6 @@ namespace UnityEngine
 	{
 		internal string levelName;
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 
 	public static class Resources
@@ -106,8 +102,6 @@ namespace UnityEngine
 
 		public string url { get; private set; }
 		public string error { get; private set; }
-		public string text { get; private set; } = "";
-		public byte[] bytes { get; private set; } = new byte[0];
 		public bool isDone { get; private set; }
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public AssetBundle assetBundle { get; private set; }
@@ -130,8 +124,6 @@ namespace UnityEngine
 			{
 				using (var response = client.GetAsync(url).GetAwaiter().GetResult())
 				{
-					bytes = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
-					text = System.Text.Encoding.UTF8.GetString(bytes);
 					if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}
 			}
