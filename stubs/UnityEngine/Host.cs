@@ -24,7 +24,7 @@ namespace UnityEngine
 		static AsyncOperation pendingAdditive;
 
 		/// <summary>Seconds of one frame before Time.timeScale.</summary>
-		public static float frameTime = 1f / 30f;
+		const float frameTime = 1f / 30f;
 		/// <summary>The host builds a level's objects here when the game loads it (called inside Build).</summary>
 		public static Action<string> LevelBuilder;
 		/// <summary>What Resources.Load finds, by path.</summary>
