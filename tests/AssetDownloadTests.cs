@@ -9,7 +9,8 @@ using Xunit;
 public class AssetDownloadTests : GameTest, IDisposable
 {
 	// What a 1280x720 screen needs: the _HD bundles, and the loadScreen and BGM ones.
-	static readonly string[] Needed = BundleList.Split('\n').Where(l => l.Contains("_HD") || l.Contains("loadScreen") || l.Contains("BGM")).ToArray();
+	static readonly string[] Needed = Set("_HD");
+	static string[] Set(string size) { return BundleList.Split('\n').Where(l => l.Contains(size) || l.Contains("loadScreen") || l.Contains("BGM")).ToArray(); }
 	readonly string defaultServer = BravomanAssetBundle.server;
 	readonly AssetServer server = new AssetServer(AssetServer.Fill(BundleList));
 	readonly List<string> built = new List<string>();
@@ -81,16 +82,22 @@ public class AssetDownloadTests : GameTest, IDisposable
 		return reader;
 	}
 
-	[Fact]
-	public void StartDownloadsTheMissingBundlesThenFindsThemCachedAndGoesHome()
+	// A 960x540 screen takes the _SD set, as the asset swap does.
+	[Theory]
+	[InlineData(1280, 720, "_HD")]
+	[InlineData(960, 540, "_SD")]
+	public void StartDownloadsTheMissingBundlesThenFindsThemCachedAndGoesHome(int width, int height, string size)
 	{
-		Cache(Needed.Take(1));
+		Screen.width = width;
+		Screen.height = height;
+		var needed = Set(size);
+		Cache(needed.Take(1));
 		StartScene();
 		Assert.True(Host.RunUntil(() => downloader, 10));
 		var bar = GameObject.Find("LoadingBarProgress").transform;
 		var widths = new List<float>();
 		Assert.True(Host.RunUntil(() => { widths.Add(bar.localScale.x); return downloader.continueButton.activeSelf; }, 300));
-		Assert.Equal(new[] { "t.txt" }.Concat(Needed.Skip(1).Select(l => "android/" + l)), server.requests);
+		Assert.Equal(new[] { "t.txt" }.Concat(needed.Skip(1).Select(l => "android/" + l)), server.requests);
 		Assert.Equal(widths.OrderBy(w => w), widths);
 		Assert.InRange(widths[widths.Count / 2], 300f, 466f);
 		Assert.InRange(widths.Last(), 765f, 766f);
@@ -103,7 +110,7 @@ public class AssetDownloadTests : GameTest, IDisposable
 		Host.Frames(2);
 		Assert.Equal(new[] { "ComicReaderDownloader", "HomeScene" }, built);
 		Assert.False(GameObject.Find("InitilizationUI"));
-		Assert.Equal(Needed.Length - 1, server.requests.Count(r => r.StartsWith("android/")));
+		Assert.Equal(needed.Length - 1, server.requests.Count(r => r.StartsWith("android/")));
 		Assert.Empty(Host.errors);
 	}
 

@@ -334,7 +334,19 @@ public class DialogTests : GameTest
 		Host.Frame();
 		Assert.Equal("levelLoader", Application.loadedLevelName);
 		Assert.Equal("HomeScene", PlayerPrefs.GetString("levelToLoad"));
-		Assert.Equal(1, PlayerPrefs.GetInt("DirectToCredits"));
+
+		// The home scene the loader opens shows the credits, not its title menu, once.
+		GameObject title = null, credits = null;
+		Host.Build(() =>
+		{
+			title = Make("TitleMenu");
+			credits = Make("CreditsMenu");
+			credits.SetActive(false);
+			Make<homeSceneController>("HomeScene Controller").menus = new[] { title, credits };
+		});
+		Host.Frame();
+		Assert.Equal(new[] { false, true }, new[] { title.activeSelf, credits.activeSelf });
+		Assert.Equal(0, PlayerPrefs.GetInt("DirectToCredits"));
 		Assert.Empty(Host.errors);
 	}
 }

@@ -128,7 +128,7 @@ public class AssetDownloaderControl : MonoBehaviour {
 		String deviceType = null;
 		
 		if (Screen.width >= fullWidth) deviceType = "_Default";
-		else if (Screen.width >= hdWidth) deviceType = "_HD";
+		else if (Screen.width >= hdWidth && Screen.height > 540) deviceType = "_HD";
 		else                   	   deviceType = "_SD";
 		
 		

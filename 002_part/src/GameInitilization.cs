@@ -34,11 +34,11 @@ public class GameInitilization : MonoBehaviour
 		var limit1 = 2048;
 		var limit2 = 960;
 		
-		// Width of 2048 or more picks "_Default" bundles, 960 or more picks "_HD", anything else
-		// "_SD"; Kindle Fire is always SD.
+		// Width of 2048 or more picks "_Default" bundles, 960 or more with a height over 540 picks
+		// "_HD" (as ResolutionSwitcherControl does), anything else "_SD"; Kindle Fire is always SD.
 		if((Screen.width >= limit1 )){
 			sdOrHD = "_Default";
-		}else if((Screen.width >= limit2 )){
+		}else if((Screen.width >= limit2 && Screen.height > 540)){
 			sdOrHD = "_HD";
 		}else{
 			sdOrHD = "_SD";

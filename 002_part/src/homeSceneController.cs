@@ -10,6 +10,18 @@ public class homeSceneController : MonoBehaviour
 	public GameObject[] menus;
 	
 	/// <summary>
+	/// After an ending (DirectToCredits is 1) the home opens at the credits; the flag is cleared so the next return opens the title.
+	/// </summary>
+	public virtual void Start()
+	{
+		if(PlayerPrefs.GetInt("DirectToCredits") == 1)
+		{
+			goTo("CreditsMenu");
+			PlayerPrefs.SetInt("DirectToCredits", 0);
+		}
+	}
+	
+	/// <summary>
 	/// Opens the menu named targetMenu and closes all the others; an unknown name closes them all.
 	/// </summary>
 	public virtual void goTo(string targetMenu)
