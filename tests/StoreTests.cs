@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J6, J7, J8: the store's start-up (prices, restore), buying lives, characters and boosters.
+// J6, J7, J8: the store's start-up (prices, restore), buying lives, characters and boosters; choosing a character.
 // The billing stand-in answers unpaid unless a test approves a purchase or sets what is owned.
 public class StoreTests : GameTest
 {
@@ -33,7 +33,7 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void StartUpRestoresOwnedItemsAndShowsHeartPrices()
+	public void StartUpRestoresOwnedItemsAndTheShopsShowThem()
 	{
 		GoogleIAB.ownedForTest.Add("bravoman_noncon_part_magnet");
 		GoogleIAB.ownedForTest.Add("bravoman_con_hearts_10");
@@ -56,6 +56,9 @@ public class StoreTests : GameTest
 		Host.Frame();
 		Assert.Equal(Localization.Localize("Shop_Buy_For") + " $0.99", label10.text);
 		Assert.Equal("BUY", label100.text);
+		var boosterTags = BoosterShop();
+		Assert.Equal(Localization.Localize("Shop_Button_Equipped"), boosterTags[1].text);
+		Assert.Equal("BUY", boosterTags[0].text);
 		Assert.Empty(Host.errors);
 	}
 
@@ -204,28 +207,71 @@ public class StoreTests : GameTest
 		Assert.Equal(CharacterState.Blocked, heroes.characterStates[(int)PlayableCharacter.BravoMaster]);
 	}
 
+	static GameObject ChooseButton(PlayableCharacter character)
+	{
+		var button = Make<ChooseCharacterButtonControl>("ChooseButton");
+		button.character = character;
+		return button.gameObject;
+	}
+
+	[Fact]
+	public void OnlyABoughtCharacterIsChosenForTheNextStage()
+	{
+		StartStore();
+		var heroes = HeroSelection();
+		GoogleIAB.approveNextPurchaseForTest = true;
+		Host.Click(CharacterButton(heroes, PlayableCharacter.WayaHime));
+		Host.Frames(2);
+		Host.Click(ChooseButton(PlayableCharacter.WayaHime));
+		Host.Click(ChooseButton(PlayableCharacter.Braveman));
+		Assert.Equal((int)PlayableCharacter.WayaHime, PlayerPrefs.GetInt("ActivatedPlayer"));
+		Assert.Equal(PlayableCharacter.WayaHime, StageScene.Load(1, PlayerPrefs.GetInt("ActivatedPlayer")).game.currentCharacter);
+		Assert.Empty(Host.errors);
+	}
+
+	// The booster shop screen: each item's buy button (storeManager, types 1 to 3) and its price label.
+	static UILabel[] BoosterShop()
+	{
+		var tags = new UILabel[3];
+		Host.Build(() =>
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				var button = Make<storeManager>("Buy_Button", Make("Booster" + i));
+				button.type = i + 1;
+				tags[i] = button.priceTag = Make<UILabel>("Label", button.gameObject);
+			}
+		});
+		Host.Frame();
+		return tags;
+	}
+
 	[Theory]
 	[InlineData(0, "LuckyCharm", "luckyCharmItemBought")]
 	[InlineData(1, "PartMagnet", "partMagnetItemBought")]
 	[InlineData(2, "PartMultiplier", "partMultiplierItemBought")]
 	public void BoosterIsEquippedOnlyWhenThePurchaseSucceeds(int item, string key, string boughtKey)
 	{
+		for (int i = 0; i < 3; i++) GoogleIAB.pricesForTest[Products[i]] = "$" + i;
 		StartStore();
-		var tags = new[] { Make<UILabel>("LuckyCharmPrice"), Make<UILabel>("PartMagnetPrice"), Make<UILabel>("PartMultiplierPrice") };
-		storeManager.luckyCharmPriceTag = tags[0];
-		storeManager.partMagnetPriceTag = tags[1];
-		storeManager.partMultiplierPriceTag = tags[2];
-		AndroidStoreControl.BuyItem(Products[item]);
+		var tags = BoosterShop();
+		var button = tags[item].transform.parent.gameObject;
+		Host.Click(button);
 		Host.Frames(2);
 		Assert.False(PlayerPrefs.HasKey(key));
 
 		GoogleIAB.approveNextPurchaseForTest = true;
-		AndroidStoreControl.BuyItem(Products[item]);
+		Host.Click(button);
 		Host.Frames(2);
 		Assert.Equal(1, PlayerPrefs.GetInt(key));
 		Assert.Equal(1, PlayerPrefs.GetInt(boughtKey));
 		for (int i = 0; i < tags.Length; i++)
-			Assert.Equal(i == item ? Localization.Localize("Shop_Button_Equipped") : "", tags[i].text);
+			Assert.Equal(i == item ? Localization.Localize("Shop_Button_Equipped") : Localization.Localize("Shop_Buy_For") + " $" + i, tags[i].text);
+
+		StageScene.Load(1, 0);
+		Host.Frame();
+		foreach (var icon in new[] { "LuckyCharm", "PartMagnet", "PartMultiplier" })
+			Assert.Equal(icon == key ? 1f : .3f, GameObject.Find(icon).GetComponent<UISprite>().color.a);
 		Assert.Empty(Host.errors);
 	}
 }

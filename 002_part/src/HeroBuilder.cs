@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Hero selection, on "HeroBuilder": starts the purchase of a character and keeps what the
-/// selection shows for each one. A purchase only counts once BravomanStore's success handler has
-/// stored Unlocked&lt;Char&gt; and calls back BoughtCharacter or BoughtAllCharacters.
+/// Hero selection, on "HeroBuilder": starts the purchase of a character, keeps what the
+/// selection shows for each one and chooses the character to play. A purchase only counts once
+/// BravomanStore's success handler has stored Unlocked&lt;Char&gt; and calls back BoughtCharacter
+/// or BoughtAllCharacters.
 /// </summary>
 [System.Serializable]
 public class HeroBuilder : MonoBehaviour
@@ -33,6 +34,13 @@ public class HeroBuilder : MonoBehaviour
 	public virtual void BuyCharacter(PlayableCharacter c)
 	{
 		AndroidStoreControl.BuyItem(BravomanStore.CHAR_PREFIX + c);
+	}
+	
+	// Only an unlocked character is chosen; the stage reads ActivatedPlayer.
+	public virtual void ChooseCharacter(PlayableCharacter c)
+	{
+		if(characterStates[(int)c] == CharacterState.Unlocked)
+			PlayerPrefs.SetInt("ActivatedPlayer", (int)c);
 	}
 	
 	public virtual void BuyAllCharacters()
