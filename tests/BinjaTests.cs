@@ -240,8 +240,6 @@ public class BinjaTests : GameTest
 		KnifePrefab();
 		var binja = Started(stage, BinjaTypes.Knifer);
 		var approach = binja.transform.Find("Approach Collider");
-		approach.gameObject.AddComponent<BinjaApproachColliderControl>();
-		Host.Frame();
 		Assert.Equal(new Vector3(270, 7, 1), approach.localScale);
 
 		approach.SendMessage("OnTriggerEnter", stage.playerCollider);
@@ -262,6 +260,26 @@ public class BinjaTests : GameTest
 		Host.RunSeconds(2.5f);
 		Assert.Equal(0, binja.knifeCount);
 		Assert.Equal(BinjaTypes.Standard, binja.binjaType);
+		Assert.Empty(Host.errors);
+	}
+
+	// A punch coming into its approach collider: a defensive katana binja leaps back, then slashes after landing.
+	[Fact]
+	public void ADefensiveKatanaBinjaLeapsBackFromAnApproachingPunch()
+	{
+		var stage = Stage();
+		var binja = Started(stage, BinjaTypes.KatanaDefensive);
+		Assert.Equal(new[] { "Katana Idle" }, Body(binja).playing);
+
+		binja.transform.Find("Approach Collider").SendMessage("OnTriggerEnter", Punch(stage));
+
+		Assert.Equal(2, binja.defensiveBinjaBackupCount);
+		Assert.Equal(new[] { "Katana Jump" }, Body(binja).playing);
+		Assert.Equal(new Vector3(10, 40, 0), binja.rigidbody.velocity);
+		Host.RunSeconds(0.2f);
+		Assert.Equal(Vector3.zero, binja.rigidbody.velocity);
+		Host.RunSeconds(0.5f);
+		Assert.Equal(new[] { "Katana Slash" }, Body(binja).playing);
 		Assert.Empty(Host.errors);
 	}
 

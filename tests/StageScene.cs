@@ -401,7 +401,7 @@ public static class StageScene
 	/// <summary>
 	/// A binja ("BinjaHolder", BinjaControl) standing at position under "PlatformsAndBackground", as a level's
 	/// platform holds one; forceType 0 lets the game roll its type. Its children: "BehaviorTrigger Collider",
-	/// "Approach Collider", "TopCollider"/"BottomCollider" (BinjaCollisionController), "BodyCollider", "LandingPad".
+	/// "Approach Collider" (BinjaApproachColliderControl), "TopCollider"/"BottomCollider" (BinjaCollisionController), "BodyCollider", "LandingPad".
 	/// Start its behaviours as the player's approach does: binja.transform.Find("BehaviorTrigger Collider")
 	/// .SendMessage("OnTriggerEnter", stage.playerCollider).
 	/// </summary>
@@ -424,7 +424,9 @@ public static class StageScene
 		var trigger = Host.Child(holder, "BehaviorTrigger Collider");
 		trigger.AddComponent<BoxCollider>().isTrigger = true;
 		trigger.AddComponent<BinjaBehaviorTriggerControl>();
-		Host.Child(holder, "Approach Collider").AddComponent<BoxCollider>().isTrigger = true;
+		var approach = Host.Child(holder, "Approach Collider");
+		approach.AddComponent<BoxCollider>().isTrigger = true;
+		approach.AddComponent<BinjaApproachColliderControl>();
 		foreach (var part in new[] { BodyPart.Top, BodyPart.Bottom })
 		{
 			var hit = Host.Child(holder, part + "Collider");

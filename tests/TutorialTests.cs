@@ -9,9 +9,9 @@ using Xunit;
 public class TutorialTests : GameTest
 {
 	// The tutorial's own objects of "GameScene 1": "TutorialManager", "BenjaminHolder" ahead of the player with
-	// its "BossLife" bar, and "TutorialLevelSet" with the TutorialTrigger zones ("Step<n>") of steps 1, 3, 7 and
-	// 10; steps 2, 4, 5, 8, 9 and 11 follow from the boss hit, the jumps and the dialogs. (Step 6, the grapple,
-	// needs the grapple point's script, which the game lacks.)
+	// its "BossLife" bar, and "TutorialLevelSet" with the TutorialTrigger zones ("Step<n>") of steps 1, 3, 6, 7 and
+	// 10 and the "Grapple Point Octo" up ahead, its collider off until the tutorial turns it on; steps 2, 4, 5, 8, 9
+	// and 11 follow from the boss hit, the jumps and the dialogs.
 	static void TutorialObjects(StageScene.Stage stage)
 	{
 		var manager = new GameObject("TutorialManager").AddComponent<TutorialControl>();
@@ -27,12 +27,15 @@ public class TutorialTests : GameTest
 		Host.Child(stage.ui, "BossLife");
 
 		var set = new GameObject("TutorialLevelSet");
-		foreach (var step in new[] { 1, 3, 7, 10 })
+		foreach (var step in new[] { 1, 3, 6, 7, 10 })
 		{
 			var zone = Host.Child(set, "Step" + step);
 			zone.AddComponent<BoxCollider>().isTrigger = true;
 			zone.AddComponent<TutorialTrigger>().tutorialStep = step;
 		}
+		var point = Host.Child(set, "Grapple Point Octo");
+		point.transform.position = StageScene.Start + new Vector3(5, 5, 0);
+		point.AddComponent<SphereCollider>().enabled = false;
 	}
 
 	// "GameScene 1" with Bravoman, after its first frames (TutorialControl.Start waits one).
@@ -135,6 +138,20 @@ public class TutorialTests : GameTest
 		Host.RunSeconds(0.6f);
 		Assert.True(stage.player.rigidbody.useGravity);
 		Assert.Null(Hint(stage));
+
+		// The grapple: after its dialog the point is on, and the fist going out onto it pulls the player there.
+		Enter(stage, 6);
+		Assert.Equal(new[] { "Tutorial_Bravoman_BJ_02_dialogue_8", "Tutorial_Bravoman_BJ_00_dialogue_9" }, Read(stage));
+		var point = GameObject.Find("TutorialLevelSet/Grapple Point Octo");
+		Assert.True(point.collider.enabled);
+		float meter = stage.player.SpecialMeter;
+		Tap(stage.mainCamera.WorldToScreenPoint(point.transform.position));
+		stage.player.transform.Find("Shoulder/Arm/Fist").SendMessage("OnTriggerEnter", point.collider);
+		Assert.True(stage.player.grappling);
+		Assert.True(Host.RunUntil(() => !stage.player.grappling, 30));
+		Assert.Equal(point.transform.position, stage.player.transform.position);
+		Assert.Equal(meter + 5, stage.player.SpecialMeter);
+		EndTorsoClip(stage, "Punch Retract");
 
 		// The parry freeze: the boss attacks, the game stops with the pause button off until parry.
 		Enter(stage, 7);

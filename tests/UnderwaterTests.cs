@@ -335,6 +335,20 @@ public class UnderwaterTests : GameTest
 		Assert.Empty(Host.errors);
 	}
 
+	// The submarine's health is 10; the health bar shows its fraction.
+	[Fact]
+	public void ARockThatHitsTheSubmarineBlowsUpAndHurtsItByItsDamage()
+	{
+		UnderwaterScene(1);
+		Assert.True(Host.RunUntil(() => Live<UnderwaterRockControl>().Length > 0, 30 * 30));
+		var rock = Live<UnderwaterRockControl>()[0];
+		float damage = rock.GetDamage();
+		Touch(rock, Player());
+		Assert.False(rock.gameObject.activeSelf);
+		Assert.Equal(1 - damage / 10, Health(), 4);
+		Assert.Empty(Host.errors);
+	}
+
 	[Fact]
 	public void CannonSwimmerFiresTorpedoesThatHurtThePlayer()
 	{

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// On the player's Fist and Foot. PlayerControl marks the limb as attacking while it goes out and
-/// clears didHit at the start of each strike; enemies set didHit so one strike hits only once.
+/// clears didHit at the start of each strike; enemies set didHit so one strike hits only once. The fist grapples the
+/// grapple points it reaches.
 /// </summary>
 [System.Serializable]
 public class BravomanLimbControl : MonoBehaviour
@@ -26,5 +27,15 @@ public class BravomanLimbControl : MonoBehaviour
 	public virtual void onDoneAttacking()
 	{
 		attackingForward = false;
+	}
+	
+	/// <summary>
+	/// The fist going out onto a grapple point ("Grapple Point ...") grapples it.
+	/// </summary>
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		if (attackingForward && name.Contains("Fist") && other.name.StartsWith("Grapple Point")) {
+			((PlayerControl) FindObjectOfType(typeof(PlayerControl))).grapple(other.gameObject);
+		}
 	}
 }

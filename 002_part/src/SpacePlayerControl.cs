@@ -126,11 +126,12 @@ public class SpacePlayerControl : MonoBehaviour, IUnderwaterPlayerControl
 	
 	public void OnTriggerEnter(Collider other)
 	{
-		if(other.gameObject.GetComponent(typeof(SpaceRockControl)))
+		if(other.gameObject.GetComponent(typeof(SpaceRockControl)) || other.gameObject.GetComponent(typeof(UnderwaterRockControl)))
 		{
 			playAnimation("DMG");
 
-			gameControl.damagePlayer((other.gameObject.GetComponent(typeof(SpaceRockControl)) as SpaceRockControl).GetDamage());
+			gameControl.damagePlayer(other.gameObject.GetComponent(typeof(SpaceRockControl)) ? (other.gameObject.GetComponent(typeof(SpaceRockControl)) as SpaceRockControl).GetDamage()
+				: (other.gameObject.GetComponent(typeof(UnderwaterRockControl)) as UnderwaterRockControl).GetDamage());
 		}
 		else if(other.gameObject.GetComponent(typeof(SpaceMineControl)))
 		{

@@ -120,7 +120,7 @@ public class TutorialControl : MonoBehaviour {
 
 	public virtual void  step6 (){
 		print("step6");
-		tutorialStep = 5;
+		tutorialStep = 6;
 		dialog.SetActive(true);
 		playerControl.StopPlayer(true);
 		gameSceneControl.InputsEnabled(false);
