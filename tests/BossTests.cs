@@ -13,11 +13,11 @@ public class BossTests : GameTest
 	// Where the level places the boss trigger; the boss comes in 20 units past it.
 	static readonly Vector3 TriggerAt = StageScene.Start + new Vector3(40, 0, 0);
 
-	// Loads "GameScene level" with ActivatedPlayer = player, its boss (built by boss) and the boss trigger, and runs
-	// the first frame.
-	static StageScene.Stage Stage(int level, int player, Action<StageScene.Stage> boss)
+	// Loads "GameScene level" with ActivatedPlayer = player (or, given a difficulty, starts its time trial through the
+	// boss selector button), its boss (built by boss) and the boss trigger, and runs the first frame.
+	static StageScene.Stage Stage(int level, int player, Action<StageScene.Stage> boss, int timeTrial = 0)
 	{
-		var stage = StageScene.Load(level, player, s =>
+		Action<StageScene.Stage> scene = s =>
 		{
 			Hud(s);
 			boss(s);
@@ -25,7 +25,8 @@ public class BossTests : GameTest
 			trigger.transform.position = TriggerAt;
 			trigger.AddComponent<BoxCollider>().isTrigger = true;
 			trigger.AddComponent<BenjaminStartControl>();
-		});
+		};
+		var stage = timeTrial > 0 ? StageScene.TimeTrial(level, timeTrial, scene) : StageScene.Load(level, player, scene);
 		Host.Frame();
 		return stage;
 	}
@@ -212,8 +213,7 @@ public class BossTests : GameTest
 	[Fact]
 	public void InTimeTrialTheBossWaitsInThePanelComesAtOnceAndTheFightStartsWithoutTheDialog()
 	{
-		PlayerPrefs.SetInt("BossTimeTrialModeEnabled", 1);
-		var stage = Stage(1, 0, Benjamin);
+		var stage = Stage(1, 0, Benjamin, 1);
 		Assert.True(GameObject.Find("BenjaminHolder"));
 		Assert.Equal("BossFight", stage.game.currentPhase);
 
@@ -685,9 +685,7 @@ public class BossTests : GameTest
 	[InlineData(2, true)]
 	public void InTimeTrialZuluSendsNoFlyersAtDifficulty1(int difficulty, bool flyers)
 	{
-		PlayerPrefs.SetInt("BossTimeTrialModeEnabled", 1);
-		PlayerPrefs.SetInt("bossBattleDifficulty", difficulty);
-		var stage = Stage(4, 0, Zulu);
+		var stage = Stage(4, 0, Zulu, difficulty);
 		TouchBossTrigger(stage);
 		Assert.Equal(flyers, Host.RunUntil(() => All<BinjaFlyerControl>().Any(f => f.name == "MiniZuluFlyer(Clone)"), 300));
 		Assert.Empty(Host.errors);

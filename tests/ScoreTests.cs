@@ -32,7 +32,8 @@ public class ScoreTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("ActivatedPlayer"));
 	}
 
-	// The boss selector's children as BossBattleUI.Awake finds them: StageN/Sprite, BossLabel, LevelM/Star1-3, BG.
+	// The boss selector's children as BossBattleUI.Awake finds them: StageN/Sprite, BossLabel, LevelM/Star1-3, BG (the
+	// button that starts boss N's time trial at difficulty M).
 	static Transform BossSelector()
 	{
 		Transform root = null;
@@ -48,12 +49,29 @@ public class ScoreTests : GameTest
 				{
 					var level = Make("Level" + j, stage);
 					for (int s = 1; s < 4; s++) Make("Star" + s, level);
-					Make<UISprite>("BG", level).gameObject.AddComponent<UIButton>();
+					var bg = Make<UISprite>("BG", level).gameObject;
+					bg.AddComponent<UIButton>();
+					var start = bg.AddComponent<goToBossBattleButton>();
+					start.levelToLoad = "GameScene " + i;
+					start.bossBattleDifficulty = j;
 				}
 			}
 			root = ui.transform;
 		});
 		return root;
+	}
+
+	// The home scene: the boss battle button, the story's play button (level 2) and the boss selector.
+	internal static Transform Home()
+	{
+		Transform selector = null;
+		Host.Build(() =>
+		{
+			selector = BossSelector();
+			Make<BossBattlePressed>("BossBattleButton");
+			Make<goToLevelButton>("PlayButton").levelToLoad = "GameScene 2";
+		});
+		return selector;
 	}
 
 	static int Stars(Transform level)

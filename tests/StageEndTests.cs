@@ -3,7 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J17, J18: the end of a land stage: the stage clear tally; KO, continue and game over.
+// J17, J18, J19: the end of a land stage: the stage clear tally (and the boss time trial the boss selector starts);
+// KO, continue and game over.
 public class StageEndTests : GameTest
 {
 	// A new session: achievements are loaded again from PlayerPrefs.
@@ -65,16 +66,18 @@ public class StageEndTests : GameTest
 		return panel.Find("BinjaPartParent(" + type + ")/Label").GetComponent<UILabel>().text;
 	}
 
-	// Level 4 (Zulu): no boss object, so no boss parts add to the run's counts.
-	static StageScene.Stage ClearStage(bool timeTrial)
+	// Level 4 (Zulu): no boss object, so no boss parts add to the run's counts. A time trial is started by a click on
+	// its boss selector button. The stage clear's continue button goes home.
+	static StageScene.Stage ClearStage(GameObject timeTrial = null)
 	{
-		PlayerPrefs.SetInt("BossTimeTrialModeEnabled", timeTrial ? 1 : 0);
-		var stage = StageScene.Load(4, 0, s =>
+		Action<StageScene.Stage> scene = s =>
 		{
 			Tally(s.stageClearPanel);
 			Make<UISprite>("BossSprite", s.stageClearPanel);
+			s.stageClearPanel.transform.Find("ContinueButton").gameObject.AddComponent<goToLevelButton>().levelToLoad = "HomeScene";
 			Music();
-		});
+		};
+		var stage = timeTrial ? StageScene.Enter(timeTrial, scene) : StageScene.Load(4, 0, scene);
 		Host.Frame();
 		return stage;
 	}
@@ -83,7 +86,7 @@ public class StageEndTests : GameTest
 	public void BossDeathOpensTheStageClearTallyWhichCommitsTheRunsParts()
 	{
 		PlayerPrefs.SetInt("PartCountArm", 5);
-		var stage = ClearStage(false);
+		var stage = ClearStage();
 		Collected(3, 1);
 		stage.game.damageBoss(504);
 		var panel = stage.stageClearPanel.transform;
@@ -112,7 +115,7 @@ public class StageEndTests : GameTest
 	[Fact]
 	public void TapSkipsTheStageClearCount()
 	{
-		var stage = ClearStage(false);
+		var stage = ClearStage();
 		Collected(3, 1);
 		stage.game.damageBoss(504);
 		var panel = stage.stageClearPanel.transform;
@@ -127,20 +130,44 @@ public class StageEndTests : GameTest
 	}
 
 	[Fact]
-	public void TimeTrialClearCountsTheScoreAndMarksNoStageCleared()
+	public void BossSelectorButtonStartsTheTimeTrialWhoseScoreIsKeptAndPlayFromHomeAfterwardsIsStory()
 	{
-		var stage = ClearStage(true);
+		PlayerPrefs.SetInt("BossKilled4", 1);
+		PlayerPrefs.SetInt("Boss4_Difficulty_1_Score", 22636);
+		StageScene.OtherLevel = level => ScoreTests.Home();
+		var zulu = ScoreTests.Home().Find("Stage4");
+		Host.Frame();
+		Host.Click(GameObject.Find("BossBattleButton"));
+		Host.Click(zulu.Find("Level3/BG").gameObject);
+		Host.Frame();
+		Assert.Equal("", Application.loadedLevelName);
+
+		var stage = ClearStage(zulu.Find("Level2/BG").gameObject);
+		Assert.Equal("GameScene 4", Application.loadedLevelName);
+		Assert.True(stage.game.bossTimeTrialMode);
+		Assert.Equal(2, stage.game.bossBattleDifficulty);
+		Assert.Equal(504 * 1.5f, stage.game.getBossHealth());
+		Assert.False(stage.centerAnchor.transform.Find("LevelLoadedPanel(Clone)"));
 		Host.RunSeconds(5);
-		stage.game.damageBoss(504);
+		stage.game.damageBoss(756);
 		var panel = stage.stageClearPanel.transform;
 		Assert.True(Host.RunUntil(() => panel.gameObject.activeSelf, 100));
 		Assert.True(Host.RunUntil(() => panel.Find("ContinueButton").gameObject.activeSelf, 600));
 
-		int score = PlayerPrefs.GetInt("Boss4_Difficulty_1_Score");
+		int score = PlayerPrefs.GetInt("Boss4_Difficulty_2_Score");
 		Assert.True(score > 0);
 		Assert.Equal(score.ToString(), panel.Find("ScoreText").GetComponent<UILabel>().text);
-		Assert.Equal(0, PlayerPrefs.GetInt("BossKilled4"));
+		Assert.Contains(TopScores.GetTopScores(), top => top.boss == 4 && top.score == score);
 		Assert.Equal(0, PlayerPrefs.GetInt("StageClear4Bravoman"));
+
+		Host.Click(panel.Find("ContinueButton").gameObject);
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "HomeScene", 100));
+		Host.Frame();
+		var story = StageScene.Enter(GameObject.Find("PlayButton"));
+		Host.Frame();
+		Assert.False(story.game.bossTimeTrialMode);
+		Assert.Equal(300f, story.game.getBossHealth());
+		Assert.True(story.centerAnchor.transform.Find("LevelLoadedPanel(Clone)"));
 		Assert.Empty(Host.errors);
 	}
 
@@ -148,9 +175,8 @@ public class StageEndTests : GameTest
 	// button (ShowGameOverScreen with the game-over panel it builds); lives as bought in the shop.
 	static StageScene.Stage KOStage(int level, int lives, bool timeTrial = false)
 	{
-		PlayerPrefs.SetInt("BossTimeTrialModeEnabled", timeTrial ? 1 : 0);
 		LifeManager.boughtLives(lives);
-		var stage = StageScene.Load(level, 0, s =>
+		Action<StageScene.Stage> scene = s =>
 		{
 			var ko = s.koPanel.gameObject;
 			var next = Button(ko, "ContinueButton");
@@ -161,7 +187,8 @@ public class StageEndTests : GameTest
 			Make<UISprite>("GameoverSprite", gameOver).spriteName = "GAMEOVER";
 			Button(ko, "GameOverButton").AddComponent<ShowGameOverScreen>().gameOverPanelPrefab = gameOver.transform;
 			Music();
-		});
+		};
+		var stage = timeTrial ? StageScene.TimeTrial(level, 1, scene) : StageScene.Load(level, 0, scene);
 		Host.Frame();
 		return stage;
 	}
@@ -224,12 +251,12 @@ public class StageEndTests : GameTest
 	[Fact]
 	public void TimeTrialContinueNeedsNoLifeAndRestartsTheFight()
 	{
-		PlayerPrefs.SetString("levelToLoad", "GameScene 2");
 		var stage = KOStage(2, 0, true);
 		stage.game.damagePlayer(20);
 		Host.Frame();
 
 		Host.Click(ContinueButton());
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "levelLoader", 100));
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "GameScene 2", 100));
 		Host.Frame();
 		var again = StageScene.Current();

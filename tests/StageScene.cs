@@ -62,6 +62,29 @@ public static class StageScene
 		return Current();
 	}
 
+	/// <summary>
+	/// Clicks a button that loads a "GameScene N" through "levelLoader" and follows that load as the engine does;
+	/// returns the stage after its Awake, as Load does (ActivatedPlayer is what the game left). scene as in Load.
+	/// </summary>
+	public static Stage Enter(GameObject button, Action<Stage> scene = null)
+	{
+		extra = scene;
+		Host.LevelBuilder = Build;
+		Host.Click(button);
+		Host.Frame();
+		Host.RunUntil(() => Application.loadedLevelName.StartsWith("GameScene "), 100);
+		return Current();
+	}
+
+	/// <summary>Starts boss level's time trial at difficulty with a click on its boss selector button (Enter).</summary>
+	public static Stage TimeTrial(int level, int difficulty, Action<Stage> scene = null)
+	{
+		var button = new GameObject("BG").AddComponent<goToBossBattleButton>();
+		button.levelToLoad = "GameScene " + level;
+		button.bossBattleDifficulty = difficulty;
+		return Enter(button.gameObject, scene);
+	}
+
 	/// <summary>The loaded stage's objects (e.g. after the game reloaded its level).</summary>
 	public static Stage Current()
 	{

@@ -195,8 +195,7 @@ public class StageTests : GameTest
 	[InlineData(false, 3, 2f, 0)]
 	public void AHitIsParriedOrScaledByDifficulty(bool parry, int difficulty, float damage, int meter)
 	{
-		PlayerPrefs.SetInt("bossBattleDifficulty", difficulty);
-		var stage = StageScene.Load(2, 2);
+		var stage = StageScene.TimeTrial(2, difficulty);
 		Host.Frame();
 		stage.player.SpecialMeter = 0;
 		if (parry) Host.Press(stage.parryButton, true);
@@ -204,7 +203,7 @@ public class StageTests : GameTest
 
 		FlyerHits(stage);
 
-		Assert.Equal(27f - damage, stage.game.playerHealth);
+		Assert.Equal(20f - damage, stage.game.playerHealth);
 		Assert.Equal(meter, stage.player.SpecialMeter);
 		Assert.Empty(Host.errors);
 	}
