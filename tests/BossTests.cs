@@ -10,7 +10,8 @@ public class BossTests : GameTest
 {
 	// ---- the scene: a StageScene level with its boss holder, the boss trigger and what the bosses find ----
 
-	// Where the level places the boss trigger; the boss comes in 20 units past it.
+	// Where the scene holds the boss trigger (the platform spawner moves it ahead as the boss phase begins); the boss
+	// comes in 20 units past it.
 	static readonly Vector3 TriggerAt = StageScene.Start + new Vector3(40, 0, 0);
 
 	// Loads "GameScene level" with ActivatedPlayer = player, its boss (built by boss) and the boss trigger, and runs
@@ -52,14 +53,13 @@ public class BossTests : GameTest
 		StageScene.Art(panel.AddComponent<StageClearScreenControl>());
 	}
 
-	// The platform spawner passes the last platform twice: Phase2, then the boss fight.
+	// The player runs over the platform spawner's sections past the last one twice: Phase2, then the boss fight, whose
+	// boss trigger the spawner puts ahead; the player runs up to it.
 	static void ReachBossPhase(StageScene.Stage stage)
 	{
-		for (int i = 0; i < 2; i++)
-		{
-			stage.game.spawnedPlatformsCount = stage.game.maxPlatformsCount + 1;
-			Host.Frame();
-		}
+		Assert.True(Host.RunUntil(() => stage.game.currentPhase == "BossFight", 60 * 30));
+		float trigger = GameObject.Find("BossStartTrigger").transform.position.x;
+		Assert.True(Host.RunUntil(() => stage.player.transform.position.x >= trigger, 5 * 30));
 	}
 
 	static void TouchBossTrigger(StageScene.Stage stage)
@@ -160,11 +160,14 @@ public class BossTests : GameTest
 		Assert.False(GameObject.Find("BenjaminHolder"));
 		ReachBossPhase(stage);
 		Assert.Equal("BossFight", stage.game.currentPhase);
+		// Level 1's phases end as the 7th and the 14th section are placed (at x 60 and 130); the trigger is at the next start.
+		float trigger = GameObject.Find("BossStartTrigger").transform.position.x;
+		Assert.Equal(14 * StageScene.PlatformLength, trigger);
 
 		TouchBossTrigger(stage);
 		var benjamin = BenjaminOf();
 		Assert.True(benjamin);
-		Assert.Equal(TriggerAt.x + 20, benjamin.transform.position.x);
+		Assert.Equal(trigger + 20, benjamin.transform.position.x);
 		Assert.False(stage.game.binjasActive);
 		Assert.True(stage.player.stopRunning);
 		Assert.False(stage.jumpButton.GetComponent<UIButton>().isEnabled);

@@ -52,6 +52,14 @@ public class StageEndTests : GameTest
 		music.AddComponent<MusicControl>().tracks = new[] { new AudioClip { name = "StageClear" }, new AudioClip { name = "GameOver" } };
 	}
 
+	// The boss holder and the boss start trigger a stage holds: a time trial starts in the boss fight, and the platform
+	// spawner then places the trigger.
+	static void BossTrigger(string holder)
+	{
+		Make(holder);
+		Make<BenjaminStartControl>("BossStartTrigger");
+	}
+
 	// The counts of this run, as binja kills leave them.
 	static void Collected(int arms, int heads)
 	{
@@ -74,6 +82,7 @@ public class StageEndTests : GameTest
 			Tally(s.stageClearPanel);
 			Make<UISprite>("BossSprite", s.stageClearPanel);
 			Music();
+			if (timeTrial) BossTrigger("ZuluGroundHolder");
 		});
 		Host.Frame();
 		return stage;
@@ -161,6 +170,7 @@ public class StageEndTests : GameTest
 			Make<UISprite>("GameoverSprite", gameOver).spriteName = "GAMEOVER";
 			Button(ko, "GameOverButton").AddComponent<ShowGameOverScreen>().gameOverPanelPrefab = gameOver.transform;
 			Music();
+			if (timeTrial) BossTrigger("PistolDaimyo Holder");
 		});
 		Host.Frame();
 		return stage;

@@ -177,8 +177,8 @@ public static class StageScene
 		Host.Child(ko, "BGSprite").AddComponent<UISprite>();
 		game.KOPanel = ko.transform;
 
-		// The level: its scrolling background and the holder of its platforms and enemies.
-		new GameObject("PlatformsAndBackground");
+		// The level: its scrolling background and the holder of its platforms and enemies, whose spawner places them.
+		Spawner(level);
 		Background(level);
 
 		if (extra != null)
@@ -227,6 +227,29 @@ public static class StageScene
 		Host.Child(gui, "CharacterName").AddComponent<UILabel>();
 		Host.Child(gui, "label").AddComponent<UILabel>().font = Host.Prefab("DialogFont").AddComponent<UIFont>();
 		Host.Child(gui, "ContinueBtn").AddComponent<BoxCollider>();
+	}
+
+	/// <summary>How long each platform section of a stage is; the first one is in the scene, from x 0.</summary>
+	public const float PlatformLength = 10f;
+
+	// "PlatformsAndBackground" with its PlatformSpawnerControl: one plain section ("Platform"), and on levels 1 to 3,
+	// which have water, the underwater entrance section (its dialog trigger at its start, the enter trigger halfway).
+	static void Spawner(int level)
+	{
+		var spawner = new GameObject("PlatformsAndBackground").AddComponent<PlatformSpawnerControl>();
+		spawner.platformLength = PlatformLength;
+		spawner.platforms = new[] { Host.Prefab("Platform").AddComponent<BoxCollider>().transform };
+		if (level == 4) return;
+		var entrance = Host.Prefab("UnderwaterEntrance");
+		Host.Child(entrance, "Platform").AddComponent<BoxCollider>();
+		var dialog = Host.Child(entrance, "UnderwaterDialogTrigger");
+		dialog.AddComponent<BoxCollider>().isTrigger = true;
+		dialog.AddComponent<UnderwaterDialogTriggerControl>();
+		var enter = Host.Child(entrance, "UnderwaterEnterTrigger");
+		enter.transform.localPosition = new Vector3(PlatformLength / 2, 0, 0);
+		enter.AddComponent<BoxCollider>().isTrigger = true;
+		enter.AddComponent<UnderwaterEnterTrigger>();
+		spawner.underwaterEntrance = entrance.transform;
 	}
 
 	// backgroundControl with its tiles, and the holders it scrolls.

@@ -44,10 +44,10 @@ public class StageTests : GameTest
 		var passed = Make<LevelPhaseTrigger>("PhaseTrigger", stage.platforms);
 		passed.section = "End";
 
-		// The platform spawner counts the platforms it has placed; past the last one the stage enters Phase2.
-		stage.game.spawnedPlatformsCount = stage.game.maxPlatformsCount + 1;
-		Host.Frame();
-		Assert.Equal("Phase2", stage.game.currentPhase);
+		// The platform spawner places a section as the player runs onto the last one: the 8th, placed at x 70 as the player
+		// reaches x 60, ends the first phase.
+		Assert.True(Host.RunUntil(() => stage.game.currentPhase == "Phase2", 30 * 30));
+		Assert.InRange(stage.player.transform.position.x, 6 * StageScene.PlatformLength, 6 * StageScene.PlatformLength + 1);
 		start.SendMessage("OnTriggerEnter", stage.playerCollider);
 		Assert.True(stage.game.bigPhase);
 

@@ -370,14 +370,13 @@ public class UnderwaterTests : GameTest
 	[Fact]
 	public void StageTriggersLeadUnderwaterAndBeatingTheWaterBomberResumesTheStageAtPhase2()
 	{
-		GameObject dialogTrigger = null, enterTrigger = null;
-		var stage = StageScene.Load(2, 0, s =>
-		{
-			dialogTrigger = Obj<UnderwaterDialogTriggerControl>("UnderwaterDialogTrigger", s.platforms).gameObject;
-			enterTrigger = Obj<UnderwaterEnterTrigger>("UnderwaterEnterTrigger", s.platforms).gameObject;
-		});
+		var stage = StageScene.Load(2, 0);
 		StageScene.OtherLevel = level => { if (level == "Underwater") Underwater(); };
-		Host.RunSeconds(1f);
+		// The platform spawner places the entrance as the level's 4th section, from x 30; the player runs onto its triggers.
+		Assert.True(Host.RunUntil(() => UnityEngine.Object.FindObjectOfType(typeof(UnderwaterDialogTriggerControl)), 300));
+		var entrance = ((Component)UnityEngine.Object.FindObjectOfType(typeof(UnderwaterDialogTriggerControl))).transform.parent;
+		Assert.Equal(3 * StageScene.PlatformLength, entrance.position.x);
+		var dialogTrigger = RunOnto(stage, entrance.Find("UnderwaterDialogTrigger"));
 		dialogTrigger.SendMessage("OnTriggerEnter", stage.playerCollider);
 		Assert.Equal(1, PlayerPrefs.GetInt("continued_FromUnderwater"));
 		Assert.Equal("Phase2", PlayerPrefs.GetString("continued_spawnedPlatformsPhase"));
@@ -389,7 +388,7 @@ public class UnderwaterTests : GameTest
 		Assert.False(stage.dialog.isVisible);
 		Assert.True(stage.player.tempIsInvincible);
 
-		enterTrigger.SendMessage("OnTriggerEnter", stage.playerCollider);
+		RunOnto(stage, entrance.Find("UnderwaterEnterTrigger")).SendMessage("OnTriggerEnter", stage.playerCollider);
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Underwater", 100));
 		Assert.Equal("Underwater", LevelLoaderControl.loadedLevel);
 		var control = (UnderwaterGameControl)UnityEngine.Object.FindObjectOfType(typeof(UnderwaterGameControl));
@@ -408,6 +407,16 @@ public class UnderwaterTests : GameTest
 		Assert.Equal("Phase2", stage.game.currentPhase);
 		Assert.True(stage.game.continuedFromUnderwater);
 		Assert.Equal(0, PlayerPrefs.GetInt("continued_FromUnderwater"));
+		// Resumed at Phase2: the spawner places the phase's sections, past the 4th, with no second entrance.
+		Assert.True(Host.RunUntil(() => stage.game.spawnedPlatformsCount == stage.game.maxPlatformsCount, 30 * 30));
+		Assert.False(UnityEngine.Object.FindObjectOfType(typeof(UnderwaterDialogTriggerControl)));
 		Assert.Empty(Host.errors);
+	}
+
+	// Runs frames until the stage's player has run onto trigger.
+	static GameObject RunOnto(StageScene.Stage stage, Transform trigger)
+	{
+		Assert.True(Host.RunUntil(() => stage.player.transform.position.x >= trigger.position.x, 300));
+		return trigger.gameObject;
 	}
 }
