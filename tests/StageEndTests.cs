@@ -53,6 +53,14 @@ public class StageEndTests : GameTest
 		music.AddComponent<MusicControl>().tracks = new[] { new AudioClip { name = "StageClear" }, new AudioClip { name = "GameOver" } };
 	}
 
+	// The boss holder and the boss start trigger a stage holds: a time trial starts in the boss fight, and the platform
+	// spawner then places the trigger.
+	internal static void BossTrigger(string holder)
+	{
+		Make(holder);
+		Make<BenjaminStartControl>("BossStartTrigger");
+	}
+
 	// The counts of this run, as binja kills leave them.
 	static void Collected(int arms, int heads)
 	{
@@ -70,12 +78,14 @@ public class StageEndTests : GameTest
 	// its boss selector button. The stage clear's continue button goes home.
 	static StageScene.Stage ClearStage(GameObject timeTrial = null)
 	{
+		bool trial = timeTrial;
 		Action<StageScene.Stage> scene = s =>
 		{
 			Tally(s.stageClearPanel);
 			Make<UISprite>("BossSprite", s.stageClearPanel);
 			s.stageClearPanel.transform.Find("ContinueButton").gameObject.AddComponent<goToLevelButton>().levelToLoad = "HomeScene";
 			Music();
+			if (trial) BossTrigger("ZuluGroundHolder");
 		};
 		var stage = timeTrial ? StageScene.Enter(timeTrial, scene) : StageScene.Load(4, 0, scene);
 		Host.Frame();
@@ -187,6 +197,7 @@ public class StageEndTests : GameTest
 			Make<UISprite>("GameoverSprite", gameOver).spriteName = "GAMEOVER";
 			Button(ko, "GameOverButton").AddComponent<ShowGameOverScreen>().gameOverPanelPrefab = gameOver.transform;
 			Music();
+			if (timeTrial) BossTrigger("PistolDaimyo Holder");
 		};
 		var stage = timeTrial ? StageScene.TimeTrial(level, 1, scene) : StageScene.Load(level, 0, scene);
 		Host.Frame();
