@@ -14,7 +14,7 @@ public class BossTests : GameTest
 	// comes in 20 units past it.
 	static readonly Vector3 TriggerAt = StageScene.Start + new Vector3(40, 0, 0);
 
-	// Loads "GameScene level" with ActivatedPlayer = player (or, given a difficulty, starts its time trial through the
+	// Loads "GameScene level" with player as the character (or, given a difficulty, starts its time trial through the
 	// boss selector button), its boss (built by boss) and the boss trigger, and runs the first frame.
 	static StageScene.Stage Stage(int level, int player, Action<StageScene.Stage> boss, int timeTrial = 0)
 	{

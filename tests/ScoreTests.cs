@@ -24,7 +24,7 @@ public class ScoreTests : GameTest
 			selector = Make("BossSelectorMenuPanel");
 			button = Make<BossBattlePressed>("BossBattleButton").gameObject;
 		});
-		PlayerPrefs.SetInt("ActivatedPlayer", 3);
+		StageScene.Choose(PlayableCharacter.WayaHime);
 		Host.Frame();
 		Assert.False(selector.activeSelf);
 		Host.Click(button);

@@ -48,18 +48,35 @@ public static class StageScene
 	}
 
 	/// <summary>
-	/// Loads "GameScene level" as the engine does (Awake once all objects exist) with ActivatedPlayer = player, and
-	/// returns its objects after Awake (Start runs in the first Host.Frame). scene, when given, adds a test's own
-	/// objects inside the build, before Awake (it is called again whenever the game reloads a GameScene); its Stage
-	/// has only the objects made so far (up to stageClearPanel/koPanel).
+	/// Loads "GameScene level" as the engine does (Awake once all objects exist) with player (a PlayableCharacter) as
+	/// the character, chosen as the game chooses it (Choose) unless it is chosen already (BravoMaster, whom no one
+	/// buys, as the epilogue that DialogTests runs leaves him chosen), and returns its objects after Awake (Start runs
+	/// in the first Host.Frame). scene, when given, adds a test's own objects inside the build, before Awake (it is
+	/// called again whenever the game reloads a GameScene); its Stage has only the objects made so far (up to
+	/// stageClearPanel/koPanel).
 	/// </summary>
 	public static Stage Load(int level, int player, Action<Stage> scene = null)
 	{
-		PlayerPrefs.SetInt("ActivatedPlayer", player);
+		if (player == (int)PlayableCharacter.BravoMaster) PlayerPrefs.SetInt("ActivatedPlayer", player);
+		else if (player != PlayerPrefs.GetInt("ActivatedPlayer")) Choose((PlayableCharacter)player);
 		extra = scene;
 		Host.LevelBuilder = Build;
 		Host.Build(() => Build("GameScene " + level));
 		return Current();
+	}
+
+	// A player who bought character (a paid purchase: the billing stand-in's test call) and chose it on the hero
+	// selection.
+	public static void Choose(PlayableCharacter character)
+	{
+		BravomanStore.initialize();
+		var heroes = new GameObject("HeroBuilder").AddComponent<HeroBuilder>();
+		GoogleIAB.approveNextPurchaseForTest = true;
+		heroes.BuyCharacter(character);
+		Host.Frames(2);
+		var button = new GameObject("ChooseButton").AddComponent<ChooseCharacterButtonControl>();
+		button.character = character;
+		Host.Click(button.gameObject);
 	}
 
 	/// <summary>

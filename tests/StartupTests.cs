@@ -68,7 +68,7 @@ public class StartupTests : GameTest
 	public void LevelButtonGoesThroughTheLevelLoaderToItsLevel()
 	{
 		CacheBundles();
-		PlayerPrefs.SetInt("ActivatedPlayer", 1);
+		StageScene.Choose(PlayableCharacter.BravoWoman);
 		var button = Make<goToLevelButton>("PlayButton");
 		button.levelToLoad = "GameScene 2";
 		Host.Click(button.gameObject);

@@ -225,7 +225,7 @@ public class StoreTests : GameTest
 		Host.Click(ChooseButton(PlayableCharacter.WayaHime));
 		Host.Click(ChooseButton(PlayableCharacter.Braveman));
 		Assert.Equal((int)PlayableCharacter.WayaHime, PlayerPrefs.GetInt("ActivatedPlayer"));
-		Assert.Equal(PlayableCharacter.WayaHime, StageScene.Load(1, PlayerPrefs.GetInt("ActivatedPlayer")).game.currentCharacter);
+		Assert.Equal(PlayableCharacter.WayaHime, StageScene.Load(1, (int)PlayableCharacter.WayaHime).game.currentCharacter);
 		Assert.Empty(Host.errors);
 	}
 
