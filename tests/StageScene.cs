@@ -74,9 +74,15 @@ public static class StageScene
 		GoogleIAB.approveNextPurchaseForTest = true;
 		heroes.BuyCharacter(character);
 		Host.Frames(2);
+		Host.Click(ChooseButton(character));
+	}
+
+	/// <summary>The hero selection's button that chooses character.</summary>
+	public static GameObject ChooseButton(PlayableCharacter character)
+	{
 		var button = new GameObject("ChooseButton").AddComponent<ChooseCharacterButtonControl>();
 		button.character = character;
-		Host.Click(button.gameObject);
+		return button.gameObject;
 	}
 
 	/// <summary>

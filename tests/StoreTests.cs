@@ -207,13 +207,6 @@ public class StoreTests : GameTest
 		Assert.Equal(CharacterState.Blocked, heroes.characterStates[(int)PlayableCharacter.BravoMaster]);
 	}
 
-	static GameObject ChooseButton(PlayableCharacter character)
-	{
-		var button = Make<ChooseCharacterButtonControl>("ChooseButton");
-		button.character = character;
-		return button.gameObject;
-	}
-
 	[Fact]
 	public void OnlyABoughtCharacterIsChosenForTheNextStage()
 	{
@@ -222,8 +215,8 @@ public class StoreTests : GameTest
 		GoogleIAB.approveNextPurchaseForTest = true;
 		Host.Click(CharacterButton(heroes, PlayableCharacter.WayaHime));
 		Host.Frames(2);
-		Host.Click(ChooseButton(PlayableCharacter.WayaHime));
-		Host.Click(ChooseButton(PlayableCharacter.Braveman));
+		Host.Click(StageScene.ChooseButton(PlayableCharacter.WayaHime));
+		Host.Click(StageScene.ChooseButton(PlayableCharacter.Braveman));
 		Assert.Equal((int)PlayableCharacter.WayaHime, PlayerPrefs.GetInt("ActivatedPlayer"));
 		Assert.Equal(PlayableCharacter.WayaHime, StageScene.Load(1, (int)PlayableCharacter.WayaHime).game.currentCharacter);
 		Assert.Empty(Host.errors);
