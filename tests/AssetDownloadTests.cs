@@ -138,6 +138,37 @@ public class AssetDownloadTests : GameTest, IDisposable
 		Assert.Equal("t.txt", server.requests.First());
 		Assert.True(Host.RunUntil(() => reader.continueButton.activeSelf, 300));
 		Assert.False(reader.connectionFailedMessage.activeSelf);
+		// Back online, one check goes on every six seconds.
+		int checks = server.requests.Count(r => r == "t.txt");
+		Host.RunSeconds(12);
+		Assert.Equal(checks + 2, server.requests.Count(r => r == "t.txt"));
+		Assert.Empty(Host.errors);
+	}
+
+	// A bundle the asset swap can't fetch leaves its art blank; the level still loads, and so does the next one.
+	[Fact]
+	public void ABundleTheSwapCannotFetchLeavesItsArtBlankAndTheLevelsStillLoad()
+	{
+		File.Delete(Path.Combine(server.folder, "android", "1", "TitleScreen_HD.unity3d"));
+		Host.LevelBuilder = level =>
+		{
+			built.Add(level);
+			if (level == "levelLoader")
+			{
+				Switcher();
+				Make<LevelLoaderControl>("LevelLoader");
+			}
+		};
+		foreach (var level in new[] { "HomeScene", "BMSTR Intro Cutscenes" })
+		{
+			var button = Make<goToLevelButton>("Button");
+			button.levelToLoad = level;
+			Host.Click(button.gameObject);
+			Assert.True(Host.RunUntil(() => built.Contains(level), 100));
+		}
+		var title = (GameObject)Resources.Load("NGUI/TitleScreen/TitleScreen_ATLAS", typeof(GameObject));
+		Assert.False(title.GetComponent<UIAtlas>().replacement);
+		Assert.True(((GameObject)Resources.Load("NGUI/StageSelectorAtlas/StageSelectorAtlas_ATLAS", typeof(GameObject))).GetComponent<UIAtlas>().replacement);
 		Assert.Empty(Host.errors);
 	}
 

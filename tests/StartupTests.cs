@@ -22,15 +22,16 @@ public class StartupTests : GameTest
 		};
 	}
 
-	static GameInitilization StartScene()
+	// lineEnd: what ends the bundle list file.
+	static GameInitilization StartScene(string lineEnd = "")
 	{
 		GameInitilization start = null;
 		Host.Build(() =>
 		{
-			Switcher();
+			Switcher().assetBundleListAndroid = new TextAsset(BundleList + lineEnd);
 			Make("InitilizationUI");
 			start = Make<GameInitilization>("GameInitilization");
-			start.assetBundleListAndroid = new TextAsset(BundleList);
+			start.assetBundleListAndroid = new TextAsset(BundleList + lineEnd);
 		});
 		return start;
 	}
@@ -46,11 +47,14 @@ public class StartupTests : GameTest
 		Assert.True(GameObject.Find("iAPStore"));
 	}
 
-	[Fact]
-	public void StartWithEveryBundleCachedSwapsAssetsAndAddsTheHomeScene()
+	// A bundle list saved with a newline at its end reads the same.
+	[Theory]
+	[InlineData("")]
+	[InlineData("\n")]
+	public void StartWithEveryBundleCachedSwapsAssetsAndAddsTheHomeScene(string lineEnd)
 	{
 		CacheBundles();
-		var start = StartScene();
+		var start = StartScene(lineEnd);
 		Assert.True(Host.RunUntil(() => built.Contains("HomeScene"), 100));
 		Host.Frames(2);
 		Assert.Equal("", Application.loadedLevelName);

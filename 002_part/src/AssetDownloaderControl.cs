@@ -85,7 +85,7 @@ public class AssetDownloaderControl : MonoBehaviour {
 		
 		resetText();
 		
-		StartCoroutine(checkConnection());
+		StartCoroutine("checkConnection");
 		
 		if (needToUpdate.Count > 0) {
 			
@@ -102,6 +102,7 @@ public class AssetDownloaderControl : MonoBehaviour {
 	}
 	
 	public IEnumerator checkConnection(){
+		if(wwwCheck != null) wwwCheck.Dispose();
 		wwwCheck = new WWW(BravomanAssetBundle.server + "t.txt");
 		Invoke("cancelConnection", 5);
 		yield return wwwCheck;
@@ -112,11 +113,11 @@ public class AssetDownloaderControl : MonoBehaviour {
 			Debug.Log ("failed to connect to internet, trying after 4 seconds. " + (wwwCheck != null ? wwwCheck.error : null));
 			if(!connectionMissing) disconnectedState();
 			yield return new WaitForSeconds(6);
-			StartCoroutine(checkConnection());
+			StartCoroutine("checkConnection");
 		} else {
 			if (connectionMissing) Start();
 			yield return new WaitForSeconds(6);
-			StartCoroutine(checkConnection());
+			StartCoroutine("checkConnection");
 		}
 		
 	}
@@ -135,7 +136,7 @@ public class AssetDownloaderControl : MonoBehaviour {
 		if (SystemInfo.deviceModel.Contains("Kindle Fire")) deviceType = "_SD";
 		
 		assetBundles = new List<BravomanAssetBundle>();
-		String[] lines = bundleList.text.Split('\n');
+		String[] lines = bundleList.text.Split(new char[] {'\n'}, StringSplitOptions.RemoveEmptyEntries);
 		
         foreach (String line in lines) {
 			BravomanAssetBundle entry = new BravomanAssetBundle();
@@ -189,6 +190,7 @@ public class AssetDownloaderControl : MonoBehaviour {
 			String path;
 			path = null;
 			path =  BravomanAssetBundle.server + "android/" + bundle.version + "/" + bundle.name.Replace(" ", "%20");
+			if (www != null) www.Dispose();
 			www = WWW.LoadFromCacheOrDownload(path, bundle.version);
 			yield return www;
 			if (String.IsNullOrEmpty(www.error)) {

@@ -163,8 +163,8 @@ public class BenjaminControl : MonoBehaviour
 					(benjaminBody.GetComponent(typeof(BoneAnimation)) as BoneAnimation).Stop(currentEventAnimation);
 				}
 				if (!string.IsNullOrEmpty(currentSteadyAnimation)) {
-					(benjaminBody.GetComponent(typeof(BoneAnimation)) as BoneAnimation).GetBoneTransform("Body").rotation = new Quaternion(0, 0, 0, 0);
-					(benjaminBody.GetComponent(typeof(BoneAnimation)) as BoneAnimation).GetBoneTransform("Keytar").rotation = new Quaternion(0, 0, 0, 0);
+					(benjaminBody.GetComponent(typeof(BoneAnimation)) as BoneAnimation).GetBoneTransform("Body").rotation = Quaternion.identity;
+					(benjaminBody.GetComponent(typeof(BoneAnimation)) as BoneAnimation).GetBoneTransform("Keytar").rotation = Quaternion.identity;
 					(benjaminBody.GetComponent(typeof(BoneAnimation)) as BoneAnimation).Stop(currentSteadyAnimation);
 				}
 				currentEventAnimation = name;
@@ -176,8 +176,8 @@ public class BenjaminControl : MonoBehaviour
 	private void onAnimEvent(UserTriggerEvent trigger) {
 		if (!string.IsNullOrEmpty(currentEventAnimation)) {
 			(benjaminBody.GetComponent(typeof(BoneAnimation)) as BoneAnimation).Stop(currentEventAnimation);
-			(benjaminBody.GetComponent(typeof(BoneAnimation)) as BoneAnimation).GetBoneTransform("Body").rotation = new Quaternion(0, 0, 0, 0);
-			(benjaminBody.GetComponent(typeof(BoneAnimation)) as BoneAnimation).GetBoneTransform("Keytar").rotation = new Quaternion(0, 0, 0, 0);
+			(benjaminBody.GetComponent(typeof(BoneAnimation)) as BoneAnimation).GetBoneTransform("Body").rotation = Quaternion.identity;
+			(benjaminBody.GetComponent(typeof(BoneAnimation)) as BoneAnimation).GetBoneTransform("Keytar").rotation = Quaternion.identity;
 			currentEventAnimation = null;
 			(benjaminBody.GetComponent(typeof(BoneAnimation)) as BoneAnimation).Play(currentSteadyAnimation);
 		}

@@ -24,9 +24,9 @@ public class GameInitilization : MonoBehaviour
 		TextAsset listOfAssetBundles = assetBundleListAndroid;
 		
 		var assetDefinitionString = listOfAssetBundles.text;
-		// One line per bundle in the form "version/name"; a line with no '/' or a version that is
-		// not an integer throws.
-		var assetBundleDefinitions = assetDefinitionString.Split("\n"[0]);
+		// One line per bundle in the form "version/name", empty lines skipped; a line with no '/' or
+		// a version that is not an integer throws.
+		var assetBundleDefinitions = assetDefinitionString.Split(new char[] {"\n"[0]}, System.StringSplitOptions.RemoveEmptyEntries);
 		assetBundles = new List<BravomanAssetBundle>();
 		
 		var sdOrHD = "";

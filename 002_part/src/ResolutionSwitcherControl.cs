@@ -153,7 +153,7 @@ public class ResolutionSwitcherControl : MonoBehaviour
         antiBravomanCharAtlas = false;
 
         //load link of file of bundles to load
-        var handler = file.text.Split("\n"[0]);
+        var handler = file.text.Split(new char[] {"\n"[0]}, StringSplitOptions.RemoveEmptyEntries);
 
         //filter out assets to see if we need to load them
         foreach (string p in handler)
@@ -393,6 +393,9 @@ public class ResolutionSwitcherControl : MonoBehaviour
                     www = download((string)list[i]);
                     yield return www;
                     assetBundle = www.assetBundle;
+                    www.Dispose();
+                    // A bundle that could not be fetched is not kept, and its art stays blank.
+                    if (!assetBundle) { loadCount--; continue; }
                     var loadedBundle = new LoadedBundle();
                     loadedBundle.name = (string)list[i];
                     loadedBundle.bundle = assetBundle;
@@ -444,6 +447,8 @@ public class ResolutionSwitcherControl : MonoBehaviour
                     www = download((string)list[i]);
                         yield return www;
                     assetBundle = www.assetBundle;
+                    www.Dispose();
+                    if (!assetBundle) { loadCount--; continue; }
                     var loadedBundle = new LoadedBundle();
                     loadedBundle.name = (string)list[i];
                     loadedBundle.bundle = assetBundle;
@@ -477,6 +482,8 @@ public class ResolutionSwitcherControl : MonoBehaviour
                         www = download((string)list[i]);
                         yield return www;
                     assetBundle = www.assetBundle;
+                    www.Dispose();
+                    if (!assetBundle) { loadCount--; continue; }
                     var loadedBundle = new LoadedBundle();
                     loadedBundle.name = (string)list[i];
                     loadedBundle.bundle = assetBundle;

@@ -160,7 +160,7 @@ public class bonusCutSceneController : MonoBehaviour {
 		if(zuluShadow.position.x < zuluXPos && !stopZuluShadow)
 		{ 
 			zuluShadow.animation.Stop();
-			stopZuluShadow = false;
+			stopZuluShadow = true;
 		}
 
 		//Make the characters greyscale
