@@ -263,6 +263,41 @@ public class BinjaTests : GameTest
 		Assert.Empty(Host.errors);
 	}
 
+	// A knifer knocked off the cliff as it winds up a throw: no knife is left flying with its collider off.
+	[Fact]
+	public void AKniferKilledMidThrowLeavesNoDeadKnife()
+	{
+		var stage = Stage();
+		KnifePrefab();
+		var binja = Started(stage, BinjaTypes.Knifer);
+		binja.transform.Find("TopCollider").SendMessage("OnTriggerEnter", Punch(stage));
+		binja.transform.Find("Approach Collider").SendMessage("OnTriggerEnter", stage.playerCollider);
+		Host.RunSeconds(0.4f);
+		binja.transform.position += new Vector3(0, -4, 0);
+		Host.RunSeconds(1);
+
+		Assert.False(binja);
+		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType(typeof(KnifeControl)), k => !((KnifeControl)k).collider.enabled);
+		Assert.Empty(Host.errors);
+	}
+
+	// The lotteryman's toss pauses the action; when it resumes, the binja attacks again.
+	[Fact]
+	public void ABinjaAttacksAgainWhenTheLotterymansPauseEnds()
+	{
+		var stage = Stage();
+		var binja = Started(stage, BinjaTypes.Katana);
+		var lotteryman = StageScene.Lotteryman(StageScene.Start + new Vector3(2, 0, 0));
+		lotteryman.transform.Find("BehaviorTrigger").SendMessage("OnTriggerEnter", stage.playerCollider);
+		lotteryman.transform.Find("ApproachCollider").SendMessage("OnTriggerEnter", stage.playerCollider);
+
+		Host.RunSeconds(1.3f);
+		Assert.Equal(new[] { "Katana Idle" }, Body(binja).playing);
+		Host.RunSeconds(2);
+		Assert.Equal(new[] { "Katana Slash" }, Body(binja).playing);
+		Assert.Empty(Host.errors);
+	}
+
 	// A punch coming into its approach collider: a defensive katana binja leaps back, then slashes after landing.
 	[Fact]
 	public void ADefensiveKatanaBinjaLeapsBackFromAnApproachingPunch()
@@ -365,6 +400,22 @@ public class BinjaTests : GameTest
 		Assert.Equal(new[] { "Explode" }, flyer.GetComponent<BoneAnimation>().playing);
 		flyer.GetComponent<BoneAnimation>().RaiseUserTrigger("Despawn");
 		Assert.False(flyer.gameObject.activeSelf);
+		Assert.Empty(Host.errors);
+	}
+
+	// A flyer punched dead and still exploding: touching it neither hurts the player nor explodes it again.
+	[Fact]
+	public void AnExplodingFlyerDoesNotHurtThePlayer()
+	{
+		var stage = Stage();
+		var flyer = Flyer(stage);
+		flyer.SendMessage("OnTriggerEnter", Punch(stage));
+		stage.effects.audio.lastPlayed = null;
+
+		flyer.SendMessage("OnTriggerEnter", stage.playerCollider);
+
+		Assert.Equal(20f, stage.game.playerHealth);
+		Assert.Null(stage.effects.audio.lastPlayed);
 		Assert.Empty(Host.errors);
 	}
 

@@ -621,6 +621,21 @@ public class BossTests : GameTest
 		Assert.Empty(Host.errors);
 	}
 
+	// Below a fifth of its health every wave the machine sends instead of charging is of the harder binjas.
+	[Fact]
+	public void AtLowHealthTheBinjaMachineSendsHarderBinjas()
+	{
+		var stage = Stage(3, 0, BinjaMachine);
+		Enter(stage);
+		Host.RunSeconds(5.5f);
+		var body = BodyOf(MachineOf(), "BinjaMachineBody");
+		for (int i = 0; i < 33; i++) HitBone(body, "HeadScrew", Limb(stage, "Fist"));
+		Assert.True(stage.game.getBossHealth() < 80);
+
+		Assert.True(Host.RunUntil(() => All<BinjaControl>().Any(b => b.binjaType == BinjaTypes.Aggro || b.binjaType == BinjaTypes.KatanaRunAndJump), 30 * 120));
+		Assert.Empty(Host.errors);
+	}
+
 	// ---- level 4: Zulu on the ground ----
 
 	static void Zulu(StageScene.Stage s)

@@ -276,6 +276,28 @@ public class StageTests : GameTest
 		Assert.Empty(Host.errors);
 	}
 
+	// A lotteryman from a pool, started, despawned and reused: it gives its body back, so it wears one body.
+	[Fact]
+	public void APooledLotterymanReturnsItsBodyWhenDespawned()
+	{
+		var stage = StageScene.Load(2, 2);
+		Host.Frame();
+		var prefab = Host.Prefab("Lotteryman");
+		Make<LotterymanBehaviorTriggerControl>("BehaviorTrigger", prefab).gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		prefab.AddComponent<LotterymanControl>();
+		var pool = PoolManager.Pools["BinjaBodies"];
+		Transform lotteryman = null;
+		for (int i = 0; i < 2; i++)
+		{
+			if (lotteryman) pool.Despawn(lotteryman);
+			lotteryman = pool.Spawn(prefab.transform);
+			lotteryman.Find("BehaviorTrigger").SendMessage("OnTriggerEnter", stage.playerCollider);
+		}
+
+		Assert.Single(lotteryman.GetComponentsInChildren<SmoothMoves.BoneAnimation>(true));
+		Assert.Empty(Host.errors);
+	}
+
 	[Theory]
 	[InlineData(PowerUpType.HP, 3f)]
 	[InlineData(PowerUpType.SP, 20f)]

@@ -139,15 +139,15 @@ public class BinjaControl:MonoBehaviour
 	
 	/// <summary>
 	/// A hit enemy that falls below y = 8.8 is treated as knocked off and explodes without leaving
-	/// parts. The achievement counts only when it was pushed backward (to the right of where the
-	/// hit landed) and was not standing on a platform.
+	/// parts. The achievement counts only when it was pushed back (away from the player from where
+	/// the hit landed) and was not standing on a platform.
 	/// </summary>
 	public virtual void  checkIfKnockedOffCliff( Vector3  position)
 	{
 		if (isBinjaHit && position.y < 8.8f)
 		{
 			playExplodeSequence(false);
-			if(binjaPositionOnCollision > transform.position.x)
+			if((transform.position.x-binjaPositionOnCollision)*(binjaPositionOnCollision-playerControl.transform.position.x) > 0)
 				isBinjaMovingBack = true;
 		
 			if (isBinjaMovingBack && !isBinjaOnPlatform)
@@ -564,6 +564,7 @@ switch(type)
 				transform.localScale = new Vector3(1.7f,1.7f,1.7f);
 			else transform.localScale = new Vector3(1.5f,1.5f,1.5f);
 			rigidbody.mass = 0.25f;
+			isTiny = false;
 		}
 		else if(Random.Range(0,3) == 0) {
 			isTiny = true;
@@ -1029,6 +1030,7 @@ switch(type)
 		
 		playAnimation(animation);
 		yield return new WaitForSeconds(0.71f);
+		if(dead) yield break;
 		if(knifeCount>1) {
 			PlaySwipeSound();
 			knifeTwo = SpawnKnife(2,velocity);
@@ -1036,6 +1038,7 @@ switch(type)
 		
 		if(throwLast || Random.Range(0,2) == 0 ) {
 			yield return new WaitForSeconds(0.17f);
+			if(dead) yield break;
 			PlaySwipeSound();
 			knifeOne = SpawnKnife(1,velocity);	
 			MakeStandardBinjaIfNotKnifes();
@@ -1082,6 +1085,7 @@ switch(type)
 		if(spawned) {
 			collidingFront = false;
 			running = true;
+			behaviorsTriggered = false;
 			startBehaviors();	
 		}
 	}

@@ -146,6 +146,9 @@ public class BinjaFlyerControl : MonoBehaviour
 	
 	public virtual void OnTriggerEnter(Collider collider)
 	{
+		if (dead) {
+			return;
+				}
 		bool temp = true;
 		
 		String name = collider.gameObject.name.Split(new char[]{'('})[0];

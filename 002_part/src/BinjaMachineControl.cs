@@ -182,7 +182,6 @@ public class BinjaMachineControl : MonoBehaviour
 				if(multiSpawn < 75) binjaLevelToSpawn = 2;
 				else binjaLevelToSpawn = 1;
 			}
-			binjaLevelToSpawn = 0;
 			binjasToSpawn = 5;
 			Invoke("SpawnBinjas", 0.1f);
 		}

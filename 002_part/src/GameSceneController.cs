@@ -232,7 +232,7 @@ public class GameSceneController : MonoBehaviour {
             maxPlatformsCount = 6;
 
         // Levels other than 1 to 4 leave both values at 0. With maxFlyersToSpawn 0,
-        // Random.Range(1, 0) yields 1.
+        // Random.Range(1, 1) yields 1.
         if (currentLevel == 1)
         {
             maxPassesWithNoBinjas = 2;
@@ -1363,9 +1363,9 @@ public class GameSceneController : MonoBehaviour {
 
                     if (noBinjasCount >= maxPassesWithNoBinjas)
                     {
-                        // The integer Random.Range excludes the upper bound. Level 1 (max 1)
-                        // therefore always yields 1, and level 4 (max 4) yields 1 to 3.
-                        binjasFlyersToSpawn = Random.Range(1, maxFlyersToSpawn);
+                        // The integer Random.Range excludes the upper bound, so 1 to the maximum:
+                        // level 1 (max 1) always yields 1, and level 4 (max 4) yields 1 to 4.
+                        binjasFlyersToSpawn = Random.Range(1, maxFlyersToSpawn + 1);
                         SpawnBinjaFlyer();
                         noBinjasCount = 0;
                         // This records where the wave spawned. Further waves wait until the player

@@ -129,9 +129,14 @@ public class LotterymanControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Clears the one-shot flags so a reused pooled instance can start and toss again.
+	/// Returns the body to the pool and clears the one-shot flags so a reused pooled instance can
+	/// start and toss again.
 	/// </summary>
 	public virtual void OnDespawned () {
+		if (alreadyStartedBehaviors) {
+			lotterymanBody.parent = null;
+			PoolManager.Pools ["BinjaBodies"].Despawn (lotterymanBody);
+		}
 		alreadyTossed = alreadyStartedBehaviors = false;
 	}
 }

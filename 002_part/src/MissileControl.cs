@@ -28,6 +28,9 @@ public class MissileControl : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerEnter(Collider collision) {
+		// Ignores trigger callbacks once the missile has been deactivated by a despawn.
+		if (!gameObject.activeInHierarchy) return;
+		
 		// Fist and Foot match as substrings. Face and torso must match exactly, case included.
 		if(collision.collider.name.Contains("Fist") || collision.collider.name.Contains("Foot") ||
 		   collision.collider.name == "Face" || collision.collider.name == "torso")
