@@ -62,11 +62,12 @@ public class StageEndTests : GameTest
 	}
 
 	// The counts of this run, as binja kills leave them.
-	static void Collected(int arms, int heads)
+	static void Collected(int arms, int heads, int torsos = 0)
 	{
 		foreach (BinjaPartsType type in Enum.GetValues(typeof(BinjaPartsType))) SharedState.partCount[type] = 0;
 		SharedState.partCount[BinjaPartsType.Arm] = arms;
 		SharedState.partCount[BinjaPartsType.Head] = heads;
+		SharedState.partCount[BinjaPartsType.Torso] = torsos;
 	}
 
 	static string Row(Transform panel, BinjaPartsType type)
@@ -119,6 +120,21 @@ public class StageEndTests : GameTest
 		Assert.Equal("Game_StageClear_Stage_Clear", panel.Find("LabelTop").GetComponent<UILabel>().text);
 		Assert.Equal("StageClear", MusicControl.instance.currentTrack);
 		Assert.False(stage.jumpButton.GetComponent<UIButton>().isEnabled);
+		Assert.Empty(Host.errors);
+	}
+
+	// Torso, the last part type, shows last: Continue waits for its pop-in.
+	[Fact]
+	public void ContinueShowsOnceTheLastPartTypeHasPoppedIn()
+	{
+		var stage = ClearStage();
+		Collected(0, 0, 2);
+		stage.game.damageBoss(504);
+		var panel = stage.stageClearPanel.transform;
+		Assert.True(Host.RunUntil(() => Row(panel, BinjaPartsType.Torso) == "x002", 200));
+		Assert.False(panel.Find("ContinueButton").gameObject.activeSelf);
+		Assert.True(Host.RunUntil(() => panel.Find("ContinueButton").gameObject.activeSelf, 15));
+		Assert.Equal(2, PlayerPrefs.GetInt("PartCountTorso"));
 		Assert.Empty(Host.errors);
 	}
 
@@ -256,6 +272,25 @@ public class StageEndTests : GameTest
 		Assert.True(stage.jumpButton.GetComponent<UIButton>().isEnabled);
 		Host.Click(stage.pauseButton);
 		Assert.Equal(GameSceneController.PAUSE_TIMESCALE, Time.timeScale);
+		Assert.Empty(Host.errors);
+	}
+
+	// A revival with the full meter a stage starts with fires the special at the respawn point.
+	[Fact]
+	public void ContinueWithAFullMeterFiresTheSpecialOnRevival()
+	{
+		var stage = KOStage(2, 1);
+		Make<RespawnPointControl>("RespawnPoint", stage.platforms).transform.position = new Vector3(30, 12, 0);
+		var binja = StageScene.Binja(new Vector3(36, 12, 0), BinjaTypes.HeavyAggro);
+		Host.Frame();
+		binja.transform.Find("BehaviorTrigger Collider").SendMessage("OnTriggerEnter", stage.playerCollider);
+		stage.game.damagePlayer(20);
+		Host.Frame();
+		float health = binja.health;
+
+		Host.Click(ContinueButton());
+		Assert.True(Host.RunUntil(() => binja.health < health, 120));
+		Assert.Equal(0, stage.player.SpecialMeter);
 		Assert.Empty(Host.errors);
 	}
 

@@ -230,6 +230,23 @@ public class StageTests : GameTest
 		Assert.Empty(Host.errors);
 	}
 
+	// A special pressed during a parry is refused; the button's release after the parry fires nothing.
+	[Fact]
+	public void ReleasingTheSpecialButtonFiresNoSpecial()
+	{
+		var stage = StageScene.Load(2, 0);
+		Host.Frame();
+		Host.Press(stage.parryButton, true);
+		Host.Press(stage.specialButton, true);
+		Host.Press(stage.parryButton, false);
+		stage.player.GetComponentsInChildren<SmoothMoves.BoneAnimation>().First(b => b.name.EndsWith("Body(Clone)")).RaiseUserTrigger("End");
+		Assert.False(stage.player.isParrying);
+
+		Host.Press(stage.specialButton, false);
+		Assert.Equal(100, stage.player.SpecialMeter);
+		Assert.Empty(Host.errors);
+	}
+
 	// ---- lotterymen ----
 
 	[Fact]

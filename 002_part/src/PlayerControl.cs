@@ -2098,14 +2098,16 @@ public class PlayerControl : MonoBehaviour
     }
     
     /// <summary>
-    /// With a full meter, specialAttack spends it here as part of reviving. The flags and event
-    /// animations are then cleared so that nothing is left locked from the moment of death.
+    /// The flags left from death that would stop specialAttack are cleared first, so with a full
+    /// meter it spends it here as part of reviving. The other flags and event animations are then
+    /// cleared so that nothing is left locked from the moment of death.
     /// </summary>
     public virtual void BringBackToLife ()
     {
+        isParrying = isDead = isSpecialMove = false;
         specialAttack();
         endAttack();
-        punching = kicking = isParrying = isDead = isSpecialMove = false;
+        punching = kicking = false;
         currentTorsoEventAnimation = currentLegsEventAnimation = null;
         showLegs();
         playAnimation("Idle");

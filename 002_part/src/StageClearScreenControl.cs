@@ -315,9 +315,9 @@ public class StageClearScreenControl : UnityEngine.MonoBehaviour
                 currentTween = Holoville.HOTween.HOTween.From(partParent.Find("BinjaPart(" + partName + ")").transform, 0.3f * skipFactor, new Holoville.HOTween.TweenParms().Prop("localScale", new UnityEngine.Vector3(0.01f, 0.01f, -10f)).OnComplete(new Holoville.HOTween.Core.TweenDelegate.TweenCallback(AddParts)));
                 ((UILabel)partParent.FindChild("Label").GetComponent(typeof(UILabel))).text = "x" + SharedState.partCount[partType].ToString("000");
                 partsAddedCount++;
-                // Advancing index past the part shown stops the final check below from committing
-                // before the last chained call.
-                currentPart = index = index + 1;
+                // The next call starts past the part shown; index stays on it, so the final check
+                // below commits only in the chained call that finds no part left.
+                currentPart = index + 1;
                 audio.PlayOneShot(pointSound);
                 break;
             }

@@ -55,8 +55,9 @@ public class TopScores : MonoBehaviour {
 	static public void AddScore(int boss, int score){
 		List<TopScore> topS = GetTopScores();
 		
-		// A score only enters the table if it beats the current lowest; ties do not get in.
-		if(topS.Count == 0 || topS[topS.Count-1].score < score){
+		// A score enters a table with free slots; a full table only if it beats the current lowest
+		// (ties do not get in).
+		if(topS.Count < 10 || topS[topS.Count-1].score < score){
 			TopScore lowest = null;
 			if(topS.Count < 10){
 				lowest = new TopScore(topS.Count + 1, boss, score);

@@ -11,11 +11,14 @@ public class specialButtonControl : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Has no isDown parameter, so it takes no notice of press or release state.
+	/// The special starts on the press only; releasing the button does nothing.
 	/// </summary>
-	public virtual void OnPress ()
+	public virtual void OnPress (bool isDown)
 	{
-		inputControl.specialPressed();
+		if(isDown)
+		{
+			inputControl.specialPressed();
+		}
 	}
 
 	public virtual void Main()
