@@ -671,6 +671,29 @@ public class BossTests : GameTest
 		Assert.Empty(Host.errors);
 	}
 
+	// Breaking the three eye shells knocks Zulu out for 10 s, then it revives; shell hits during the knockout do not
+	// knock it out again, so the core the player opens after it revives stays open.
+	[Fact]
+	public void ShellHitsWhileZuluIsKnockedOutDoNotUndoTheProgressAfterItRevives()
+	{
+		var stage = Stage(4, 6, Zulu);
+		Enter(stage);
+		var body = BodyOf(ZuluOf(), "ZuluBody");
+		var torso = Limb(stage, "torso");
+		var core1 = body.transform.Find("main body/ZuluPart(Clone)");
+		for (int i = 0; i < 3; i++) { HitBone(body, "eyeshell 01", torso); HitBone(body, "eyeshell 02", torso); }
+		while (!body.playing.Contains("KO")) HitBone(body, "eyeshell 03", torso);
+		Host.RunSeconds(5f);
+		HitBone(body, "eyeshell 01", torso);
+		Host.RunSeconds(6f);
+		Assert.Equal("revive", body.playing.Single());
+		body.RaiseUserTrigger("End");
+		for (int i = 0; i < 4; i++) HitBone(body, "lower body", torso);
+		Host.RunSeconds(5f);
+		Assert.True(core1.gameObject.activeSelf);
+		Assert.Empty(Host.errors);
+	}
+
 	[Fact]
 	public void OnLevel4OnlyBravoMasterHasABossDialogSoForAnyoneElseTheFightNeverStarts()
 	{

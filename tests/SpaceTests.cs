@@ -121,12 +121,12 @@ public class SpaceTests : GameTest
 	public void PlayerHasSixTorpedoesThatRechargeOnceTheLevelRunsAndBreakMines()
 	{
 		SpaceScene();
-		Host.Frame();
+		Host.RunSeconds(4.1f);
+		// Input comes on as the intro ends: six torpedoes and 1.5 more a second, so eight taps in about a second fire seven.
 		for (int i = 0; i < 8; i++) Tap(true);
-		Assert.Equal(6, Live<TorpedoControl>().Length);
+		Assert.Equal(7, Live<TorpedoControl>().Length);
 
-		Assert.True(Host.RunUntil(() => Live<SpaceMineControl>().Length > 0, 10 * 30));
-		Assert.Empty(Live<TorpedoControl>());
+		Assert.True(Host.RunUntil(() => Live<SpaceMineControl>().Length > 0 && Live<TorpedoControl>().Length == 0, 10 * 30));
 		Tap(true);
 		var torpedo = Live<TorpedoControl>().Single();
 		var mine = Live<SpaceMineControl>()[0];
@@ -157,6 +157,36 @@ public class SpaceTests : GameTest
 		Collide(mini, player);
 		Assert.Equal(before - 0.1f, Health(), 3);
 		Assert.False(mini.collider.enabled);
+		Assert.Empty(Host.errors);
+	}
+
+	// Zulu shifts between two places, each shift a 3 s tween after a 3 to 5 s wait.
+	[Fact]
+	public void EachOfZulusShiftsTakesThreeSeconds()
+	{
+		SpaceScene();
+		var holder = RunToZulu().transform.parent;
+		Assert.True(Host.RunUntil(() => holder.localPosition.z > 13.99f, 10 * 30));
+		Assert.True(Host.RunUntil(() => holder.localPosition.z < 13.99f, 6 * 30));
+		float start = Time.time;
+		Assert.True(Host.RunUntil(() => holder.localPosition.z < 5.01f, 10 * 30));
+		Assert.InRange(Time.time - start, 2.8f, 3.2f);
+		Assert.Empty(Host.errors);
+	}
+
+	// A mini Zulu left 30 units behind goes back to the pool with its lane checks stopped: sent out again, it holds its
+	// height through its flight's first leg, as its lane checks start 3 s after it is spawned.
+	[Fact]
+	public void AMiniZuluLeftBehindComesBackWithoutItsOldLaneChecks()
+	{
+		SpaceScene();
+		var zulu = RunToZulu();
+		Assert.True(RunZulu(zulu, () => Live<MiniZuluControl>().Length > 0));
+		var mini = Live<MiniZuluControl>()[0];
+		Assert.True(Host.RunUntil(() => { Drift(); return !mini.gameObject.activeSelf; }, 20 * 30));
+		Assert.True(RunZulu(zulu, () => mini.gameObject.activeSelf));
+		float y = mini.transform.localPosition.y;
+		Assert.False(Host.RunUntil(() => mini.transform.localPosition.y != y, 27));
 		Assert.Empty(Host.errors);
 	}
 

@@ -106,6 +106,13 @@ static class Submarine
 
 	public static Transform Player() { return GameObject.Find("Player").transform; }
 
+	// The engine's part of the player's motion (there is no physics solver): a frame moves it by its velocity.
+	public static void Drift()
+	{
+		var player = Player();
+		player.localPosition += player.GetComponent<Rigidbody>().velocity * Time.deltaTime;
+	}
+
 	public static float Health() { return GameObject.Find("PlayerHealthBar").GetComponent<UIFilledSprite>().fillAmount; }
 
 	public static string Label(string name) { return GameObject.Find("TransitionPanel(Clone)").transform.Find(name).GetComponent<UILabel>().text; }
@@ -295,6 +302,19 @@ public class UnderwaterTests : GameTest
 		Kill(swimmer, 1);
 		Assert.False(swimmer.gameObject.activeSelf);
 		Assert.Equal(5, Live<UnderwaterBinjaPartControl>().Length);
+		Assert.Empty(Host.errors);
+	}
+
+	// A cannon swimmer left 30 units behind goes back to the pool with its cannon stopped: sent out again, it fires
+	// first 5 s after it is spawned.
+	[Fact]
+	public void ACannonSwimmerLeftBehindComesBackWithoutItsOldCannonTimer()
+	{
+		UnderwaterScene(1, SwimmerBinjaType.Cannon);
+		var swimmer = RunToSwimmer();
+		Assert.True(Host.RunUntil(() => { Drift(); return !swimmer.gameObject.activeSelf; }, 30 * 30));
+		Assert.True(Host.RunUntil(() => swimmer.gameObject.activeSelf, 10 * 30));
+		Assert.False(Host.RunUntil(() => swimmer.GetComponent<BoneAnimation>().playing.Contains("Cannon Fire"), 4 * 30));
 		Assert.Empty(Host.errors);
 	}
 

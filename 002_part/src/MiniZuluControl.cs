@@ -46,7 +46,7 @@ public class MiniZuluControl : MonoBehaviour
 		// Despawns once it is more than 30 units past the player in x.
 		if(transform.localPosition.x > (playerTransform.localPosition.x + 30))
 		{
-			PoolManager.Pools["UnderwaterObjects"].Despawn(transform);
+			DespawnEnemy();
 		}
 		else
 		{

@@ -110,7 +110,7 @@ public class SpaceGameControl : MonoBehaviour {
 
 
 	public void  StartLevel (){
-		enableInput();
+		Invoke("enableInput", 4f);
 		//start to spawn enemies
 		InvokeRepeating("spawnEnemy", 0, 3f);
 		

@@ -182,7 +182,7 @@ public class SpaceRockControl : MonoBehaviour
 		
 					child.localScale = new Vector3(transform.localScale.x/2,transform.localScale.y/2,0);
 
-					(child.GetComponent(typeof(SpaceRockControl)) as SpaceRockControl).RandomRock((child.GetComponent(typeof(SpaceRockControl)) as SpaceRockControl).rockSize);
+					(child.GetComponent(typeof(SpaceRockControl)) as SpaceRockControl).RandomRock(rockSize);
 				
 				}
 			}

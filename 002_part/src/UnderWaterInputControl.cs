@@ -46,7 +46,7 @@ public class UnderWaterInputControl : MonoBehaviour
 		
 		uiSpriteComp = (UISprite)targetReticule.GetComponent(typeof(UISprite));
 		// Loops forever, pulsing the reticule alpha between its current value and 0.5 each second.
-		reticuleAlphaTweener = HOTween.To(uiSpriteComp, 1f, new TweenParms().Prop("alpha", 0.5f).Loops(-1, LoopType.YoYo).Ease(EaseType.Linear));
+		reticuleAlphaTweener = HOTween.To(uiSpriteComp, 1f, new TweenParms().Prop("alpha", 0.5f).Loops(-1, LoopType.Yoyo).Ease(EaseType.Linear));
 		
 		targetReticule.localScale = new Vector3(163,163,1);
 		
@@ -144,7 +144,7 @@ public class UnderWaterInputControl : MonoBehaviour
 		reticuleScaleTweener = HOTween.To(targetReticule, 0.3f, 
 								new TweenParms().
 										Prop("localScale", new Vector3(272,272,1)).
-										Loops(2, LoopType.YoYo).
+										Loops(2, LoopType.Yoyo).
 										Ease(EaseType.Linear)
 		);
 		

@@ -203,6 +203,7 @@ public class UnderwaterBinjaControl : MonoBehaviour {
 		// More than 30 units ahead of the player counts as left behind and is returned to the
 		// pool.
 		if (transform.localPosition.x > playerTransform.localPosition.x + 30) {
+			CancelInvoke("fireCannon");
 			PoolManager.Pools["UnderwaterObjects"].Despawn(transform);
 			return;
 		}

@@ -58,6 +58,7 @@ public class UnderwaterBinjaPartControl : MonoBehaviour {
 	
 	void OnDespawned() {
 		CancelInvoke();
+		partMagnet = PlayerPrefs.GetInt("PartMagnet") == 1;
 	}
 	
 	void DespwanTimer() {

@@ -161,7 +161,7 @@ public class UnderwaterRockControl : MonoBehaviour
 					newRockSpawn.parent = gameControl.transform;
 					newRockSpawn.localPosition = new Vector3(UnityEngine.Random.Range(-2f, 2f), UnityEngine.Random.Range(-2f, 2f), 0) + transform.localPosition;
 					newRockSpawn.localScale = new Vector3(transform.localScale.x/2, transform.localScale.y/2, 0);
-					((UnderwaterRockControl) newRockSpawn.GetComponent(typeof(UnderwaterRockControl))).RandomRock( ((UnderwaterRockControl) newRockSpawn.GetComponent(typeof(UnderwaterRockControl))).rockSize );
+					((UnderwaterRockControl) newRockSpawn.GetComponent(typeof(UnderwaterRockControl))).RandomRock( rockSize );
 				}
 			}
 

@@ -453,10 +453,12 @@ public virtual IEnumerator OnHit(String name, UnityEngine.Vector3 point, float d
         }
         
         // All three shells must be at or below zero together. Each shell resets 6 s after its last
-        // hit, so the player has to break all three within overlapping 6 s windows.
-        if (eye1HP <= 0 && eye2HP <= 0 && eye3HP <= 0) {
-            // The pending resets are cancelled so the shells cannot restore HP or decrement
-            // eyesOutCount while the boss is knocked out. RecoverBody resets them all at the end.
+        // hit, so the player has to break all three within overlapping 6 s windows. Hits while
+        // already knocked out do not knock it out again.
+        if (!isVulnerable && eye1HP <= 0 && eye2HP <= 0 && eye3HP <= 0) {
+            // The resets pending at the knockout are cancelled so they cannot restore HP or
+            // decrement eyesOutCount while the boss is knocked out. RecoverBody resets them all
+            // at the end.
             CancelInvoke("ResetEye1");
             CancelInvoke("ResetEye2");
             CancelInvoke("ResetEye3");

@@ -86,15 +86,15 @@ public class ZuluSpaceControl : MonoBehaviour
 		// follows horizontally while tweens move only y and z.
 		localPosition.x = x = playerTransform.localPosition.x - 20;
 		transform.parent.localPosition = position = localPosition;
-		// A finished shift tween starts the opposite move; ShiftingTweener stays complete until
-		// the new coroutine replaces it after its 3 to 5 second wait, so each step in that window
-		// starts another coroutine.
+		// A finished shift tween starts the opposite move once; ShiftingTweener is cleared until
+		// the new coroutine sets it after its 3 to 5 second wait.
 		if (ShiftingTweener != null && ShiftingTweener.isComplete)
 		{
 			if (nextMovePhase == 1)
 				StartCoroutine(MoveToTopLeft());
 			else 
 				StartCoroutine(MoveToBottomRight());
+			ShiftingTweener = null;
 		}
 	}
 

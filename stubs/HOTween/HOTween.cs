@@ -8,7 +8,7 @@ namespace Holoville.HOTween
 {
 	public enum EaseType { Linear, EaseOutQuad, EaseInCubic, EaseInOutQuad }
 
-	public enum LoopType { Restart, Yoyo, YoYo = Yoyo }
+	public enum LoopType { Restart, Yoyo }
 
 	public enum UpdateType { FixedUpdate }
 
