@@ -121,12 +121,12 @@ public class SpaceTests : GameTest
 	public void PlayerHasSixTorpedoesThatRechargeOnceTheLevelRunsAndBreakMines()
 	{
 		SpaceScene();
-		Host.RunSeconds(4.1f);
-		// Input comes on as the intro ends: six torpedoes and 1.5 more a second, so eight taps in about a second fire seven.
+		Host.Frame();
 		for (int i = 0; i < 8; i++) Tap(true);
-		Assert.Equal(7, Live<TorpedoControl>().Length);
+		Assert.Equal(6, Live<TorpedoControl>().Length);
 
-		Assert.True(Host.RunUntil(() => Live<SpaceMineControl>().Length > 0 && Live<TorpedoControl>().Length == 0, 10 * 30));
+		Assert.True(Host.RunUntil(() => Live<SpaceMineControl>().Length > 0, 10 * 30));
+		Assert.Empty(Live<TorpedoControl>());
 		Tap(true);
 		var torpedo = Live<TorpedoControl>().Single();
 		var mine = Live<SpaceMineControl>()[0];

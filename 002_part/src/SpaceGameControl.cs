@@ -110,7 +110,7 @@ public class SpaceGameControl : MonoBehaviour {
 
 
 	public void  StartLevel (){
-		Invoke("enableInput", 4f);
+		enableInput();
 		//start to spawn enemies
 		InvokeRepeating("spawnEnemy", 0, 3f);
 		
