@@ -40,9 +40,5 @@ namespace Prime31
 				Console.WriteLine( prettyJson );
 			}
 		}
-
-
-		static System.Random _random;
-
 	}
 }
