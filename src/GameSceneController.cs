@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Holoville.HOTween;
-using Boo.Lang;
 
 [System.Serializable]
 public class GameSceneController : MonoBehaviour {
@@ -1227,7 +1226,7 @@ public class GameSceneController : MonoBehaviour {
         PlayerPrefs.SetInt("continued_FromUnderwater", 1);
         PlayerPrefs.SetString("continued_spawnedPlatformsPhase", "Phase2");
 
-	dialogControl.playSequence(sequenceDialogFileName, (ICallable) new tDC(this.dialogDone));
+	dialogControl.playSequence(sequenceDialogFileName, dialogDone);
         
 
     }
@@ -1256,40 +1255,40 @@ public class GameSceneController : MonoBehaviour {
                 }
                 else
                     sequenceDialogFileName = "Lv" + currentLevel + "Start_Bravoman";
-                dialogControl.playSequence(sequenceDialogFileName, (ICallable) new tDC(this.dialogDone));
+                dialogControl.playSequence(sequenceDialogFileName, dialogDone);
                 break;
             case PlayableCharacter.BravoWoman:
 
                 sequenceDialogFileName = "Lv" + currentLevel + "Start_Bravowoman";
 
-                dialogControl.playSequence(sequenceDialogFileName, (ICallable) new tDC(this.dialogDone));
+                dialogControl.playSequence(sequenceDialogFileName, dialogDone);
                 break;
             case PlayableCharacter.Braveman:
 
                 sequenceDialogFileName = "Lv" + currentLevel + "Start_Braveman";
 
-                dialogControl.playSequence(sequenceDialogFileName, (ICallable) new tDC(this.dialogDone));
+                dialogControl.playSequence(sequenceDialogFileName, dialogDone);
                 break;
             case PlayableCharacter.WayaHime:
 
                 sequenceDialogFileName = "Lv" + currentLevel + "Start_WayaHime";
 
-                dialogControl.playSequence(sequenceDialogFileName, (ICallable) new tDC(this.dialogDone));
+                dialogControl.playSequence(sequenceDialogFileName, dialogDone);
                 break;
             case PlayableCharacter.Alpha:
 
                 sequenceDialogFileName = "Lv" + currentLevel + "Start_Alphaman";
 
-                dialogControl.playSequence(sequenceDialogFileName, (ICallable) new tDC(this.dialogDone));
+                dialogControl.playSequence(sequenceDialogFileName, dialogDone);
                 break;
             case PlayableCharacter.AntiBravoman:
                 sequenceDialogFileName = "Lv" + currentLevel + "Start_AntiBravoman";
-                dialogControl.playSequence(sequenceDialogFileName, (ICallable) new tDC(this.dialogDone));
+                dialogControl.playSequence(sequenceDialogFileName, dialogDone);
                 break;
 
             case PlayableCharacter.BravoMaster:
                 sequenceDialogFileName = "Lv" + currentLevel + "Start_Bravomaster";
-                dialogControl.playSequence(sequenceDialogFileName, (ICallable) new tDC(this.dialogDone));
+                dialogControl.playSequence(sequenceDialogFileName, dialogDone);
                 break;
         }
     }
