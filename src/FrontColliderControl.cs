@@ -8,12 +8,12 @@ public class FrontColliderControl : UnityEngine.MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		playerControl = (PlayerControl)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent).GetComponent(typeof(PlayerControl));
+		playerControl = (PlayerControl)this.transform.parent.GetComponent(typeof(PlayerControl));
 	}
 	public virtual void OnTriggerEnter(UnityEngine.Collider other)
 	{
 		// Enter matches by tag or by a name containing "Platform"; Stay matches by tag only.
-		if (((UnityEngine.Component)other).tag == "BinjaHolder" || ((UnityEngine.Component)other).name.Contains("Platform"))
+		if (other.tag == "BinjaHolder" || other.name.Contains("Platform"))
 		{
 			collidingFrontCount += 1;
 			playerControl.setCollidingFront(true);
@@ -21,7 +21,7 @@ public class FrontColliderControl : UnityEngine.MonoBehaviour
 	}
 	public virtual void OnTriggerStay(UnityEngine.Collider other)
 	{
-		if (((UnityEngine.Component)other).CompareTag("Platform") || ((UnityEngine.Component)other).CompareTag("BinjaHolder"))
+		if (other.CompareTag("Platform") || other.CompareTag("BinjaHolder"))
 		{
 			collidingFrontCount += 1;
 			playerControl.setCollidingFront(true);

@@ -92,23 +92,23 @@ public class InputControl : MonoBehaviour {
 		if (paused) return;
 
 		Vector2 touchPosition = new Vector2();
-		bool delProspect = false;
+		bool inputDown = false;
 
 		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
-			delProspect = (Input.touchCount > 0);
-			if (delProspect) {
+			inputDown = (Input.touchCount > 0);
+			if (inputDown) {
 				// Uses the most recent touch when several fingers are down.
 				touchPosition = Input.touches[Input.touchCount - 1].position;
 			}
 		} else {
-			delProspect = Input.GetMouseButton(0);
-			if (delProspect) {
+			inputDown = Input.GetMouseButton(0);
+			if (inputDown) {
 				touchPosition = Input.mousePosition;
 			}
 		}
 
 		// Punch
-		if (delProspect && !pressed && touchPosition.x > (width - 3 * width / 4)) {
+		if (inputDown && !pressed && touchPosition.x > (width - 3 * width / 4)) {
 			// Reached only for a new press, not a held one, in the right three quarters of the
 			// screen. With width 1024, x must exceed 1024 - 768 = 256.
 			pressed = true;
@@ -117,12 +117,12 @@ public class InputControl : MonoBehaviour {
 			if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 				figerIdThatAttacked = Input.touches[Input.touchCount - 1].fingerId;
 			playerControl.attack(touchPosition);
-			Vector2 p = new Vector2();
+			Vector2 viewportPoint = new Vector2();
 			// Screen pixels are turned into 0..1 viewport coordinates for the UI camera.
-			p.x = Mathf.Clamp01 (touchPosition.x / Screen.width);
-			p.y = Mathf.Clamp01 (touchPosition.y / Screen.height);
+			viewportPoint.x = Mathf.Clamp01 (touchPosition.x / Screen.width);
+			viewportPoint.y = Mathf.Clamp01 (touchPosition.y / Screen.height);
 
-			targetReticule.position = uiCamera.ViewportToWorldPoint(p);
+			targetReticule.position = uiCamera.ViewportToWorldPoint(viewportPoint);
 			targetReticule.localPosition = NGUIMath.ApplyHalfPixelOffset(targetReticule.localPosition, targetReticule.localScale);
 			// Both tweeners are always created together, so the alpha tweener exists whenever the
 			// scale one does.
@@ -139,7 +139,7 @@ public class InputControl : MonoBehaviour {
 		}
 		// While touches remain, only the end or cancel of the attacking finger re-arms the punch.
 		// Other fingers on buttons do not.
-		if (!delProspect) {
+		if (!inputDown) {
 			pressed = false;
 		} else {
 			foreach (var touch in Input.touches) {

@@ -245,9 +245,9 @@ public class PlayerControl : MonoBehaviour
         Physics.gravity = new Vector3(0, -25, 0);
         tutorialControl = GameObject.Find("TutorialManager") ? (TutorialControl) GameObject.Find("TutorialManager").GetComponent(typeof(TutorialControl)) : null;
         parryPusherCollider = (SphereCollider) GameObject.Find("ParryPusher").GetComponent(typeof(SphereCollider));
-        playerOnlyCamera = (Camera) ((Transform)this.transform.Find("PlayerOnlyCamera")).GetComponent(typeof(Camera));
-        ((GameObject)((Transform)this.transform.Find("PlayerOnlyCamera")).gameObject).SetActive(false);
-        levelCamera = (Camera) ((Transform)this.transform.Find("Level Camera")).GetComponent(typeof(Camera));
+        playerOnlyCamera = (Camera) this.transform.Find("PlayerOnlyCamera").GetComponent(typeof(Camera));
+        this.transform.Find("PlayerOnlyCamera").gameObject.SetActive(false);
+        levelCamera = (Camera) this.transform.Find("Level Camera").GetComponent(typeof(Camera));
     }
     
     public virtual void Start ()
@@ -346,28 +346,28 @@ public class PlayerControl : MonoBehaviour
         // The selected body and legs prefabs are cloned under this transform. BravoWoman and Alpha
         // have no legs prefab, so legs stays null and every legs call must check it.
         body = (Transform) UnityEngine.Object.Instantiate(playerBody);
-        ((Transform)body.transform).parent = this.transform;
-        ((Transform)body.transform).localPosition = new Vector3(0, 0, 0);
+        body.transform.parent = this.transform;
+        body.transform.localPosition = new Vector3(0, 0, 0);
         if (playerLegs)
         {
             legs = (Transform) UnityEngine.Object.Instantiate(playerLegs);
-            ((Transform)legs.transform).parent = this.transform;
-            ((Transform)legs.transform).localPosition = new Vector3(0, 0, 0);
+            legs.transform.parent = this.transform;
+            legs.transform.localPosition = new Vector3(0, 0, 0);
         }
         // These names are looked up after instantiation, so the body prefab must provide Hip/Leg
         // and Shoulder/Arm.
-        hip = ((Transform)this.transform.Find("Hip")).transform;
-        leg = ((Transform)hip.Find("Leg")).transform;
-        shoulder = ((Transform)this.transform.Find("Shoulder")).transform;
-        arm = ((Transform)shoulder.Find("Arm")).transform;
+        hip = this.transform.Find("Hip").transform;
+        leg = hip.Find("Leg").transform;
+        shoulder = this.transform.Find("Shoulder").transform;
+        arm = shoulder.Find("Arm").transform;
         if (selectedCharacter == PlayableCharacter.BravoWoman)
         {
             foot = (Transform) UnityEngine.Object.Instantiate(bravowomanFoot);
-            ((Transform)foot.transform).parent = leg;
+            foot.transform.parent = leg;
             foot.localPosition = new Vector3(5.13f, 0, -0.26f);
             foot.localRotation = Quaternion.Euler(0, 0, 0);
             fist = (Transform) UnityEngine.Object.Instantiate(bravowomanFist);
-            ((Transform)fist.transform).parent = arm;
+            fist.transform.parent = arm;
             fist.localPosition = new Vector3(5.2f, 0, -0.26f);
         }
         else
@@ -375,18 +375,18 @@ public class PlayerControl : MonoBehaviour
             if (selectedCharacter == PlayableCharacter.Alpha)
             {
                 forearm = (Transform) UnityEngine.Object.Instantiate(alphamanLimb);
-                ((Transform)forearm.transform).parent = arm;
+                forearm.transform.parent = arm;
                 forearm.localPosition = new Vector3(0, 0, 0);
-                ((Transform)arm.transform).localPosition = new Vector3(0, 0, 0);
+                arm.transform.localPosition = new Vector3(0, 0, 0);
             }
             else
             {
                 if (selectedCharacter == PlayableCharacter.BravoMaster)
                 {
                     forearm = (Transform) UnityEngine.Object.Instantiate(bravomasterProjectile);
-                    ((Transform)forearm.transform).parent = arm;
+                    forearm.transform.parent = arm;
                     forearm.localPosition = new Vector3(0, 0, 0);
-                    ((Transform)arm.transform).localPosition = new Vector3(0, 0, 0);
+                    arm.transform.localPosition = new Vector3(0, 0, 0);
                     bravomasterSpecialEffect = (Transform) UnityEngine.Object.Instantiate(bravomasterSpecialProjectile);
                     bravomasterSpecialEffect.parent = this.transform;
                     bravomasterSpecialEffect.localPosition = Vector3.zero;
@@ -394,8 +394,8 @@ public class PlayerControl : MonoBehaviour
                 }
                 else
                 {
-                    fist = ((Transform)arm.transform.Find("Fist")).transform;
-                    foot = ((Transform)leg.transform.Find("Foot")).transform;
+                    fist = arm.transform.Find("Fist").transform;
+                    foot = leg.transform.Find("Foot").transform;
                 }
             }
         }
@@ -403,22 +403,22 @@ public class PlayerControl : MonoBehaviour
         // skips the characters that lack them.
         if ((selectedCharacter != PlayableCharacter.Alpha) && (selectedCharacter != PlayableCharacter.BravoMaster))
         {
-            forearm = ((Transform)arm.transform.Find("Forearm")).transform;
+            forearm = arm.transform.Find("Forearm").transform;
             forearmSpriteComponent = (tk2dClippedSprite) ((Component)forearm.transform).GetComponent(typeof(tk2dClippedSprite));
             legSpriteComponent = (tk2dClippedSprite) ((Component)leg.transform).GetComponent(typeof(tk2dClippedSprite));
-            ((Renderer)fist.renderer).enabled = false;
+            fist.renderer.enabled = false;
             if (foot && ((Component)foot).renderer)
             {
-                ((Renderer)foot.renderer).enabled = false;
+                foot.renderer.enabled = false;
             }
         }
-        if (forearm && ((Renderer)forearm.renderer) != null)
+        if (forearm && forearm.renderer != null)
         {
-            ((Renderer)forearm.renderer).enabled = false;
+            forearm.renderer.enabled = false;
         }
-        if (leg && ((Renderer)leg.renderer) != null)
+        if (leg && leg.renderer != null)
         {
-            ((Renderer)leg.renderer).enabled = false;
+            leg.renderer.enabled = false;
         }
         // The torso trigger delegate is the only thing that ends torso event animations, so every
         // event clip needs a user trigger at its end.
@@ -459,46 +459,46 @@ public class PlayerControl : MonoBehaviour
     
     private void showBackArm ()
     {
-        if (fist && ((Renderer)fist.renderer) != null)
+        if (fist && fist.renderer != null)
         {
-            ((Renderer)fist.renderer).enabled = true;
+            fist.renderer.enabled = true;
         }
-        if (forearm && ((Renderer)forearm.renderer) != null)
+        if (forearm && forearm.renderer != null)
         {
-            ((Renderer)forearm.renderer).enabled = true;
+            forearm.renderer.enabled = true;
         }
     }
     
     private void hideBackArm ()
     {
-        if (fist && ((Renderer)fist.renderer) != null)
+        if (fist && fist.renderer != null)
         {
-            ((Renderer)fist.renderer).enabled = false;
+            fist.renderer.enabled = false;
         }
-        if (forearm && ((Renderer)forearm.renderer) != null)
+        if (forearm && forearm.renderer != null)
         {
-            ((Renderer)forearm.renderer).enabled = false;
+            forearm.renderer.enabled = false;
         }
     }
     
     private void showBackLeg ()
     {
-        if (leg && ((Renderer)leg.renderer) != null)
+        if (leg && leg.renderer != null)
         {
-            ((Renderer)leg.renderer).enabled = true;
+            leg.renderer.enabled = true;
         }
-        ((Renderer)foot.renderer).enabled = true;
+        foot.renderer.enabled = true;
     }
     
     private void hideBackLeg ()
     {
-        if (leg && ((Renderer)leg.renderer) != null)
+        if (leg && leg.renderer != null)
         {
-            ((Renderer)leg.renderer).enabled = false;
+            leg.renderer.enabled = false;
         }
-        if (foot && ((Renderer)foot.renderer) != null)
+        if (foot && foot.renderer != null)
         {
-            ((Renderer)foot.renderer).enabled = false;
+            foot.renderer.enabled = false;
         }
     }
     
@@ -513,74 +513,73 @@ public class PlayerControl : MonoBehaviour
         {
             playSteadyAnimation((string) RuntimeServices.Coerce(name, typeof(string)));
         }
-        object o = name;
-        if (RuntimeServices.EqualityOperator(o, "Punch"))
+        if (RuntimeServices.EqualityOperator(name, "Punch"))
         {
             playPunchAnim();
         }
         else
         {
-            if (RuntimeServices.EqualityOperator(o, "Punch Retract"))
+            if (RuntimeServices.EqualityOperator(name, "Punch Retract"))
             {
                 playPunchRetractAnim();
             }
             else
             {
-                if (RuntimeServices.EqualityOperator(o, "Fall Down"))
+                if (RuntimeServices.EqualityOperator(name, "Fall Down"))
                 {
                     playFallDownAnim();
                 }
                 else
                 {
-                    if (RuntimeServices.EqualityOperator(o, "Jump Up"))
+                    if (RuntimeServices.EqualityOperator(name, "Jump Up"))
                     {
                         playJumpAnim();
                     }
                     else
                     {
-                        if (RuntimeServices.EqualityOperator(o, "Mid Air Kick"))
+                        if (RuntimeServices.EqualityOperator(name, "Mid Air Kick"))
                         {
                             playMidAirKickAnim();
                         }
                         else
                         {
-                            if (RuntimeServices.EqualityOperator(o, "Kick Retract"))
+                            if (RuntimeServices.EqualityOperator(name, "Kick Retract"))
                             {
                                 playKickRetractAnim();
                             }
                             else
                             {
-                                if (RuntimeServices.EqualityOperator(o, "Stop Run"))
+                                if (RuntimeServices.EqualityOperator(name, "Stop Run"))
                                 {
                                     playStopRunAnim();
                                 }
                                 else
                                 {
-                                    if (RuntimeServices.EqualityOperator(o, "Parry"))
+                                    if (RuntimeServices.EqualityOperator(name, "Parry"))
                                     {
                                         playParryAnim();
                                     }
                                     else
                                     {
-                                        if (RuntimeServices.EqualityOperator(o, "Stun"))
+                                        if (RuntimeServices.EqualityOperator(name, "Stun"))
                                         {
                                             playStunAnim();
                                         }
                                         else
                                         {
-                                            if (RuntimeServices.EqualityOperator(o, "Death"))
+                                            if (RuntimeServices.EqualityOperator(name, "Death"))
                                             {
                                                 playDeathAnim();
                                             }
                                             else
                                             {
-                                                if (RuntimeServices.EqualityOperator(o, "Win Pose"))
+                                                if (RuntimeServices.EqualityOperator(name, "Win Pose"))
                                                 {
                                                     playWinPoseAnim();
                                                 }
                                                 else
                                                 {
-                                                    if (RuntimeServices.EqualityOperator(o, "Special ATK"))
+                                                    if (RuntimeServices.EqualityOperator(name, "Special ATK"))
                                                     {
                                                         playSpecialATKAnim();
                                                     }
@@ -628,7 +627,7 @@ public class PlayerControl : MonoBehaviour
         {
             return ;
         }
-        ((Renderer)legs.renderer).enabled = true;
+        legs.renderer.enabled = true;
     }
     
     private void hideLegs ()
@@ -637,7 +636,7 @@ public class PlayerControl : MonoBehaviour
         {
             return ;
         }
-        ((Renderer)legs.renderer).enabled = false;
+        legs.renderer.enabled = false;
     }
     
     private void playPunchAnim ()
@@ -961,12 +960,12 @@ public class PlayerControl : MonoBehaviour
             // The listed colliders are made solid only for the duration of the cast, so that the
             // capsule cast registers them. They are switched back to triggers afterwards. Any
             // return added between the two loops would leave them solid.
-            IEnumerator trigger = UnityRuntimeServices.GetEnumerator(triggerToRaycastOnSpecialAttack);
-            while (trigger.MoveNext())
+            IEnumerator triggerEnumerator = UnityRuntimeServices.GetEnumerator(triggerToRaycastOnSpecialAttack);
+            while (triggerEnumerator.MoveNext())
             {
-                Collider o = (Collider) RuntimeServices.Coerce(trigger.Current, typeof(Collider));
-                o.isTrigger = false;
-                UnityRuntimeServices.Update(trigger, o);
+                Collider triggerCollider = (Collider) RuntimeServices.Coerce(triggerEnumerator.Current, typeof(Collider));
+                triggerCollider.isTrigger = false;
+                UnityRuntimeServices.Update(triggerEnumerator, triggerCollider);
             }
             // The capsule runs from the special's position back along -x by SpecialSize.x.
             // SpecialSize.x is also used as both the radius and the cast distance, so a zero size,
@@ -1011,13 +1010,13 @@ public class PlayerControl : MonoBehaviour
                                         // the components above are ignored.
                                         if (gameSceneControl.currentLevel == 3)
                                         {
-                                            binjaMachine.OnSpecialHit(((Transform)hits[i].transform).gameObject, ((UnityEngine.Object)hits[i].collider).name, hits[i].point);
+                                            binjaMachine.OnSpecialHit(hits[i].transform.gameObject, ((UnityEngine.Object)hits[i].collider).name, hits[i].point);
                                         }
                                         else
                                         {
                                             if (gameSceneControl.currentLevel == 4)
                                             {
-                                                zuluGround.OnSpecialHit(((Transform)hits[i].transform).gameObject, ((UnityEngine.Object)hits[i].collider).name, hits[i].point);
+                                                zuluGround.OnSpecialHit(hits[i].transform.gameObject, ((UnityEngine.Object)hits[i].collider).name, hits[i].point);
                                             }
                                         }
                                     }
@@ -1048,12 +1047,12 @@ public class PlayerControl : MonoBehaviour
                     }
                 }
             }
-            IEnumerator trigger2 = UnityRuntimeServices.GetEnumerator(triggerToRaycastOnSpecialAttack);
-            while (trigger2.MoveNext())
+            IEnumerator restoreEnumerator = UnityRuntimeServices.GetEnumerator(triggerToRaycastOnSpecialAttack);
+            while (restoreEnumerator.MoveNext())
             {
-                Collider o = (Collider) RuntimeServices.Coerce(trigger2.Current, typeof(Collider));
-                o.isTrigger = true;
-                UnityRuntimeServices.Update(trigger2, o);
+                Collider triggerCollider = (Collider) RuntimeServices.Coerce(restoreEnumerator.Current, typeof(Collider));
+                triggerCollider.isTrigger = true;
+                UnityRuntimeServices.Update(restoreEnumerator, triggerCollider);
             }
         }
     }
@@ -1062,17 +1061,17 @@ public class PlayerControl : MonoBehaviour
     {
         Debug.DrawRay(this.transform.position, castDirection * castDistance, Color.cyan);
         Vector3 centerPos = this.transform.position;
-        int num = 50;
+        int circleSteps = 50;
         float angle = 0;
-        float[] sinLUT = new float[num + 1];
-        float[] cosLUT = new float[num + 1];
-        for (int i = 0; i < num + 1; i++)
+        float[] sinLUT = new float[circleSteps + 1];
+        float[] cosLUT = new float[circleSteps + 1];
+        for (int i = 0; i < circleSteps + 1; i++)
         {
-            // 0.017453292 converts degrees to radians. Fifty steps of 7.2 degrees trace a circle
+            // Deg2Rad converts degrees to radians. Fifty steps of 7.2 degrees trace a circle
             // in the Y-Z plane around the player, for debug drawing only.
-            sinLUT[i] = Mathf.Sin(angle * 0.017453292f) * castRadius;
-            cosLUT[i] = Mathf.Cos(angle * 0.017453292f) * castRadius;
-            angle += 360f / UnityBuiltins.parseFloat(num);
+            sinLUT[i] = Mathf.Sin(angle * Mathf.Deg2Rad) * castRadius;
+            cosLUT[i] = Mathf.Cos(angle * Mathf.Deg2Rad) * castRadius;
+            angle += 360f / circleSteps;
             Debug.DrawRay(new Vector3(0, cosLUT[i], 0 - sinLUT[i]) + centerPos, castDirection * castDistance, Color.red);
             Debug.DrawLine(new Vector3(0, cosLUT[i], 0 - sinLUT[i]) + centerPos, centerPos, Color.red);
         }
@@ -1093,12 +1092,8 @@ public class PlayerControl : MonoBehaviour
         Vector3 pointPos = default(Vector3);
         plane.Raycast(ray, out distanceRay);
         pointPos = ray.GetPoint(distanceRay);
-        float x = shoulder.position.x;
-        Vector3 v = shoulder.position;
-        Vector3 shPos = new Vector3(x, v.y, 0);
-        float y = hip.position.x;
-        Vector3 v2 = hip.position;
-        Vector3 hipPos = new Vector3(y, v2.y, 0);
+        Vector3 shPos = new Vector3(shoulder.position.x, shoulder.position.y, 0);
+        Vector3 hipPos = new Vector3(hip.position.x, hip.position.y, 0);
         // Vector3.Angle returns 0 to 180. Adding 180 maps a target straight ahead (to the right)
         // to 360 and a target straight behind to 180.
         float shAngle = Vector3.Angle(shPos - pointPos, new Vector3(1, 0, 0));
@@ -1380,7 +1375,7 @@ public class PlayerControl : MonoBehaviour
     
     public virtual void PlayBravoMasterSpecialAttack ()
     {
-        ((GameObject)((Component)this.bravomasterSpecialEffect).gameObject).SetActive(true);
+        ((Component)this.bravomasterSpecialEffect).gameObject.SetActive(true);
         ((SmoothMoves.BoneAnimation) ((Component)this.bravomasterSpecialEffect).GetComponent(typeof(SmoothMoves.BoneAnimation))).Play("Special Effect");
     }
     
@@ -1419,7 +1414,7 @@ public class PlayerControl : MonoBehaviour
             if (selectedCharacter == PlayableCharacter.BravoMaster)
             {
                 ((SmoothMoves.BoneAnimation) ((Component)this.bravomasterSpecialEffect).GetComponent(typeof(SmoothMoves.BoneAnimation))).Stop("Special Effect");
-                ((GameObject)((Component)this.bravomasterSpecialEffect).gameObject).SetActive(false);
+                ((Component)this.bravomasterSpecialEffect).gameObject.SetActive(false);
                 isBravoMasterSpecialEffect = false;
             }
         }
@@ -1721,12 +1716,12 @@ public class PlayerControl : MonoBehaviour
     {
         // An explicit stop (stopRunning) keeps the player halted even when the front is no longer
         // blocked. The animation only changes when the combined state actually flips.
-        bool wasRunning = state || stopRunning;
-        if (collidingFront == wasRunning)
+        bool shouldCollideFront = state || stopRunning;
+        if (collidingFront == shouldCollideFront)
         {
             return ;
         }
-        collidingFront = wasRunning;
+        collidingFront = shouldCollideFront;
         if (collidingFront)
         {
             isRunning = false;
@@ -2013,26 +2008,26 @@ public class PlayerControl : MonoBehaviour
     /// </summary>
     private void SetPlayerColor (Color color)
     {
-        ((Renderer)body.renderer).material.color = color;
+        body.renderer.material.color = color;
         if (legs)
         {
-            ((Renderer)legs.renderer).material.color = color;
+            legs.renderer.material.color = color;
         }
         int i = 0;
-        Component[] components = ((GameObject)this.transform.gameObject).GetComponentsInChildren(typeof(tk2dSprite));
-        int len = components.Length;
-        while (i < len)
+        Component[] spriteComponents = this.transform.gameObject.GetComponentsInChildren(typeof(tk2dSprite));
+        int spriteCount = spriteComponents.Length;
+        while (i < spriteCount)
         {
-            tk2dSprite sprite = (tk2dSprite) components[i];
+            tk2dSprite sprite = (tk2dSprite) spriteComponents[i];
             sprite.color = color;
             i++;
         }
         int j = 0;
-        Component[] components2 = ((GameObject)this.transform.gameObject).GetComponentsInChildren(typeof(tk2dClippedSprite));
-        int len2 = components2.Length;
-        while (j < len2)
+        Component[] clippedSpriteComponents = this.transform.gameObject.GetComponentsInChildren(typeof(tk2dClippedSprite));
+        int clippedSpriteCount = clippedSpriteComponents.Length;
+        while (j < clippedSpriteCount)
         {
-            tk2dClippedSprite sprite = (tk2dClippedSprite) components2[j];
+            tk2dClippedSprite sprite = (tk2dClippedSprite) clippedSpriteComponents[j];
             sprite.color = color;
             j++;
         }
@@ -2059,19 +2054,19 @@ public class PlayerControl : MonoBehaviour
             {
                 if (selectedCharacter == PlayableCharacter.BravoWoman)
                 {
-                    return (float) health - 80;
+                    return health - 80;
                 }
                 else
                 {
                     if (selectedCharacter == PlayableCharacter.Braveman)
                     {
-                        return (float) health - 100;
+                        return health - 100;
                     }
                     else
                     {
                         if (selectedCharacter == PlayableCharacter.Bravoman)
                         {
-                            return (float) health - 30;
+                            return health - 30;
                         }
                         else
                         {
@@ -2115,10 +2110,9 @@ public class PlayerControl : MonoBehaviour
         // animation.
         if (torsoBoneAnimation.GetBoneTransform("Torso"))
         {
-            int x = 0;
-            Vector3 v = torsoBoneAnimation.GetBoneTransform("Torso").localPosition;
-            v.y = x;
-            torsoBoneAnimation.GetBoneTransform("Torso").localPosition = v;
+            Vector3 torsoPosition = torsoBoneAnimation.GetBoneTransform("Torso").localPosition;
+            torsoPosition.y = 0;
+            torsoBoneAnimation.GetBoneTransform("Torso").localPosition = torsoPosition;
         }
         // The player is revived standing still. Something else must call StopPlayer(false) to
         // resume running.
@@ -2142,18 +2136,18 @@ public class PlayerControl : MonoBehaviour
     /// </summary>
     public virtual void Main ()
     {
-        animationPriority["Stop Run"] = (int) 0;
-        animationPriority["Jump Up"] = (int) 1;
-        animationPriority["Fall Down"] = (int) 2;
-        animationPriority["Kick Retract"] = (int) 3;
-        animationPriority["Mid Air Kick"] = (int) 4;
-        animationPriority["Punch Retract"] = (int) 5;
-        animationPriority["Punch"] = (int) 6;
-        animationPriority["Parry"] = (int) 7;
-        animationPriority["Stun"] = (int) 8;
-        animationPriority["Death"] = (int) 9;
-        animationPriority["Win Pose"] = (int) 10;
-        animationPriority["Special ATK"] = (int) 11;
+        animationPriority["Stop Run"] = 0;
+        animationPriority["Jump Up"] = 1;
+        animationPriority["Fall Down"] = 2;
+        animationPriority["Kick Retract"] = 3;
+        animationPriority["Mid Air Kick"] = 4;
+        animationPriority["Punch Retract"] = 5;
+        animationPriority["Punch"] = 6;
+        animationPriority["Parry"] = 7;
+        animationPriority["Stun"] = 8;
+        animationPriority["Death"] = 9;
+        animationPriority["Win Pose"] = 10;
+        animationPriority["Special ATK"] = 11;
     }
     
 }

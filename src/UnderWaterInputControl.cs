@@ -38,7 +38,7 @@ public class UnderWaterInputControl : MonoBehaviour
 	
 	// Use this for initialization
 	public virtual void Start () {		
-		targetReticule = (Transform)GameObject.Find("Target Reticule").transform;
+		targetReticule = GameObject.Find("Target Reticule").transform;
 		uiCamera = (Camera)GameObject.Find ("UICamera").GetComponent(typeof(Camera));
 		playerTransform = GameObject.Find ("Player").transform;
 		
