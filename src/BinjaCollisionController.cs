@@ -19,7 +19,6 @@ public class BinjaCollisionController : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider collider)
 	{
-		bool always = true;
 		// Text before "(" so instantiated names like "Fist(Clone)" still match.
 		string objectNamePrefix = collider.gameObject.name.Split('(')[0];
 		BravomanLimbControl limbControl = null;
@@ -28,7 +27,7 @@ public class BinjaCollisionController : MonoBehaviour
 		}
 		// A fist or foot counts once per strike and only when attacking forward; Face or torso
 		// contact always counts. A fist or foot without BravomanLimbControl throws here.
-		if ((objectNamePrefix.Contains("Fist") || objectNamePrefix.Contains("Foot")) && (limbControl.didHit != always && limbControl.isAttackingForward()) || (objectNamePrefix == "Face" || objectNamePrefix == "torso")) {
+		if ((objectNamePrefix.Contains("Fist") || objectNamePrefix.Contains("Foot")) && (!limbControl.didHit && limbControl.isAttackingForward()) || (objectNamePrefix == "Face" || objectNamePrefix == "torso")) {
 			if (objectNamePrefix != "Face" && objectNamePrefix != "torso") {
 				// Marks the strike as used so one attack cannot hit twice.
 				limbControl.didHit = true;

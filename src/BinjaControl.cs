@@ -292,7 +292,7 @@ public class BinjaControl:MonoBehaviour
 	{
 		if(!healthBar)
 		{
-			healthBar = (Transform) PoolManager.Pools["BinjaBodies"].Spawn(healthBarPrefab);
+			healthBar = PoolManager.Pools["BinjaBodies"].Spawn(healthBarPrefab);
 			((UISprite) healthBar.Find("LifeFG").GetComponent(typeof(UISprite))).fillAmount = 1;
 			healthBar.parent = transform;
 			healthBar.localPosition = new Vector3(0,0,0);
@@ -554,7 +554,7 @@ switch(type)
 		}
 		// The body prefab key is built from the color, for example "BinjaBodyRedNoClips". The pool
 		// must contain a prefab for every color chosen above.
-		binjaBody = (Transform) PoolManager.Pools["BinjaBodies"].Spawn(PoolManager.Pools["BinjaBodies"].prefabs[("BinjaBody"+color+"NoClips")]);
+		binjaBody = PoolManager.Pools["BinjaBodies"].Spawn(PoolManager.Pools["BinjaBodies"].prefabs[("BinjaBody"+color+"NoClips")]);
 		((binjaBodyControl)binjaBody.GetComponent(typeof(binjaBodyControl))).Init();
 		((binjaBodyControl)binjaBody.GetComponent(typeof(binjaBodyControl))).SetBones(canBeDecapitated,changeLeftArm,changeRightArm);
 			
@@ -615,7 +615,7 @@ switch(type)
 			rigidbody.mass = 0.16f;
 		}
 		
-		binjaBody = (Transform) PoolManager.Pools["BinjaBodies"].Spawn(PoolManager.Pools["BinjaBodies"].prefabs["AttackBomberBody"]);
+		binjaBody = PoolManager.Pools["BinjaBodies"].Spawn(PoolManager.Pools["BinjaBodies"].prefabs["AttackBomberBody"]);
 	}
 	
 	/// <summary>
@@ -1054,7 +1054,7 @@ switch(type)
 	public virtual
 	Transform SpawnKnife(int knifeNum, Vector3 velocity)
 	{
-		Transform knife = (Transform) PoolManager.Pools["Effects"].Spawn(PoolManager.Pools["Effects"].prefabs["BinjaKnife"]);
+		Transform knife = PoolManager.Pools["Effects"].Spawn(PoolManager.Pools["Effects"].prefabs["BinjaKnife"]);
 		float size = isTiny? 0.5f: 1;
 		knife.localScale = new Vector3(size,size,size);
 		
@@ -1096,11 +1096,9 @@ switch(type)
 	/// </summary>
 	public virtual void  setCollidingFront( bool  state)
 	{
-		bool state2 = true;
-		
 		collidingFront = state;
 		CancelInvoke("startBehaviors");
-		if(state == state2) {
+		if(state) {
 			behaviorsTriggered = false;
 			onCollisionWithPlayer();
 		} else startBehaviors();
@@ -1233,7 +1231,7 @@ switch(type)
 			else playAnimation("DMG Mid");
 		}
 		
-		((UISprite) healthBar.Find("LifeFG").GetComponent(typeof(UISprite))).fillAmount = (float) health/originalHealth;
+		((UISprite) healthBar.Find("LifeFG").GetComponent(typeof(UISprite))).fillAmount = health/originalHealth;
 		cancelAllActions();
 		
 		if(health <=0) {
@@ -1347,7 +1345,7 @@ bool  onParryHit(Vector3  playerPos)
 			if(binjaBody && binjaBody.renderer.isVisible)
 				effectsControl.playExplosion(transform.position, effectsControl.binjaExplosion);
 			if(!isAttackBomber && partsFromExploion) {
-				Transform parts = (Transform) PoolManager.Pools["Effects"].Spawn(this.explosionPrefab);
+				Transform parts = PoolManager.Pools["Effects"].Spawn(this.explosionPrefab);
 				parts.transform.position = this.transform.position;
 				((BinjaPartsExplode) parts.GetComponent(typeof(BinjaPartsExplode))).SpawnParts();
 			} else if(binjaBody && binjaBody.renderer.isVisible) 

@@ -149,7 +149,6 @@ public class BinjaFlyerControl : MonoBehaviour
 		if (dead) {
 			return;
 				}
-		bool temp = true;
 		
 		String name = collider.gameObject.name.Split(new char[]{'('})[0];
 		
@@ -157,7 +156,7 @@ public class BinjaFlyerControl : MonoBehaviour
 			playDeath(false);
 			((PlayerControl)(collider.gameObject.GetComponent(typeof(PlayerControl)))).onHit();
 		} else if ((name.Contains ("Fist") || name.Contains ("Foot"))
-		           && (((BravomanLimbControl)(collider.GetComponent(typeof(BravomanLimbControl)))).didHit != temp
+		           && (!((BravomanLimbControl)(collider.GetComponent(typeof(BravomanLimbControl)))).didHit
 		               && ((BravomanLimbControl)(collider.gameObject.GetComponent(typeof(BravomanLimbControl)))).isAttackingForward())
 		           || name.Equals ("Face") || name.Equals("torso")) {
 			OnHit (playerControl.attackDamage, false);

@@ -264,7 +264,7 @@ public class TutorialControl : MonoBehaviour {
 			playerControl.StopPlayer(false);
 			gameSceneControl.EnableJump(true);
 			// The grapple point is enabled only now, so it cannot be used earlier.
-			var point = (GameObject.Find("TutorialLevelSet").transform.Find("Grapple Point Octo").gameObject as GameObject);
+			var point = GameObject.Find("TutorialLevelSet").transform.Find("Grapple Point Octo").gameObject;
 			point.collider.enabled = true;
 		} else if (tutorialStep == 7) {
 			StartCoroutine(PreStep8Coroutine());
