@@ -72,13 +72,12 @@ public class BenjaminControl : MonoBehaviour
 				float distance = Vector3.Distance(new Vector3 (transform.position.x, 0, 0), new Vector3 (playerShoulder.position.x, 0, 0));
 				if (distance < minDistance) {
 					// Inside minDistance the push grows with the cube of the ratio: at minDistance
-					// 9 and distance 3, speed 4 becomes 4*27 = 108 units per second. The int
-					// division truncates the ratio before Pow, so 9/4 gives 2, not 2.25. Distance
-					// 0 divides by zero.
+					// 9 and distance 3, speed 4 becomes 4*27 = 108 units per second. Distance 0
+					// divides by zero.
 					transform.position = transform.position + Vector3.right * Time.deltaTime * (speed * Mathf.Pow((minDistance / distance), 3));
 				} else {
-					// Beyond minDistance the int division yields 0, so the boss stops; at exactly
-					// minDistance it moves at plain speed.
+					// From minDistance on the speed shrinks with the ratio; at exactly minDistance
+					// it moves at plain speed.
 					transform.position = transform.position + Vector3.right * Time.deltaTime * (speed * (minDistance / distance));
 				}
 			}
@@ -289,12 +288,10 @@ public class BenjaminControl : MonoBehaviour
 	{
 		audio.PlayOneShot (spinSound);
 		boneAnimation.Play("Hover");
-		int y;
 		Vector3 localPosition;
 		// The boss starts 32 units up and tweens by a relative offset of (-12, -8) over 1 second.
-		y = 32;
 		localPosition = transform.localPosition;
-		localPosition.y = y;
+		localPosition.y = 32;
 		transform.localPosition = localPosition;
 		var bossLife = GameObject.Find("BossLife");
 		bossLife.transform.localScale = new Vector3(1, 1, 1);

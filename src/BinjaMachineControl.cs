@@ -94,8 +94,8 @@ public class BinjaMachineControl : MonoBehaviour
 
 		// Every child object goes to layer 25, the layer the special-attack reset restores.
 		binjaMachineBody.renderer.material.renderQueue = 30001;
-		foreach(Transform a in GetComponentsInChildren(typeof(Transform), true))
-			a.gameObject.layer = 25;
+		foreach(Transform child in GetComponentsInChildren(typeof(Transform), true))
+			child.gameObject.layer = 25;
 
 		// Register every collider so the player's special attack raycasts against it.
 		foreach(Collider c in GetComponentsInChildren(typeof(Collider), true))
@@ -601,13 +601,13 @@ public class BinjaMachineControl : MonoBehaviour
 		// Resume the missile cycle where it left off, not from zero. With a 25 s interval and the
 		// last volley 10 s ago, the next one comes in 15 s. The result is floored at 1 s so an
 		// overdue volley still waits a moment after recovery.
-		float val1 = reaptingMissileInterval-(Time.time-lastReaptingMissileTime);
-		if(val1 < 1) val1 = 1;
-		InvokeRepeating("FireMissiles", val1, reaptingMissileInterval);
+		float missileDelay = reaptingMissileInterval-(Time.time-lastReaptingMissileTime);
+		if(missileDelay < 1) missileDelay = 1;
+		InvokeRepeating("FireMissiles", missileDelay, reaptingMissileInterval);
 		CancelInvoke("ReaptingAttack");
-		float val2 = reaptingAttackInterval-(Time.time-lastReaptingAttackTime);
-		if(val2 < 1) val2 = 1;
-		InvokeRepeating("ReaptingAttack", val2, reaptingAttackInterval);
+		float attackDelay = reaptingAttackInterval-(Time.time-lastReaptingAttackTime);
+		if(attackDelay < 1) attackDelay = 1;
+		InvokeRepeating("ReaptingAttack", attackDelay, reaptingAttackInterval);
 	}
 
 	private void playMachineAnimation(string name)

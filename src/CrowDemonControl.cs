@@ -48,7 +48,6 @@ public class CrowDemonControl : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerEnter(Collider collider) {
-		var hitOnce = true;
 		if (dead) return;
 		
 		string limbNameString = collider.gameObject.name.Split('(')[0];
@@ -62,7 +61,7 @@ public class CrowDemonControl : MonoBehaviour {
 		// As for the boss: a fist or foot counts once per swing and only while going out; "Face"
 		// always counts.
 		} else if ((limbNameString.Contains("Fist") || limbNameString.Contains("Foot")) &&
-		    (((BravomanLimbControl) collider.GetComponent(typeof(BravomanLimbControl))).didHit != hitOnce &&
+		    (!((BravomanLimbControl) collider.GetComponent(typeof(BravomanLimbControl))).didHit &&
 		    ((BravomanLimbControl) collider.GetComponent(typeof(BravomanLimbControl))).isAttackingForward()) ||
 		    limbNameString == "Face") {
 			if (limbNameString != "Face")

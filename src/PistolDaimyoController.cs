@@ -44,7 +44,6 @@ public class PistolDaimyoController : MonoBehaviour {
 
 	public void Start () {
 		Main();
-		var self = this;
 		// The animated body is a child at the local origin, so moving this transform moves the
 		// visuals with it.
 		pistolDaimyoBody = Instantiate (pistolDaimyoAnimationTransform) as Transform;
@@ -53,7 +52,7 @@ public class PistolDaimyoController : MonoBehaviour {
 
         ((SmoothMoves.BoneAnimation) pistolDaimyoBody.GetComponent(typeof(SmoothMoves.BoneAnimation))).RegisterUserTriggerDelegate(new SmoothMoves.UserTriggerDelegate(onAnimEvent));
 
-		self.playAnimation ("Idle");
+		playAnimation ("Idle");
 
 		effectsControl = (EffectsManagerControl)GameObject.Find("EffectsManager").GetComponent(typeof(EffectsManagerControl));
 		gameControl 	= (GameSceneController)GameObject.Find("GameSceneManager").GetComponent(typeof(GameSceneController));
@@ -67,8 +66,6 @@ public class PistolDaimyoController : MonoBehaviour {
 	}
 
 	public void OnTriggerEnter(Collider collider) {
-		var hitOnce = true;
-		var self = this;
 		if (!started) return;
 
 		// Strips any "(Clone)" suffix so instantiated limbs match by base name.
@@ -77,7 +74,7 @@ public class PistolDaimyoController : MonoBehaviour {
 		// A fist or foot counts only once per swing (didHit) and only while attacking forward; a
 		// "Face" collider always counts.
 		if ((limbNameString.Contains("Fist") || limbNameString.Contains("Foot")) && 
-		    (((BravomanLimbControl) collider.GetComponent(typeof(BravomanLimbControl))).didHit != hitOnce && 
+		    (!((BravomanLimbControl) collider.GetComponent(typeof(BravomanLimbControl))).didHit && 
 		    ((BravomanLimbControl) collider.gameObject.GetComponent(typeof(BravomanLimbControl))).isAttackingForward()) ||
 		    limbNameString == "Face" )
 			{
@@ -87,7 +84,7 @@ public class PistolDaimyoController : MonoBehaviour {
 
 			effectsControl.playImpact(transform.position);
 			gameControl.damageBoss(playerControl.bossAttackDamage);
-			self.playAnimation("DMG");
+			playAnimation("DMG");
 		}
 	}
 
@@ -96,7 +93,6 @@ public class PistolDaimyoController : MonoBehaviour {
 	}
 
 	public void OnSpecialHit() {
-		var self = this;
         // Moves to layer 24 for 2 seconds after a special hit, then ResetLayer restores layer 25.
         gameObject.layer = 24;
 		Invoke ("ResetLayer", 2f);
@@ -105,7 +101,7 @@ public class PistolDaimyoController : MonoBehaviour {
 		if (!started) return;
 		
 		gameControl.damageBoss(playerControl.specialBossDamage);
-		self.playAnimation("DMG");
+		playAnimation("DMG");
 		effectsControl.playImpact(transform.position);
 	}
 
@@ -180,15 +176,13 @@ public class PistolDaimyoController : MonoBehaviour {
 	}
 
 	public void fireCannonball() {
-	    var self = this;
 		audio.PlayOneShot(cannonBallNormalSound);
-	    self.playAnimation ("ATK");
+	    playAnimation ("ATK");
 	}
 	
 	public void fireCannonballLarge() {
-	    var self = this;
 		audio.PlayOneShot(cannonBallLargeSound);
-	    self.playAnimation ("Heavy ATK");
+	    playAnimation ("Heavy ATK");
 	}
 
 	public void flyLeftRight() {
@@ -291,7 +285,6 @@ public class PistolDaimyoController : MonoBehaviour {
 	}
 
 	public void playDeath() {
-	    var self = this;
 		dead = true;
 
 		// Stops the scripted flight and lets the body fall under physics.
@@ -300,7 +293,7 @@ public class PistolDaimyoController : MonoBehaviour {
 		rigidbody.isKinematic = false;
 		CancelInvoke ("summonCrow");
 
-	    self.playAnimation("Death");
+	    playAnimation("Death");
 
 		// Unity's bool conversion skips crows that were never built or are destroyed.
 		if (crow1) ((CrowDemonControl)crow1.GetComponent(typeof(CrowDemonControl))).playDeath();

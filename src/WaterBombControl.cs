@@ -145,18 +145,16 @@ public class WaterBombControl : MonoBehaviour
 		laser.localPosition = new Vector3(20, 0, 0);
 		laser.localScale = new Vector3(0, 20, 0);
 		Vector3 pos = ((SmoothMoves.BoneAnimation) waterBomberBody.GetComponent(typeof(SmoothMoves.BoneAnimation))).GetBoneTransform("FX").position;
-		float tmp = pos.y-0.5f;
-		Vector3 newPos = laser.position;
-		newPos.y = tmp;
-		laser.position = newPos;
-		float tmp1 = pos.z-0.5f;
-		Vector3 newPos1 = laser.position;
-		newPos1.z = tmp1;
-		laser.position = newPos1;
+		Vector3 newPosY = laser.position;
+		newPosY.y = pos.y-0.5f;
+		laser.position = newPosY;
+		Vector3 newPosZ = laser.position;
+		newPosZ.z = pos.z-0.5f;
+		laser.position = newPosZ;
 		
 		HOTween.To(laser, 1, "localScale", new Vector3(3, 20, 3));
 		HOTween.To(laser, 2.1f, "localRotation", new Vector3(180, 0, 90));
-		 ((Renderer) laser.renderer).material.renderQueue = 3001;
+		 laser.renderer.material.renderQueue = 3001;
 	}
 	
 	public virtual void SpwanLaser2()
@@ -169,18 +167,16 @@ public class WaterBombControl : MonoBehaviour
 		laser2.localPosition = new Vector3(20, 0.61f, 0.52f);
 		laser2.localScale = new Vector3(0, 20, 0);
 		Vector3 pos = ((SmoothMoves.BoneAnimation) waterBomberBody.GetComponent(typeof(SmoothMoves.BoneAnimation))).GetBoneTransform("FX2").position;
-		float tmp = pos.y+0.11f;
-		Vector3 newPos = laser2.position;
-		newPos.y = tmp;
-		laser2.position = newPos;
-		float tmp1 = pos.z+0.02f;
-		Vector3 newPos1 = laser2.position;
-		newPos1.z = tmp1;
-		laser2.position = newPos1;
+		Vector3 newPosY = laser2.position;
+		newPosY.y = pos.y+0.11f;
+		laser2.position = newPosY;
+		Vector3 newPosZ = laser2.position;
+		newPosZ.z = pos.z+0.02f;
+		laser2.position = newPosZ;
 		
 		HOTween.To(laser2, 1, "localScale", new Vector3(3, 20, 3));
 		HOTween.To(laser2, 2.1f, "localRotation", new Vector3(180, 0, 90));
-		((Renderer) laser2.renderer).material.renderQueue = 3002;
+		laser2.renderer.material.renderQueue = 3002;
 	}
 	
 	public virtual void AttackCharge()
@@ -355,18 +351,15 @@ public class WaterBombControl : MonoBehaviour
 			if (brightness>1) {
 				brightness = 1;
 			}
-			float tmpr = brightness;
-			Color newColorr = ((Renderer) waterBomberBody.renderer).material.color;
-			newColorr.b = tmpr;
-			((Renderer) waterBomberBody.renderer).material.color = newColorr;
-			float tmpg = depth;
-			Color newColorg = ((Renderer) waterBomberBody.renderer).material.color;
-			newColorg.r = tmpg;
-			((Renderer) waterBomberBody.renderer).material.color = newColorg;
-			float tmpb = depth;
-			Color newColorb = ((Renderer) waterBomberBody.renderer).material.color;
-			newColorb.g = tmpb;
-			((Renderer) waterBomberBody.renderer).material.color = newColorb;
+			Color newColorB = waterBomberBody.renderer.material.color;
+			newColorB.b = brightness;
+			waterBomberBody.renderer.material.color = newColorB;
+			Color newColorR = waterBomberBody.renderer.material.color;
+			newColorR.r = depth;
+			waterBomberBody.renderer.material.color = newColorR;
+			Color newColorG = waterBomberBody.renderer.material.color;
+			newColorG.g = depth;
+			waterBomberBody.renderer.material.color = newColorG;
 		}
 	}
 	

@@ -341,9 +341,9 @@ public virtual void FixedUpdate() {
     // distance is exactly zero, this divides by zero.
     float smooth = UnityEngine.Time.deltaTime * 7 / targetDistance;
     
-    UnityEngine.Vector3 cameraPosition = UnityEngine.Vector3.Lerp(transform.position, playerTransform.position + new UnityEngine.Vector3(localCustomX, 0, 0), smooth);
+    UnityEngine.Vector3 followPosition = UnityEngine.Vector3.Lerp(transform.position, playerTransform.position + new UnityEngine.Vector3(localCustomX, 0, 0), smooth);
     UnityEngine.Vector3 position = transform.position;
-    position.x = cameraPosition.x;
+    position.x = followPosition.x;
     transform.position = position; 
 }
 

@@ -79,13 +79,11 @@ public class ZuluSpaceControl : MonoBehaviour
 	// Update is called once per frame
 	public virtual void FixedUpdate()
 	{
-		float x;
-		Vector3 position;
 		var localPosition = transform.parent.localPosition;
 		// The parent is pinned 20 units behind the player on x every physics step, so the boss
 		// follows horizontally while tweens move only y and z.
-		localPosition.x = x = playerTransform.localPosition.x - 20;
-		transform.parent.localPosition = position = localPosition;
+		localPosition.x = playerTransform.localPosition.x - 20;
+		transform.parent.localPosition = localPosition;
 		// A finished shift tween starts the opposite move once; ShiftingTweener is cleared until
 		// the new coroutine sets it after its 3 to 5 second wait.
 		if (ShiftingTweener != null && ShiftingTweener.isComplete)
