@@ -24,7 +24,7 @@ public class SpaceRockControl : MonoBehaviour
 	
 	public void Awake()
 	{
-		target = (Camera)(GameObject.Find("Main Camera").GetComponent(typeof(Camera)) as Camera);
+		target = GameObject.Find("Main Camera").GetComponent(typeof(Camera)) as Camera;
 		playerTransform = GameObject.Find("Player").transform;
 		effectControl = (UnderwaterEffectsController)FindObjectOfType(typeof(UnderwaterEffectsController));
 		gameControl = (SpaceGameControl)FindObjectOfType(typeof(SpaceGameControl));
@@ -55,7 +55,7 @@ public class SpaceRockControl : MonoBehaviour
 		rotationZ = 0;
 		rotationSpeedZ = UnityEngine.Random.Range(-0.5f,0.5f);
 		
-		target = (Camera)(GameObject.Find("Main Camera").GetComponent(typeof(Camera)) as Camera);
+		target = GameObject.Find("Main Camera").GetComponent(typeof(Camera)) as Camera;
 		// Starts fully transparent; LateUpdate fades the rock in as it approaches the player.
 		renderer.material.color = new Color(1,1,1,0);
 		
@@ -65,35 +65,35 @@ public class SpaceRockControl : MonoBehaviour
 	{
 		// A rock picks a size at least as small as sizeOrSmaller; sprites 1 are large, 2 to 3
 		// medium and 4 to 5 small, so rockSize follows the chosen sprite.
-		int id = UnityEngine.Random.Range(sizeOrSmaller,3);
-		int res = 0;
-		switch(id)
+		int sizeClass = UnityEngine.Random.Range(sizeOrSmaller,3);
+		int spriteNumber = 0;
+		switch(sizeClass)
 		{
 			//large
 			case 0:
-			res = UnityEngine.Random.Range(1,6);
+			spriteNumber = UnityEngine.Random.Range(1,6);
 			break;
 			
 			//medium
 			case 1:
-			res = UnityEngine.Random.Range(2,6);
+			spriteNumber = UnityEngine.Random.Range(2,6);
 			break;
 			
 			//small
 			case 2:
-			res = UnityEngine.Random.Range(4,6);
+			spriteNumber = UnityEngine.Random.Range(4,6);
 			break;
 		}
-		(GetComponent(typeof(tk2dSprite)) as tk2dSprite).SetSprite("asteroid_0"  +  res);
+		(GetComponent(typeof(tk2dSprite)) as tk2dSprite).SetSprite("asteroid_0"  +  spriteNumber);
 
 
 
 		
 
 		
-		if(res == 1)
+		if(spriteNumber == 1)
 			rockSize = 0;
-		else if(res < 4)
+		else if(spriteNumber < 4)
 			rockSize = 1;
 		else
 			rockSize = 2;
@@ -131,14 +131,14 @@ public class SpaceRockControl : MonoBehaviour
 					light = 1;
 				}
 				
-				var Light = renderer.material.color;
-				Light.r = light;
-				renderer.material.color = Light;
+				var redLitColor = renderer.material.color;
+				redLitColor.r = light;
+				renderer.material.color = redLitColor;
 				
 				
-				var Accu = renderer.material.color;
-				Accu.g = light;
-				renderer.material.color = Accu;
+				var greenLitColor = renderer.material.color;
+				greenLitColor.g = light;
+				renderer.material.color = greenLitColor;
 
 			}
 		}

@@ -211,20 +211,17 @@ public class UnderwaterBinjaControl : MonoBehaviour {
 		if (dist > 5) {
 			float alpha = 0.025f * (60 - dist); 
 			float brightness = 0.015f * (60 - dist) + 0.1f;
-			float val = alpha;
 			var color = renderer.material.color;
-			color.a = val;
+			color.a = alpha;
 			renderer.material.color = color;
 			
 			if (brightness > 1) brightness = 1;
-			float flashRed = brightness;
 			color = renderer.material.color;
-			color.r = flashRed;
+			color.r = brightness;
 			renderer.material.color = color;
 			
-			float flash = brightness;
 			color = renderer.material.color;
-			color.g = flash;
+			color.g = brightness;
 			renderer.material.color = color;	
 		}
 	}
@@ -298,8 +295,8 @@ public class UnderwaterBinjaControl : MonoBehaviour {
 		// Ignores hits while the flicker workaround has the object inactive.
 		if (!gameObject.activeInHierarchy) return;
 
-		var control = other.gameObject.GetComponent(typeof(TorpedoControl)) as TorpedoControl;
-		if (control != null && control.torpedoType == TorpedoType.Player) {
+		var torpedo = other.gameObject.GetComponent(typeof(TorpedoControl)) as TorpedoControl;
+		if (torpedo != null && torpedo.torpedoType == TorpedoType.Player) {
 			CancelInvoke("fireCannon");
 			if (swimmerBinjaType == SwimmerBinjaType.Default) {
 				playAnimation("DMG");

@@ -83,7 +83,7 @@ public class UnderwaterEffectsController : MonoBehaviour {
 
 		Transform effect = PoolManager.Pools["EffectsPool"].Spawn(PoolManager.Pools["EffectsPool"].prefabs["UnderwaterPartCollected"]);
 		
-		(((tk2dSprite) effect.GetComponent(typeof(tk2dSprite))) as tk2dSprite).color = color;
+		((tk2dSprite) effect.GetComponent(typeof(tk2dSprite))).color = color;
 
 
 		// Parented here before scaling, so the 12x scale is relative to this controller.

@@ -10,7 +10,7 @@ public class UnderwaterExplosionControl : MonoBehaviour {
 	}
 	
 	public void DespawnNow() {
-		if((transform as Transform).gameObject.activeInHierarchy) PoolManager.Pools["EffectsPool"].Despawn(transform);
+		if(transform.gameObject.activeInHierarchy) PoolManager.Pools["EffectsPool"].Despawn(transform);
 	}
 
 }

@@ -66,9 +66,9 @@ public class UnderwaterRockControl : MonoBehaviour
 	public virtual void RandomRock(int sizeOrSmaller)
 	{
 		// generate rand num that is size or smaller
-		int num = UnityEngine.Random.Range(sizeOrSmaller,3);
+		int sizeClass = UnityEngine.Random.Range(sizeOrSmaller,3);
 		int randNum = 0;
-		switch (num) {
+		switch (sizeClass) {
 			case 0:
 				randNum = UnityEngine.Random.Range(1,7);
 				break;
@@ -109,20 +109,17 @@ public class UnderwaterRockControl : MonoBehaviour
 				// Brightness is clamped to 1. At 30 units it is 0.015*30 + 0.1 = 0.55. Only the
 				// red and green channels are set, so distant rocks tint blue.
 				float brightness = 0.015f*(60-distanceFromPlayer) + 0.1f;
-				float tmp = foggyness;
 				Color newColor = renderer.material.color;
-				newColor.a = tmp;
+				newColor.a = foggyness;
 				renderer.material.color = newColor;
 				if (brightness>1) {
 					brightness = 1;
 				}
-				float tmpr = brightness;
 				Color newColorr = renderer.material.color;
-				newColorr.r = tmpr;
+				newColorr.r = brightness;
 				renderer.material.color = newColorr;
-				float tmpg = brightness;
 				Color newColorg = renderer.material.color;
-				newColorg.g = tmpg;
+				newColorg.g = brightness;
 				renderer.material.color = newColorg;
 			}
 			

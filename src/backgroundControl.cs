@@ -23,9 +23,8 @@ internal class tk2dSpriteColorTweenHandler
         // kept.
         set
         {
-            var alpha = value;
             var spriteColor = sprite.color;
-            spriteColor.a = alpha;
+            spriteColor.a = value;
             sprite.color = spriteColor;
         }
     }

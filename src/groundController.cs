@@ -32,79 +32,79 @@ public class groundController : UnityEngine.MonoBehaviour
         float elapsedTime = UnityEngine.Time.deltaTime;
         if (this.rippleTiles[0].localPosition.y < -10)
         {
-            float n = this.rippleTiles[1].localPosition.y + 5;
-            UnityEngine.Vector3 v1 = this.rippleTiles[0].localPosition;
-            v1.y = n;
-            this.rippleTiles[0].localPosition = v1;
+            float newY = this.rippleTiles[1].localPosition.y + 5;
+            UnityEngine.Vector3 tilePosition = this.rippleTiles[0].localPosition;
+            tilePosition.y = newY;
+            this.rippleTiles[0].localPosition = tilePosition;
         }
         else
         {
             if (this.rippleTiles[1].localPosition.y < -10)
             {
-                float n1 = this.rippleTiles[0].localPosition.y + 5;
-                UnityEngine.Vector3 v2 = this.rippleTiles[1].localPosition;
-                v2.y = n1;
-                this.rippleTiles[1].localPosition = v2;
+                float newY = this.rippleTiles[0].localPosition.y + 5;
+                UnityEngine.Vector3 tilePosition = this.rippleTiles[1].localPosition;
+                tilePosition.y = newY;
+                this.rippleTiles[1].localPosition = tilePosition;
             }
         }
         if (this.darkGroundTiles[0].localPosition.y > 0)
         {
-            float n2 = this.darkGroundTiles[1].localPosition.y - 5;
-            UnityEngine.Vector3 v3 = this.darkGroundTiles[0].localPosition;
-            v3.y = n2;
-            this.darkGroundTiles[0].localPosition = v3;
+            float newY = this.darkGroundTiles[1].localPosition.y - 5;
+            UnityEngine.Vector3 tilePosition = this.darkGroundTiles[0].localPosition;
+            tilePosition.y = newY;
+            this.darkGroundTiles[0].localPosition = tilePosition;
         }
         else
         {
             if (this.darkGroundTiles[1].localPosition.y > 0)
             {
-                float n3 = this.darkGroundTiles[0].localPosition.y - 5;
-                UnityEngine.Vector3 v4 = this.darkGroundTiles[1].localPosition;
-                v4.y = n3;
-                this.darkGroundTiles[1].localPosition = v4;
+                float newY = this.darkGroundTiles[0].localPosition.y - 5;
+                UnityEngine.Vector3 tilePosition = this.darkGroundTiles[1].localPosition;
+                tilePosition.y = newY;
+                this.darkGroundTiles[1].localPosition = tilePosition;
             }
         }
         if (this.lightGroundTiles[0].localPosition.y < -10)
         {
-            float n4 = this.lightGroundTiles[1].localPosition.y + 5;
-            UnityEngine.Vector3 v5 = this.lightGroundTiles[0].localPosition;
-            v5.y = n4;
-            this.lightGroundTiles[0].localPosition = v5;
+            float newY = this.lightGroundTiles[1].localPosition.y + 5;
+            UnityEngine.Vector3 tilePosition = this.lightGroundTiles[0].localPosition;
+            tilePosition.y = newY;
+            this.lightGroundTiles[0].localPosition = tilePosition;
         }
         else
         {
             if (this.lightGroundTiles[1].localPosition.y < -10)
             {
-                float n5 = this.lightGroundTiles[0].localPosition.y + 5;
-                UnityEngine.Vector3 v6 = this.lightGroundTiles[1].localPosition;
-                v6.y = n5;
-                this.lightGroundTiles[1].localPosition = v6;
+                float newY = this.lightGroundTiles[0].localPosition.y + 5;
+                UnityEngine.Vector3 tilePosition = this.lightGroundTiles[1].localPosition;
+                tilePosition.y = newY;
+                this.lightGroundTiles[1].localPosition = tilePosition;
             }
         }
-        float n6 = this.rippleTiles[0].localPosition.y - 0.4f * elapsedTime * speedMultiplier;
-        UnityEngine.Vector3 v7 = this.rippleTiles[0].localPosition;
-        v7.y = n6;
-        this.rippleTiles[0].localPosition = v7;
-        float n7 = this.rippleTiles[1].localPosition.y - 0.4f * elapsedTime * speedMultiplier;
-        UnityEngine.Vector3 v8 = this.rippleTiles[1].localPosition;
-        v8.y = n7;
-        this.rippleTiles[1].localPosition = v8;
-        float n8 = this.darkGroundTiles[0].localPosition.y + 0.06f * elapsedTime * speedMultiplier;
-        UnityEngine.Vector3 v9 = this.darkGroundTiles[0].localPosition;
-        v9.y = n8;
-        this.darkGroundTiles[0].localPosition = v9;
-        float n9 = this.darkGroundTiles[1].localPosition.y + 0.06f * elapsedTime * speedMultiplier;
-        UnityEngine.Vector3 v10 = this.darkGroundTiles[1].localPosition;
-        v10.y = n9;
-        this.darkGroundTiles[1].localPosition = v10;
-        float n10 = this.lightGroundTiles[0].localPosition.y - 0.25f * elapsedTime * speedMultiplier;
-        UnityEngine.Vector3 v11 = this.lightGroundTiles[0].localPosition;
-        v11.y = n10;
-        this.lightGroundTiles[0].localPosition = v11;
-        float n11 = this.lightGroundTiles[1].localPosition.y - 0.25f * elapsedTime * speedMultiplier;
-        UnityEngine.Vector3 v12 = this.lightGroundTiles[1].localPosition;
-        v12.y = n11;
-        this.lightGroundTiles[1].localPosition = v12;
+        float ripple0Y = this.rippleTiles[0].localPosition.y - 0.4f * elapsedTime * speedMultiplier;
+        UnityEngine.Vector3 ripple0Position = this.rippleTiles[0].localPosition;
+        ripple0Position.y = ripple0Y;
+        this.rippleTiles[0].localPosition = ripple0Position;
+        float ripple1Y = this.rippleTiles[1].localPosition.y - 0.4f * elapsedTime * speedMultiplier;
+        UnityEngine.Vector3 ripple1Position = this.rippleTiles[1].localPosition;
+        ripple1Position.y = ripple1Y;
+        this.rippleTiles[1].localPosition = ripple1Position;
+        float dark0Y = this.darkGroundTiles[0].localPosition.y + 0.06f * elapsedTime * speedMultiplier;
+        UnityEngine.Vector3 dark0Position = this.darkGroundTiles[0].localPosition;
+        dark0Position.y = dark0Y;
+        this.darkGroundTiles[0].localPosition = dark0Position;
+        float dark1Y = this.darkGroundTiles[1].localPosition.y + 0.06f * elapsedTime * speedMultiplier;
+        UnityEngine.Vector3 dark1Position = this.darkGroundTiles[1].localPosition;
+        dark1Position.y = dark1Y;
+        this.darkGroundTiles[1].localPosition = dark1Position;
+        float light0Y = this.lightGroundTiles[0].localPosition.y - 0.25f * elapsedTime * speedMultiplier;
+        UnityEngine.Vector3 light0Position = this.lightGroundTiles[0].localPosition;
+        light0Position.y = light0Y;
+        this.lightGroundTiles[0].localPosition = light0Position;
+        float light1Y = this.lightGroundTiles[1].localPosition.y - 0.25f * elapsedTime * speedMultiplier;
+        UnityEngine.Vector3 light1Position = this.lightGroundTiles[1].localPosition;
+        light1Position.y = light1Y;
+        this.lightGroundTiles[1].localPosition = light1Position;
     }
     public virtual void Main()
     {
