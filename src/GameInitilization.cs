@@ -31,14 +31,14 @@ public class GameInitilization : MonoBehaviour
 		
 		var sdOrHD = "";
 		
-		var limit1 = 2048;
-		var limit2 = 960;
+		var fullWidth = 2048;
+		var hdWidth = 960;
 		
 		// Width of 2048 or more picks "_Default" bundles, 960 or more with a height over 540 picks
 		// "_HD" (as ResolutionSwitcherControl does), anything else "_SD"; Kindle Fire is always SD.
-		if((Screen.width >= limit1 )){
+		if((Screen.width >= fullWidth )){
 			sdOrHD = "_Default";
-		}else if((Screen.width >= limit2 && Screen.height > 540)){
+		}else if((Screen.width >= hdWidth && Screen.height > 540)){
 			sdOrHD = "_HD";
 		}else{
 			sdOrHD = "_SD";

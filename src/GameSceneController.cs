@@ -480,8 +480,8 @@ public class GameSceneController : MonoBehaviour {
 
         Collider[] playerColliders = (Collider[])playerHolder.GetComponentsInChildren(typeof(Collider));
         for (int i = 0; i < playerColliders.Length; i++)
-            if (((Collider)playerColliders[i]).gameObject.name != "Parry Pusher")
-                ((Collider)playerColliders[i]).enabled = true;
+            if (playerColliders[i].gameObject.name != "Parry Pusher")
+                playerColliders[i].enabled = true;
 
         playerControl.platformCount = 0;
 
@@ -549,7 +549,7 @@ public class GameSceneController : MonoBehaviour {
 
             escapeHandled = true;
             if (GameObject.Find("CreditShopPanel") && GameObject.Find("CreditShopPanel").activeInHierarchy)
-                ((BuyLivesKOBackControl)((Transform)GameObject.Find("CreditShopPanel").transform.Find("Top Anchor/CloseButton")).GetComponent(typeof(BuyLivesKOBackControl))).OnClick();
+                ((BuyLivesKOBackControl)GameObject.Find("CreditShopPanel").transform.Find("Top Anchor/CloseButton").GetComponent(typeof(BuyLivesKOBackControl))).OnClick();
             
             if (pauseMenu.activeInHierarchy)
                 togglePause();
@@ -636,7 +636,7 @@ public class GameSceneController : MonoBehaviour {
         koPanel.transform.parent = GameObject.Find("GameScene UI").transform;
         koPanel.transform.localPosition = Vector3.zero;
         koPanel.transform.localScale = Vector3.one;
-        ((UIAnchor)((Transform)koPanel.Find("AnchorRight")).GetComponent(typeof(UIAnchor))).uiCamera= (Camera)GameObject.Find("UICamera").GetComponent(typeof(Camera));
+        ((UIAnchor)koPanel.Find("AnchorRight").GetComponent(typeof(UIAnchor))).uiCamera= (Camera)GameObject.Find("UICamera").GetComponent(typeof(Camera));
         #endregion
 
         ((KOScreenControl)koPanel.GetComponent(typeof(KOScreenControl))).PlayAnimation();

@@ -38,12 +38,12 @@ public class ResolutionSwitcherControl : MonoBehaviour
     {
         UnityScript.Lang.Array list;
         var file = assetBundleListAndroid;
-        var temp = PlayerPrefs.GetString("levelToLoad");
+        var levelToLoad = PlayerPrefs.GetString("levelToLoad");
 
         //unload all existing bundles if they don't match the level to load
-        if (loadedBundles != null && loadedBundles.Count > 0 && PlayerPrefs.GetString("previousLevel") != temp)
+        if (loadedBundles != null && loadedBundles.Count > 0 && PlayerPrefs.GetString("previousLevel") != levelToLoad)
         {
-            PlayerPrefs.SetString("previousLevel", temp);
+            PlayerPrefs.SetString("previousLevel", levelToLoad);
             foreach (LoadedBundle lb in loadedBundles)
             {
                 if (lb != null)
@@ -89,8 +89,8 @@ public class ResolutionSwitcherControl : MonoBehaviour
         awake = true;
 
         //forcibly load the home screen if no level was passed
-        if (String.IsNullOrEmpty(temp) || loadedLevel == "Initilization")
-            temp = "HomeScene";
+        if (String.IsNullOrEmpty(levelToLoad) || loadedLevel == "Initilization")
+            levelToLoad = "HomeScene";
         var staticAtlasTextures = new UnityScript.Lang.Array(new object[] { "GameUI" });
         var staticTk2dAtlasTextures = new UnityScript.Lang.Array(new object[] { "GameUI" });
         var titleTextures = new UnityScript.Lang.Array(new object[] { "TitleScreen",	"StageSelectorAtlas" });
@@ -153,35 +153,35 @@ public class ResolutionSwitcherControl : MonoBehaviour
         antiBravomanCharAtlas = false;
 
         //load link of file of bundles to load
-        var handler = file.text.Split(new char[] {"\n"[0]}, StringSplitOptions.RemoveEmptyEntries);
+        var bundleListLines = file.text.Split(new char[] {"\n"[0]}, StringSplitOptions.RemoveEmptyEntries);
 
         //filter out assets to see if we need to load them
-        foreach (string p in handler)
+        foreach (string line in bundleListLines)
         {
             var bundle = new BravomanAssetBundle();
-            bundle.name = p.Split("/"[0])[1];
-            bundle.version = UnityBuiltins.parseInt(p.Split("/"[0])[0]);
-            if (p.Contains(resolutionSuffix))
+            bundle.name = line.Split("/"[0])[1];
+            bundle.version = UnityBuiltins.parseInt(line.Split("/"[0])[0]);
+            if (line.Contains(resolutionSuffix))
                 assetBundles.Add(bundle);
         }
 
         list = new UnityScript.Lang.Array();
 
-        if (temp.Contains("GameScene"))
+        if (levelToLoad.Contains("GameScene"))
         {
-            if (temp.Contains("GameScene 1"))	{
+            if (levelToLoad.Contains("GameScene 1"))	{
                 boneAnimationMaterialOverwaterMapping.Push("Benjamin");
                 list = list.Concat(overwaterTextures);
             }
-            else if (temp.Contains("GameScene 2"))  {
+            else if (levelToLoad.Contains("GameScene 2"))  {
                 boneAnimationMaterialOverwaterMapping.Push("PistolDaimyo");
                 list = list.Concat(overwaterStage2Textures);
             }
-            else if (temp.Contains("GameScene 3"))  {
+            else if (levelToLoad.Contains("GameScene 3"))  {
                 boneAnimationMaterialOverwaterMapping.Push("BinjaMachine");
                 list = list.Concat(overwaterStage3Textures);
             }
-            else if (temp.Contains("GameScene 4"))  {
+            else if (levelToLoad.Contains("GameScene 4"))  {
                 boneAnimationMaterialOverwaterMapping.Push("Zulu Ground Atlas");
                 list = list.Concat(overwaterStage4Textures);
             }
@@ -223,7 +223,7 @@ public class ResolutionSwitcherControl : MonoBehaviour
             yield return StartCoroutine(doSwapTK2D(list));
         }
 
-        else if (temp == "Underwater" || temp == "underwater" || temp =="SpaceScene")
+        else if (levelToLoad == "Underwater" || levelToLoad == "underwater" || levelToLoad =="SpaceScene")
         {
             var activePlayer = PlayerPrefs.GetInt("ActivatedPlayer");
             if (activePlayer == 4)  {
@@ -277,31 +277,31 @@ public class ResolutionSwitcherControl : MonoBehaviour
 
         else
         {
-            if (temp.Contains("HomeScene"))   {
+            if (levelToLoad.Contains("HomeScene"))   {
                 nguiLoad = titleTextures;
                 loadCount = nguiLoad.length;
                 StartCoroutine(doSwapNGUI(nguiLoad));
             }
-            else if (temp.Contains("BMSTR Intro Cutscenes"))    {
+            else if (levelToLoad.Contains("BMSTR Intro Cutscenes"))    {
                 this.introCutscenes = true;
                 nguiLoad = introCutscenes;
                 loadCount = nguiLoad.length;
                 StartCoroutine(doSwapNGUI(nguiLoad));
             }
-            else if (temp.Contains("Intro"))    {
+            else if (levelToLoad.Contains("Intro"))    {
                 this.introCutscenes = true;
                 nguiLoad = introCutscenes_CharAtlas;
                 loadCount = nguiLoad.length;
                 StartCoroutine(doSwapNGUI(nguiLoad));
             }
-            else if (temp.Contains("Alphaman")) {
+            else if (levelToLoad.Contains("Alphaman")) {
                 swapBravomanAtlas = true;
                 endingCutscenes = true;
                 nguiLoad = endingCutscenes_AlphamanCharAtlas;
                 loadCount = nguiLoad.length;
                 StartCoroutine(doSwapNGUI(nguiLoad));
             }
-            else if (temp.Contains("AntiBravoman")) {
+            else if (levelToLoad.Contains("AntiBravoman")) {
                 swapBravomanAtlas = true;
                 endingCutscenes = true;
                 antiBravomanCharAtlas = true;
@@ -309,35 +309,35 @@ public class ResolutionSwitcherControl : MonoBehaviour
                 loadCount = nguiLoad.length;
                 StartCoroutine(doSwapNGUI(nguiLoad));
             }
-            else if (temp.Contains("Braveman"))	{
+            else if (levelToLoad.Contains("Braveman"))	{
                 swapBravomanAtlas = true;
                 endingCutscenes = true;
                 nguiLoad = endingCutscenes_BravemanCharAtlas;
                 loadCount = nguiLoad.length;
                 StartCoroutine(doSwapNGUI(nguiLoad));
             }
-            else if (temp.Contains("Bravoman"))	{
+            else if (levelToLoad.Contains("Bravoman"))	{
                 swapBravomanAtlas = true;
                 endingCutscenes = true;
                 nguiLoad = endingCutscenes_BravomanCharAtlas;
                 loadCount = nguiLoad.length;
                 StartCoroutine(doSwapNGUI(nguiLoad));
             }
-            else if (temp.Contains("WayaHime"))	{
+            else if (levelToLoad.Contains("WayaHime"))	{
                 swapBravomanAtlas = true;
                 endingCutscenes = true;
                 nguiLoad = endingCutscenes_WayaHimeCharAtlas;
                 loadCount = nguiLoad.length;
                 StartCoroutine(doSwapNGUI(nguiLoad));
             }
-            else if (temp.Contains("Bravowoman"))	{
+            else if (levelToLoad.Contains("Bravowoman"))	{
                 swapBravomanAtlas = true;
                 endingCutscenes = true;
                 nguiLoad = endingCutscenes_BravowomanCharAtlas;
                 loadCount = nguiLoad.length;
                 StartCoroutine(doSwapNGUI(nguiLoad));
             }
-            else if (temp.Contains("Epilogue Cutscenes"))	{
+            else if (levelToLoad.Contains("Epilogue Cutscenes"))	{
                 print("!!");
                 swapBravomanAtlas = true;
                 endingCutscenes = true;
@@ -345,14 +345,14 @@ public class ResolutionSwitcherControl : MonoBehaviour
                 loadCount = nguiLoad.length;
                 StartCoroutine(doSwapNGUI(nguiLoad));
             }
-            else if (temp.Contains("BMSTR Cutscenes")) {
+            else if (levelToLoad.Contains("BMSTR Cutscenes")) {
                 swapBravomanAtlas = true;
                 endingCutscenes = true;
                 nguiLoad = endingCutscenes_BravomasterCharAtlas;
                 loadCount = nguiLoad.length;
                 StartCoroutine(doSwapNGUI(nguiLoad));
             }
-            else if (temp == "Parts menu")	{
+            else if (levelToLoad == "Parts menu")	{
                 nguiLoad = titleTextures;
                 loadCount = nguiLoad.length;
                 StartCoroutine(doSwapNGUI(nguiLoad));

@@ -101,7 +101,7 @@ public class bonusCutSceneController : MonoBehaviour {
 		dialogController = (localizationController)GameObject.Find("Dialog Controller").GetComponent(typeof(localizationController));
 		// The dialog sequence name is built from the enum name, for example
 		// "BonusCutScene_Bravoman".
-		dialogController.sequence = "BonusCutScene_" + ((PlayableCharacter)(currentPLayer)).ToString() ;
+		dialogController.sequence = "BonusCutScene_" + currentPLayer.ToString() ;
 
 		/* Get the game bosses that the player has beat */
 		int numBossBeat = 0;
@@ -110,10 +110,10 @@ public class bonusCutSceneController : MonoBehaviour {
 		// here.
 		for(int i = 0; i < 6; ++i)
 		{
-			PlayableCharacter currentBonusLevel = ((PlayableCharacter)(i));
+			PlayableCharacter character = ((PlayableCharacter)(i));
 			// A character counts as beaten only when its "StageClear3" preference equals exactly
 			// 1.
-			beatWith.Add (PlayerPrefs.GetInt ("StageClear3" + currentBonusLevel.ToString ()) == 1);
+			beatWith.Add (PlayerPrefs.GetInt ("StageClear3" + character.ToString ()) == 1);
 
 			if(beatWith[i])
 				++numBossBeat;

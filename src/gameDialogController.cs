@@ -84,10 +84,7 @@ public partial class gameDialogController : MonoBehaviour
 		
 		NGUItextEffect();
 		
-		var mouse = false;
-		
-		mouse = Input.GetMouseButtonDown( 0 );
-		if(mouse) {
+		if(Input.GetMouseButtonDown( 0 )) {
 			if(label.text == mText) {
 				//Done with the string, time to move on
 				loadNextLine();
@@ -143,12 +140,8 @@ public partial class gameDialogController : MonoBehaviour
 	// Wraps the specified text
 	public virtual string getLocalizedText ( string key )
 	{
-		string s = null;
-		
 		// Automatically wrap the text
-		s = label.font.WrapText(Localization.Localize(key), label.lineWidth / label.cachedTransform.localScale.x, label.maxLineCount, false, UIFont.SymbolStyle.None);
-		
-		return s;
+		return label.font.WrapText(Localization.Localize(key), label.lineWidth / label.cachedTransform.localScale.x, label.maxLineCount, false, UIFont.SymbolStyle.None);
 	}
 	
 	public virtual void Main()

@@ -46,7 +46,7 @@ public class introBravomasterCutsceneController : MonoBehaviour {
 		char4Color = (NGUIAnimationAdapter) char4.GetComponent(typeof(NGUIAnimationAdapter));
 		
 		// Hides every object tagged Player while the cutscene plays.
-		System.Array.ForEach(GameObject.FindGameObjectsWithTag("Player") as GameObject[], delegate(GameObject go){go.SetActive(false);});
+		System.Array.ForEach(GameObject.FindGameObjectsWithTag("Player"), delegate(GameObject go){go.SetActive(false);});
 		
 		skipToNextPanel = false;
 		
