@@ -83,8 +83,6 @@ public class GameSceneController : MonoBehaviour {
 	private float lastPlayerXOnFlyerSpawn;
 	public int binjasFlyersToSpawn;
 
-	#region CSHARP PORT
-	
 	public void Awake()
     {
         SharedState.Init();
@@ -259,8 +257,6 @@ public class GameSceneController : MonoBehaviour {
         pauseButtonControl = ((PauseButtonControl)FindObjectOfType(typeof(PauseButtonControl))).transform;
     }
 	
-	#endregion
-	
 	public void Start()
     {
         // The level-title transition is skipped when starting directly in the boss fight or the
@@ -332,8 +328,6 @@ public class GameSceneController : MonoBehaviour {
             InvokeRepeating("SpawnBinjaFlyers", 5, .5f);
     }
 	
-	#region CSHARP PORT
-	
 	IEnumerator PlayLevelTransition()
     {
         string loadText = "";
@@ -366,8 +360,6 @@ public class GameSceneController : MonoBehaviour {
         ((TransitionScreenControl)levelTransitionPanel.GetComponent(typeof(TransitionScreenControl))).PlayAnimation();
     }
 	
-	#endregion
-	
 	public void continueLevel()
     {
         if (bossTimeTrialMode)
@@ -375,8 +367,6 @@ public class GameSceneController : MonoBehaviour {
         else
             RespawnPlayer();
     }
-	
-	#region CSHARP PORT
 	
 	void RespawnPlayer()
     {
@@ -515,8 +505,6 @@ public class GameSceneController : MonoBehaviour {
         print("Before:Sample");
     }
 	
-	#endregion
-	
 	//--------------------------------------------------------------
     //for debugging
     //
@@ -564,8 +552,6 @@ public class GameSceneController : MonoBehaviour {
         // overflow leads to the boss fight.
         setCurrentPhase();
     }
-	
-	#region CSHARP PORT
 	
 	public void healPlayer(float amount)
     {
@@ -617,8 +603,6 @@ public class GameSceneController : MonoBehaviour {
         ((UIButton)pauseButtonControl.GetComponent(typeof(UIButton))).isEnabled = false;
     }
 	
-	#endregion
-	
 	public void onPlayerDead()
     {
         if (isKOed || bossDead)
@@ -631,13 +615,11 @@ public class GameSceneController : MonoBehaviour {
         bossBattleScore = 0;
 
         isKOed = true;
-        #region CSHARP PORT
         koPanel.gameObject.SetActive(true);
         koPanel.transform.parent = GameObject.Find("GameScene UI").transform;
         koPanel.transform.localPosition = Vector3.zero;
         koPanel.transform.localScale = Vector3.one;
         ((UIAnchor)koPanel.Find("AnchorRight").GetComponent(typeof(UIAnchor))).uiCamera= (Camera)GameObject.Find("UICamera").GetComponent(typeof(Camera));
-        #endregion
 
         ((KOScreenControl)koPanel.GetComponent(typeof(KOScreenControl))).PlayAnimation();
 
@@ -648,8 +630,6 @@ public class GameSceneController : MonoBehaviour {
     {
         return currentPhase == "EndOfLevel" || currentPhase == "FakeBossFight";
     }
-	
-	#region CSHARP PORT
 	
 	public void setCurrentPhase() 
     {	
@@ -681,8 +661,6 @@ public class GameSceneController : MonoBehaviour {
         }
     } 
 	
-	#endregion
-	
 	public void passedPhase()
     {
         if (currentPhase == "Phase2")
@@ -698,7 +676,6 @@ public class GameSceneController : MonoBehaviour {
         if (currentPhase == "Phase2")
             bigPhase = true;
     }
-	#region CSHARP PORT
 	
 	public void damageBoss(float amount)
     {
@@ -732,10 +709,6 @@ public class GameSceneController : MonoBehaviour {
             onBossDead(bossPos);
         }
     }
-	
-	#endregion
-	
-	#region CSHARP PORT
 	
 	public void onStageComplete()
     {
@@ -773,8 +746,6 @@ public class GameSceneController : MonoBehaviour {
     }
 
     public float getBossHealth() { return bossHealth; }
-	
-	#endregion
 	
 	public float getBossHealthPercent() { return (bossHealth / bossHealthStart) * 100; }
 
@@ -906,7 +877,6 @@ public class GameSceneController : MonoBehaviour {
         DisableAllInGameInputs();
         onStageComplete();
 
-        #region CSHARP PORT
         // Requires both full health and no hit at all this stage. Healing back to full after a hit
         // does not count.
         if (playerHealth == playerTotalHealth && !playerDamaged)
@@ -960,7 +930,6 @@ public class GameSceneController : MonoBehaviour {
 
             TopScores.AddScore(currentLevel, bossBattleScore);
         }  
-        #endregion
 
         if (bossPos != null)
             if (!tutorialEnabled || (tutorialEnabled && tutorialBossDead))
@@ -975,7 +944,6 @@ public class GameSceneController : MonoBehaviour {
         StartCoroutine(stageClearPart1());
     }
 
-    #region CSHARP PORT
     public IEnumerator stageClearPart1()
     {
         // All player colliders are turned off, then only the root collider is turned back on. This
@@ -1028,7 +996,6 @@ public class GameSceneController : MonoBehaviour {
                 PlayerPrefs.SetInt("StageClear" + currentLevel + this.currentCharacter, 1);
             }
     }
-    #endregion
 
     public void FadeToBlackShowingPlayer()
     {
@@ -1056,8 +1023,6 @@ public class GameSceneController : MonoBehaviour {
             if (pauseStatus && !isKOed && !stageClearPanel.activeInHierarchy)
                 togglePause();
     }
-	
-	#region CSHARP PORT
 	
 	public void OnApplicationFocus(bool focusStatus)
     {
@@ -1379,7 +1344,6 @@ public class GameSceneController : MonoBehaviour {
                 return;
         }
     }
-	#endregion
 	
 	public void SpawnBinjaFlyer()
     {
@@ -1401,8 +1365,6 @@ public class GameSceneController : MonoBehaviour {
             CancelInvoke("SpawnBinjaFlyer");
         }
     }
-	
-	#region CSHARP PORT
 	
 	public void SpawnFlyer()
     {
@@ -1448,5 +1410,4 @@ public class GameSceneController : MonoBehaviour {
             flyer.playDeath(false);
     }
 	
-	#endregion
 }
