@@ -147,9 +147,7 @@ public class AssetDownloaderControl : MonoBehaviour {
         }
         needToUpdate = new List<BravomanAssetBundle>();
 		foreach (BravomanAssetBundle bundle in assetBundles){
-			String URL;
-			URL = null;
-			URL =  BravomanAssetBundle.server + "android/" + bundle.version + "/" + bundle.name.Replace(" ", "%20");
+			String URL =  BravomanAssetBundle.server + "android/" + bundle.version + "/" + bundle.name.Replace(" ", "%20");
 			if (!Caching.IsVersionCached(URL, bundle.version)){
 				print("Not cached: " + URL + " version: " + bundle.version);
 				needToUpdate.Add(bundle);
@@ -187,9 +185,7 @@ public class AssetDownloaderControl : MonoBehaviour {
 	public IEnumerator doDownload (){
 		fileIndex = 0;
 		foreach (BravomanAssetBundle bundle in needToUpdate){
-			String path;
-			path = null;
-			path =  BravomanAssetBundle.server + "android/" + bundle.version + "/" + bundle.name.Replace(" ", "%20");
+			String path =  BravomanAssetBundle.server + "android/" + bundle.version + "/" + bundle.name.Replace(" ", "%20");
 			if (www != null) www.Dispose();
 			www = WWW.LoadFromCacheOrDownload(path, bundle.version);
 			yield return www;

@@ -288,9 +288,8 @@ public class BenjaminControl : MonoBehaviour
 	{
 		audio.PlayOneShot (spinSound);
 		boneAnimation.Play("Hover");
-		Vector3 localPosition;
 		// The boss starts 32 units up and tweens by a relative offset of (-12, -8) over 1 second.
-		localPosition = transform.localPosition;
+		Vector3 localPosition = transform.localPosition;
 		localPosition.y = 32;
 		transform.localPosition = localPosition;
 		var bossLife = GameObject.Find("BossLife");

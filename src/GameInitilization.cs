@@ -26,7 +26,7 @@ public class GameInitilization : MonoBehaviour
 		var assetDefinitionString = listOfAssetBundles.text;
 		// One line per bundle in the form "version/name", empty lines skipped; a line with no '/' or
 		// a version that is not an integer throws.
-		var assetBundleDefinitions = assetDefinitionString.Split(new char[] {"\n"[0]}, System.StringSplitOptions.RemoveEmptyEntries);
+		var assetBundleDefinitions = assetDefinitionString.Split(new char[] {'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
 		assetBundles = new List<BravomanAssetBundle>();
 		
 		var sdOrHD = "";
@@ -53,8 +53,8 @@ public class GameInitilization : MonoBehaviour
 			
 			var tmpAssetBundle = new BravomanAssetBundle();
 			
-			tmpAssetBundle.name = definition.Split("/"[0])[1];
-			tmpAssetBundle.version = (int.Parse(definition.Split("/"[0])[0]));
+			tmpAssetBundle.name = definition.Split('/')[1];
+			tmpAssetBundle.version = (int.Parse(definition.Split('/')[0]));
 			
 			// Bundles whose name contains "loadScreen" or "BGM" are kept at every resolution.
 			if(definition.Contains(sdOrHD) || definition.Contains("loadScreen") || definition.Contains("BGM")){
@@ -63,8 +63,7 @@ public class GameInitilization : MonoBehaviour
 			
 		}
 		foreach(BravomanAssetBundle assetBundle in assetBundles){
-			var url = "";
-			url = BravomanAssetBundle.server + "android/" + assetBundle.version + "/" + assetBundle.name.Replace(" ", "%20");
+			var url = BravomanAssetBundle.server + "android/" + assetBundle.version + "/" + assetBundle.name.Replace(" ", "%20");
 			// Returns true as soon as any needed bundle version is missing from the cache, so the
 			// downloader scene runs first.
 			if(!Caching.IsVersionCached(url,assetBundle.version)){

@@ -69,7 +69,7 @@ public class PistolDaimyoController : MonoBehaviour {
 		if (!started) return;
 
 		// Strips any "(Clone)" suffix so instantiated limbs match by base name.
-		string limbNameString = collider.gameObject.name.Split("("[0])[0];
+		string limbNameString = collider.gameObject.name.Split('(')[0];
 
 		// A fist or foot counts only once per swing (didHit) and only while attacking forward; a
 		// "Face" collider always counts.

@@ -153,14 +153,14 @@ public class ResolutionSwitcherControl : MonoBehaviour
         antiBravomanCharAtlas = false;
 
         //load link of file of bundles to load
-        var bundleListLines = file.text.Split(new char[] {"\n"[0]}, StringSplitOptions.RemoveEmptyEntries);
+        var bundleListLines = file.text.Split(new char[] {'\n'}, StringSplitOptions.RemoveEmptyEntries);
 
         //filter out assets to see if we need to load them
         foreach (string line in bundleListLines)
         {
             var bundle = new BravomanAssetBundle();
-            bundle.name = line.Split("/"[0])[1];
-            bundle.version = UnityBuiltins.parseInt(line.Split("/"[0])[0]);
+            bundle.name = line.Split('/')[1];
+            bundle.version = UnityBuiltins.parseInt(line.Split('/')[0]);
             if (line.Contains(resolutionSuffix))
                 assetBundles.Add(bundle);
         }
@@ -387,8 +387,7 @@ public class ResolutionSwitcherControl : MonoBehaviour
         for (var i = 0; i < list.length; i++)   {
             var m = (Material)Resources.Load("SmoothMoves/" + list[i], typeof(Material));
             if (!m.mainTexture) {
-                AssetBundle assetBundle = null;
-                assetBundle = getIfLoaded(list[i]);
+                AssetBundle assetBundle = getIfLoaded(list[i]);
                 if (!assetBundle)   {
                     www = download((string)list[i]);
                     yield return www;
@@ -440,8 +439,7 @@ public class ResolutionSwitcherControl : MonoBehaviour
         for (var i = 0; i < list.length; i++)   {
             atlas = Resources.Load("NGUI/" + list[i] + "/" + list[i] + "_ATLAS", typeof(GameObject)) as GameObject;
             if (!((UIAtlas)atlas.GetComponent(typeof(UIAtlas))).replacement)   {
-                AssetBundle assetBundle = null;
-                assetBundle = getIfLoaded(list[i]);
+                AssetBundle assetBundle = getIfLoaded(list[i]);
 
                 if (!assetBundle)   {
                     www = download((string)list[i]);
@@ -476,8 +474,7 @@ public class ResolutionSwitcherControl : MonoBehaviour
                 m = Resources.Load("2D Toolkit/" + list[i] + " Data/" + list[i] + "@1x Data/atlas0 material", typeof(Material)) as Material;
 
             if (!m.mainTexture) {
-                AssetBundle assetBundle = null;
-                assetBundle = getIfLoaded(list[i]);
+                AssetBundle assetBundle = getIfLoaded(list[i]);
                 if (!assetBundle)   {
                         www = download((string)list[i]);
                         yield return www;

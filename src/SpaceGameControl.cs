@@ -66,8 +66,7 @@ public class SpaceGameControl : MonoBehaviour {
 		torpedoBar1 = (UIFilledSprite)GameObject.Find("TorpedoGauge1Overlay").GetComponent(typeof(UIFilledSprite));
 		torpedoBar2 = (UIFilledSprite)GameObject.Find("TorpedoGauge2Overlay").GetComponent(typeof(UIFilledSprite));
 		
-		string toDisplay = null;
-		toDisplay = Localization.Localize("title_text_space");
+		string toDisplay = Localization.Localize("title_text_space");
 		transitionControl = (TransitionScreenControl)(Instantiate(transitionPanel) as Transform).GetComponent(typeof(TransitionScreenControl));
 		transitionControl.SetText(toDisplay);
 		transitionControl.PlayAnimation();

@@ -74,7 +74,7 @@ public class TransitionScreenControl : MonoBehaviour {
 	public void SetText( string inText ){
 		// Expects three parts separated by '|', e.g. "A|B|C"; fewer than three throws on the
 		// index.
-		string[] strings = inText.Split("|"[0]);
+		string[] strings = inText.Split('|');
 		((UILabel)transform.Find("LabelTop").GetComponent("UILabel")).text = strings[0];
 		((UILabel)transform.Find("LabelMiddle").GetComponent("UILabel")).text = strings[1];
 		((UILabel)transform.Find("LabelBottom").GetComponent("UILabel")).text = strings[2];

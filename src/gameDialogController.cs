@@ -125,7 +125,7 @@ public partial class gameDialogController : MonoBehaviour
 	public virtual void updateSprite( string name, string align) 
 	{
 		// The key is split on underscores, and those parts choose the portrait.
-		var populatedNames = name.Split( "_"[0]);
+		var populatedNames = name.Split( '_');
 		swapDialogSprite.swapCharacter(populatedNames, align );
 		
 		if(align == "left") {
