@@ -74,14 +74,13 @@ public class ResolutionSwitcherControl : MonoBehaviour
         if (SystemInfo.deviceModel.Contains("Kindle Fire"))
             resolution = 1;
         QualitySettings.masterTextureLimit = 0;
-        var tempResolution = resolution;
-        if (tempResolution == 1)	{
+        if (resolution == 1)	{
             tk2dSystem.CurrentPlatform = "1x";
             resolutionSuffix = "_SD";
-        } else if (tempResolution == 2)	{
+        } else if (resolution == 2)	{
             tk2dSystem.CurrentPlatform = "2x";
             resolutionSuffix = "_HD";
-        } else if (tempResolution == 4)	{
+        } else if (resolution == 4)	{
             tk2dSystem.CurrentPlatform = "4x";
             resolutionSuffix = "_Default";
         }
