@@ -229,7 +229,7 @@ public class AssetDownloaderControl : MonoBehaviour {
 		if(!done && www != null && !connectionMissing){
 			if (fileIndex != needToUpdate.Count && needToUpdate.Count > 0){
 				
-				float progress = (((float)(assetBundles.Count-needToUpdate.Count+fileIndex)+(0))/assetBundles.Count+www.progress/assetBundles.Count)*766;
+				float progress = ((float)(assetBundles.Count-needToUpdate.Count+fileIndex)/assetBundles.Count+www.progress/assetBundles.Count)*766;
 				Vector3 scale = loadingBar.localScale;
 				scale.x = progress;
 				loadingBar.localScale = scale;

@@ -1293,7 +1293,7 @@ bool  onParryHit(Vector3  playerPos)
 		// stacked parry. For example, one parry lifts end.y to 0.55 and three lift it to 0.95. A
 		// push that is clearly downward (y at or below -0.5) is left as it is.
 		if(end.y > -0.5f && end.y < 0.35f + parryHits*0.2f) end.y = 0.35f + parryHits*0.2f;
-		rigidbody.AddForce (end* 10 * (1/(parryHits/(float)4)));
+		rigidbody.AddForce (end* 10 * (1/(parryHits/4f)));
 		return true;
 	}
 	

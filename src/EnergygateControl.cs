@@ -24,8 +24,8 @@ public class EnergygateControl : UnityEngine.MonoBehaviour
 		{
 			laserRotationZ -= 360;
 		}
-		this.laserBeam1.transform.Rotate((float)(0), laserRotationZ, (float)(0));
-		this.laserBeam2.transform.Rotate((float)(0), laserRotationZ, (float)(0));
+		this.laserBeam1.transform.Rotate(0f, laserRotationZ, 0f);
+		this.laserBeam2.transform.Rotate(0f, laserRotationZ, 0f);
 		if (changeSize)
 		{
 			size += sizeAmount * UnityEngine.Time.deltaTime;

@@ -2042,13 +2042,13 @@ public class PlayerControl : MonoBehaviour
     {
         if (selectedCharacter == PlayableCharacter.Alpha)
         {
-            return (float) 0;
+            return 0f;
         }
         else
         {
             if (selectedCharacter == PlayableCharacter.WayaHime)
             {
-                return (float) 1;
+                return 1f;
             }
             else
             {
@@ -2072,17 +2072,17 @@ public class PlayerControl : MonoBehaviour
                         {
                             if (selectedCharacter == PlayableCharacter.BravoMaster)
                             {
-                                return (float) 0;
+                                return 0f;
                             }
                             else
                             {
                                 if (selectedCharacter == PlayableCharacter.AntiBravoman)
                                 {
-                                    return (float) 0;
+                                    return 0f;
                                 }
                                 else
                                 {
-                                    return (float) 0;
+                                    return 0f;
                                 }
                             }
                         }

@@ -109,7 +109,7 @@ public class dialogCharacterSwap : MonoBehaviour {
 				characterRightTk2d.SetSprite(BossPortraitBJ, "BossPortrait_" + name[2] + "_" + name[3] );
 				// Colour channels are given as 0–255 values divided by 255, so each becomes 0–1 as
 				// Color expects.
-				characterName.effectColor = new Color( (float)255/(float)255,(float)255/(float)255,(float)0/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color( 255f/255f,255f/255f,0f/255f, 255f/255f);
 				// The voice list must not be empty, since Random.Range(0, 0) returns 0 and
 				// indexing it throws.
 				audio.PlayOneShot( benjaminVoices[Random.Range(0, benjaminVoices.Count)] );
@@ -118,7 +118,7 @@ public class dialogCharacterSwap : MonoBehaviour {
 				case "DRB":
 				characterName.text = "DR. BOMB";
 				characterRightTk2d.SetSprite(BossPortraitDRB, "BossPortrait_" + name[2] + "_" + name[3] );
-				characterName.effectColor = new Color( (float)102/(float)255,(float)0/(float)255,(float)204/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color( 102f/255f,0f/255f,204f/255f, 255f/255f);
 				// A portrait number other than "00" to "03" shows the portrait but plays no voice.
 				if(name[3] == "00"){ audio.PlayOneShot(  drBombVoices0[Random.Range(0, drBombVoices0.Count)] ); }
 				else if(name[3] == "01"){ audio.PlayOneShot(  drBombVoices1[Random.Range(0, drBombVoices1.Count)] ); }
@@ -130,20 +130,20 @@ public class dialogCharacterSwap : MonoBehaviour {
 				characterName.text = "PISTOL DAIMYO";
 				// This boss has a name and colour but no voice line.
 				characterRightTk2d.SetSprite(BossPortraitPD, "BossPortrait_" + name[2] + "_" + name[3] );
-				characterName.effectColor = new Color((float)102/(float)255,(float)51/(float)255,(float)0/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color(102f/255f,51f/255f,0f/255f, 255f/255f);
 				break;
 				
 				case "WB1":
 				characterName.text = "WATER BOMBER";
 				characterRightTk2d.SetSprite(BossPortraitWB1, "BossPortrait_" + name[2] + "_" + name[3] );
-				characterName.effectColor = new Color((float)96/(float)255,(float)96/(float)255,(float)96/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color(96f/255f,96f/255f,96f/255f, 255f/255f);
 				audio.PlayOneShot( waterBomberVoices[Random.Range(0, waterBomberVoices.Count)] );
 				break;
 				
 				case "ZULU":
 				characterName.text = "ZULU";
 				characterRightTk2d.SetSprite(BossPortraitZULU, "BossPortrait_" + name[2] + "_" + name[3] );
-				characterName.effectColor = new Color((float)96/(float)255,(float)96/(float)255,(float)96/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color(96f/255f,96f/255f,96f/255f, 255f/255f);
 				// Plays a single fixed clip, not a random pick from a list.
 				audio.PlayOneShot(zuluVoice);
 				break;
@@ -179,7 +179,7 @@ public class dialogCharacterSwap : MonoBehaviour {
 			{
 				case "BM":
 				characterName.text = "BRAVOMAN";
-				characterName.effectColor = new Color((float)0/(float)255, (float)0/(float)255, (float)255/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color(0f/255f, 0f/255f, 255f/255f, 255f/255f);
 				// Portrait numbers "00" to "06" each have their own voice list; any other number
 				// plays no voice.
 				if(name[3] == "00"){ audio.PlayOneShot(bravomanVoices0[Random.Range(0, bravomanVoices0.Count)]); }
@@ -193,7 +193,7 @@ public class dialogCharacterSwap : MonoBehaviour {
 				
 				case "AM":
 				characterName.text = "ALPHA MAN";
-				characterName.effectColor = new Color((float)255/(float)255, (float)0/(float)255, (float)0/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color(255f/255f, 0f/255f, 0f/255f, 255f/255f);
 				if(name[3] == "00"){ audio.PlayOneShot(alphaManVoices0[Random.Range(0, alphaManVoices0.Count)]); }
 				else if(name[3] == "01"){ audio.PlayOneShot(alphaManVoices1[Random.Range(0, alphaManVoices1.Count)]); }
 				else if(name[3] == "02"){ audio.PlayOneShot(alphaManVoices2[Random.Range(0, alphaManVoices2.Count)]); }
@@ -202,7 +202,7 @@ public class dialogCharacterSwap : MonoBehaviour {
 				
 				case "WH":
 				characterName.text = "WAYA HIME";
-				characterName.effectColor = new Color((float)255/(float)255,(float)51/(float)255,(float)153/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color(255f/255f,51f/255f,153f/255f, 255f/255f);
 				if(name[3] == "00"){ audio.PlayOneShot(wayaHimeVoices0[Random.Range(0, wayaHimeVoices0.Count)]); }
 				else if(name[3] == "01"){ audio.PlayOneShot(wayaHimeVoices1[Random.Range(0, wayaHimeVoices1.Count)]); }
 				else if(name[3] == "02"){ audio.PlayOneShot(wayaHimeVoices2[Random.Range(0, wayaHimeVoices2.Count)]); }
@@ -211,26 +211,26 @@ public class dialogCharacterSwap : MonoBehaviour {
 				
 				case "BMC":
 				characterName.text = "BRAVOMAN";
-				characterName.effectColor = new Color((float)0/(float)255, (float)0/(float)255, (float)255/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color(0f/255f, 0f/255f, 255f/255f, 255f/255f);
 				// Communicator lines play one shared sound instead of a character voice.
 				audio.PlayOneShot(communicatorSound);
 				break;
 				
 				case "AMC":
 				characterName.text = "ALPHA MAN";
-				characterName.effectColor = new Color((float)255/(float)255, (float)0/(float)255, (float)0/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color(255f/255f, 0f/255f, 0f/255f, 255f/255f);
 				audio.PlayOneShot(communicatorSound);
 				break;
 				
 				case "BRM":
 				characterName.text = "BRAVE MAN";
-				characterName.effectColor = new Color((float)255/(float)255,(float)128/(float)255, (float)0/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color(255f/255f,128f/255f, 0f/255f, 255f/255f);
 				// This character, like "BMASTER", has no voice line.
 				break;
 				
 				case "BWM":
 				characterName.text = "BRAVO WOMAN";
-				characterName.effectColor = new Color((float)255/(float)255, (float)255/(float)255, (float)0/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color(255f/255f, 255f/255f, 0f/255f, 255f/255f);
 				if(name[3] == "00"){ audio.PlayOneShot(bravowomanVoices0[Random.Range(0, bravowomanVoices0.Count)]); }
 				else if(name[3] == "01"){ audio.PlayOneShot(bravowomanVoices1[Random.Range(0, bravowomanVoices1.Count)]); }
 				else if(name[3] == "02"){ audio.PlayOneShot(bravowomanVoices2[Random.Range(0, bravowomanVoices2.Count)]); }
@@ -239,7 +239,7 @@ public class dialogCharacterSwap : MonoBehaviour {
 				
 				case "ABM":
 				characterName.text = "ANTI-BRAVOMAN";
-				characterName.effectColor = new Color( (float)153/(float)255, (float)0/(float)255, (float)153/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color( 153f/255f, 0f/255f, 153f/255f, 255f/255f);
 				if(name[3] == "00"){ audio.PlayOneShot(antibravomanVoices0[Random.Range(0, antibravomanVoices0.Count)]); }
 				else if(name[3] == "01"){ audio.PlayOneShot(antibravomanVoices1[Random.Range(0, antibravomanVoices1.Count)]); }
 				else if(name[3] == "02"){ audio.PlayOneShot(antibravomanVoices2[Random.Range(0, antibravomanVoices2.Count)]); }
@@ -248,7 +248,7 @@ public class dialogCharacterSwap : MonoBehaviour {
 				
 				case "BMASTER":
 				characterName.text = "BRAVO MASTER";
-				characterName.effectColor = new Color((float)190/(float)255,(float)75/(float)255,(float)211/(float)255, (float)255/(float)255);
+				characterName.effectColor = new Color(190f/255f,75f/255f,211f/255f, 255f/255f);
 				break;
 			}
 		}
