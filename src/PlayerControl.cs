@@ -1067,8 +1067,8 @@ public class PlayerControl : MonoBehaviour
         float[] cosLUT = new float[circleSteps + 1];
         for (int i = 0; i < circleSteps + 1; i++)
         {
-            // Deg2Rad converts degrees to radians. Fifty steps of 7.2 degrees trace a circle
-            // in the Y-Z plane around the player, for debug drawing only.
+            // Fifty steps of 7.2 degrees trace a circle in the Y-Z plane around the player, for
+            // debug drawing only.
             sinLUT[i] = Mathf.Sin(angle * Mathf.Deg2Rad) * castRadius;
             cosLUT[i] = Mathf.Cos(angle * Mathf.Deg2Rad) * castRadius;
             angle += 360f / circleSteps;
